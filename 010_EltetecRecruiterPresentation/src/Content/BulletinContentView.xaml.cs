@@ -1,0 +1,33 @@
+using System;
+using Xamarin.Forms;
+
+namespace Eltetec.Recruiter.Presentation.Content
+{
+    public partial class BulletinContentView : ContentView
+    {
+        public BulletinContentView()
+        {
+            InitializeComponent();
+
+            MessagingCenter.Instance.Subscribe(Application.Current, "HidePopup", (Application obj) =>
+            {
+                Close(this, EventArgs.Empty);
+            });
+        }
+
+        public void Close(object sender, EventArgs e)
+        {
+            // Errors from a null or non-layout parent are swallowed; unsubscribe and PopupHidden
+            // still run.
+            try
+            {
+                (Parent as Layout<View>).Children.Remove(this);
+            }
+            catch { }
+
+            // Unsubscribe so a later HidePopup never reaches this removed view.
+            MessagingCenter.Instance.Unsubscribe<Application>(Application.Current, "HidePopup");
+            MessagingCenter.Instance.Send<Application, ContentView>(Application.Current, "PopupHidden", this);
+        }
+    }
+}

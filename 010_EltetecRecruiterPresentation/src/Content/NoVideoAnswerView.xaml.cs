@@ -1,0 +1,18 @@
+using Eltetec.Common.Presentation.Services;
+using Eltetec.Common.Presentation.XamlExtension;
+using Eltetec.Recruiter.Helpers.Icons;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Eltetec.Recruiter.Presentation.Content
+{
+    public partial class NoVideoAnswerView : AnswerContentView
+    {
+        public NoVideoAnswerView()
+        {
+            // Builds the fixed placeholder card; its XAML has no bindings, so BindingContext goes
+            // unused.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Eltetec.Common.Helpers.Abstractions;
+using Uniforms.Amplitude.Droid;
+
+namespace Eltetec.Recruiter.Platform.Droid.Helpers
+{
+    /// <summary>
+    /// Analytics start-up on Android does no work here.
+    /// </summary>
+    public class AnalyticsPlatformImplementation: IAnalyticsPlatform
+    {
+        public void Init()
+        {
+
+        }
+    }
+}

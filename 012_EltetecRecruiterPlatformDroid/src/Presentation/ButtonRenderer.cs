@@ -1,0 +1,19 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace Eltetec.Recruiter.Platform.Droid.Presentation
+{
+    /// <summary>
+    /// Registered in place of the stock renderer with no changed behaviour.
+    /// </summary>
+    public class ButtonRenderer : Xamarin.Forms.Platform.Android.ButtonRenderer
+    {
+
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Graphics.Drawables.Shapes;
+using Eltetec.Common.Presentation.Components;
+using Xamarin.Forms.Platform.Android;
+using Xamarin.Forms;
+
+using AView = Android.Views.View;
+
+
+namespace Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer
+{
+    /// <summary>
+    /// Creates the native view once and then mirrors Forms property changes to it by name.
+    /// </summary>
+    public class CircleTimerRenderer : ViewRenderer<CircleProgressBar, CircleTimerView>
+    {
+        protected override void OnElementChanged(ElementChangedEventArgs<CircleProgressBar> e)
+        {
+            base.OnElementChanged(e);
+
+            if (e.NewElement != null)
+            {
+                if (Control == null)
+                {
+                    SetNativeControl(new CircleTimerView(Forms.Context));
+                    Control.FillColor = e.NewElement.FillColor;
+                    Control.EmptyColor = e.NewElement.EmptyColor;
+                    Control.PercentageValue = e.NewElement.PercentageValue;
+                    Control.BeginAngle = e.NewElement.BeginAngle;
+                    Control.BarWidth = e.NewElement.BarWidth;
+                    Control.IsClockWise = e.NewElement.IsClockWise;
+                }
+            }
+
+        }
+
+        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            base.OnElementPropertyChanged(sender, e);
+            if (Control != null && sender != null)
+            {
+                Type baseType = Control.GetType();
+
+                // Only properties with the same name and a setter on CircleTimerView are copied;
+                // others are ignored.
+                if (baseType.GetProperty(e.PropertyName) != null && baseType.GetProperty(e.PropertyName).CanWrite == true)
+                {
+                    baseType.GetProperty(e.PropertyName).SetValue(Control,
+                        sender.GetType().GetProperty(e.PropertyName).GetValue(sender));
+                }
+            }
+        }
+    }
+}
