@@ -2,6 +2,8 @@ using Eltetec.Common.Helpers.Abstractions;
 using System.Reflection;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Eltetec.Common.Helpers.AssemblyServiceImplementation))]
+
 namespace Eltetec.Common.Helpers
 {
     /// <summary>

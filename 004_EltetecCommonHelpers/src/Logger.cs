@@ -54,6 +54,7 @@ namespace Eltetec.Common.Helpers
                 // Example prefix: "<time> - File.Member():42: ".
                 message = DateTime.Now + " - " + Path.GetFileNameWithoutExtension(sourceFilePath) + "." + memberName + "():" + sourceLineNumber + ": " + message;
             }
+            System.Diagnostics.Trace.WriteLine(message);
         }
     }
 }

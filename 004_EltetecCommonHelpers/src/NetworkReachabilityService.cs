@@ -3,6 +3,8 @@ using Plugin.Connectivity;
 using Plugin.Connectivity.Abstractions;
 using System.Linq;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Eltetec.Common.Helpers.NetworkReachabilityService))]
+
 namespace Eltetec.Common.Helpers
 {
     /// <summary>

@@ -3,6 +3,8 @@ using Sentry;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Eltetec.Common.Helpers.SentryService))]
+
 namespace Eltetec.Common.Helpers
 {
     /// <summary>

@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using AndroidHost;
+using Eltetec.Common.Helpers;
+using Eltetec.Common.Helpers.Abstractions;
+using Eltetec.Common.Helpers.File;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Eltetec.Recruiter.Tests.Helpers
+{
+    /// <summary>
+    /// The 004 rules the screens and the data layer rest on, with the services registered as the host registers them.
+    /// </summary>
+    public class HelpersTests
+    {
+        private class ResourceApp : Application
+        {
+        }
+
+        public HelpersTests()
+        {
+            Host.Setup(Path.GetTempFileName());
+            Application.Current = new ResourceApp();
+        }
+
+        [Theory]
+        [InlineData(true, "icon.png", "icon-hd.png")]
+        [InlineData(false, "icon.png", "icon.png")]
+        [InlineData(true, "flat.png", "flat.png")]
+        public void ImageResourcePrefersTheHighDensityVariantOnlyOnAHighDensityScreen(bool highDensity, string asked, string expected)
+        {
+            HostDensityHelper.HighDensity = highDensity;
+
+            var source = (StreamImageSource)ResourceHandler.GetImageSourceFromResource(asked);
+
+            Assert.NotNull(source);
+            Assert.Equal("Eltetec.Recruiter.Tests.Resources.Images." + expected, ResourceHandler.PrefixImageString(expected));
+            using (var stream = source.Stream(default).Result)
+            using (var expectedStream = typeof(HelpersTests).Assembly.GetManifestResourceStream(ResourceHandler.PrefixImageString(expected)))
+                Assert.Equal(new StreamReader(expectedStream).ReadToEnd(), new StreamReader(stream).ReadToEnd());
+        }
+
+        [Fact]
+        public void MissingImageGivesNull()
+        {
+            HostDensityHelper.HighDensity = true;
+
+            Assert.Null(ResourceHandler.GetImageSourceFromResource("missing.png"));
+            Assert.False(ResourceHandler.ResourceFileExists("Images.missing.png"));
+        }
+
+        [Fact]
+        public void FilePathsLieInTheApplicationFolderAndCreateMakesTheirFolders()
+        {
+            var path = FileManagement.GetApplicationPath(Path.Combine("requisites-test", Guid.NewGuid().ToString(), "CV.Final.PDF"));
+
+            Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), path);
+            Assert.Equal("pdf", FileManagement.GetExtension(path));
+            Assert.Equal("PDF", FileManagement.GetExtension(path, false));
+            Assert.Equal(string.Empty, FileManagement.GetExtension("README"));
+            using (var stream = FileManagement.Create(path))
+                stream.WriteByte(1);
+            Assert.True(FileManagement.Exists(path));
+            Assert.Equal(1, FileManagement.GetFileSize(path));
+            FileManagement.Delete(path);
+            Assert.False(FileManagement.Exists(path));
+            Assert.False(FileManagement.Exists(""));
+        }
+
+        [Fact]
+        public void ReachabilityIsOneSharedServiceThatSignalsOnlyChanges()
+        {
+            var reachability = DependencyService.Get<INetworkReachability>();
+            var changes = 0;
+            NetworkReachabilityService.NetworkReachabilityChanged handler = reachable => changes++;
+            reachability.NetworkReachabilityChangeHandler += handler;
+            reachability.NotifyNetworkReachabilityChanged(true);
+
+            reachability.NotifyNetworkReachabilityChanged(false);
+            reachability.NotifyNetworkReachabilityChanged(false);
+
+            Assert.Same(reachability, DependencyService.Get<INetworkReachability>());
+            Assert.False(DependencyService.Get<INetworkReachability>().IsReachable);
+            Assert.Equal(1, changes);
+            reachability.NotifyNetworkReachabilityChanged(true);
+            reachability.NetworkReachabilityChangeHandler -= handler;
+        }
+    }
+}
