@@ -2,8 +2,10 @@ using Android.App;
 using Android.Content;
 using Android.Media;
 using Eltetec.Common.Helpers.Abstractions;
+using Eltetec.Common.Platform.Droid;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(AudioImplementation))]
 namespace Eltetec.Common.Platform.Droid
 {
     public class AudioImplementation : IAudioService

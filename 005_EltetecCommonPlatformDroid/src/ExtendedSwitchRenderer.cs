@@ -1,7 +1,9 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
+using Eltetec.Common.Platform.Droid;
 using SwitchRenderer = Xamarin.Forms.Platform.Android.SwitchRenderer;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Switch), typeof(ExtendedSwitchRenderer))]
 namespace Eltetec.Common.Platform.Droid
 {
     /// <summary>

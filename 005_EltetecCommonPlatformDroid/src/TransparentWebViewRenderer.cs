@@ -7,11 +7,13 @@ using Android.OS;
 using Android.Util;
 using Android.Webkit;
 using Java.Interop;
+using Eltetec.Common.Platform.Droid;
 using Java.Lang;
 using Xamarin.Forms.Platform.Android;
 using Application = Android.App.Application;
 using WebView = Xamarin.Forms.WebView;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Eltetec.Common.Presentation.Components.TransparentWebView), typeof(TransparentWebViewRenderer))]
 namespace Eltetec.Common.Platform.Droid
 {
     /// <summary>

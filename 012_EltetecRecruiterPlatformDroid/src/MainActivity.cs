@@ -2,7 +2,8 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Eltetec.Candidate.Platform.Droid;
+using Eltetec.Recruiter.Platform.Droid.Helpers;
+using Eltetec.Common.Platform.Droid.Services;
 using Uniforms.Amplitude.Droid;
 using FFImageLoading.Forms.Platform;
 using Plugin.CurrentActivity;
@@ -44,6 +45,9 @@ namespace Eltetec.Recruiter.Platform.Droid
             // below.
             global::Xamarin.Forms.Forms.Init(this, bundle);
 
+            // Essentials must be initialized before the crash report service reads AppInfo.
+            global::Xamarin.Essentials.Platform.Init(this, bundle);
+
             global::Xamarin.Forms.DependencyService.Get<ICrashReportService>().Initialize();
 
             Amplitude.Register(this);
@@ -65,7 +69,17 @@ namespace Eltetec.Recruiter.Platform.Droid
                 RequestedOrientation = ScreenOrientation.Portrait;
             }
             
-            LoadApplication(new App());
+            var app = new App();
+
+            // The observer measures the keyboard in pixels; pages get it in Forms units.
+            var keyboardObserver = new KeyboardObserverImplementation();
+            keyboardObserver.KeyboardIsShown += (sender, height) => global::Xamarin.Forms.MessagingCenter.Send(app, App.ShowKeyboardEvent, height / Resources.DisplayMetrics.Density);
+            keyboardObserver.KeyboardIsHidden += (sender, height) => global::Xamarin.Forms.MessagingCenter.Send(app, App.HideKeyboardEvent);
+
+            LoadApplication(app);
+
+            // Needs the content view that LoadApplication sets.
+            keyboardObserver.SubscribeEvents(this);
 
             var version = Build.VERSION.SdkInt;
         }

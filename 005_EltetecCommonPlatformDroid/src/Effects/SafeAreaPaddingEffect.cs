@@ -123,17 +123,17 @@ namespace Eltetec.Common.Platform.Droid.Effects
             
                 // The landscape sides and upside-down pad their own edge. Any other orientation
                 // restores the original padding.
-                if (uiOrientation == UIOrientation.Right)
+                if (uiOrientation == UIOrientation.LandscapeRight)
                 {
                     _element.Padding = new Thickness(_originalPadding.Left, _originalPadding.Top,
                         _originalPadding.Right + 50, _originalPadding.Bottom);
                 }
-                else if (uiOrientation == UIOrientation.Left)
+                else if (uiOrientation == UIOrientation.LandscapeLeft)
                 {
                     _element.Padding = new Thickness(_originalPadding.Left + 50, _originalPadding.Top,
                         _originalPadding.Right, _originalPadding.Bottom);
                 }
-                else if (uiOrientation == UIOrientation.Upside)
+                else if (uiOrientation == UIOrientation.PortraitUpsideDown)
                 {
                     _element.Padding = new Thickness(_originalPadding.Left, _originalPadding.Top,
                         _originalPadding.Right, _originalPadding.Bottom + 50);

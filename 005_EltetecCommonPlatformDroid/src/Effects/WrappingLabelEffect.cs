@@ -1,8 +1,10 @@
 using Android.Widget;
+using Eltetec.Common.Platform.Droid.Effects;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms;
 using Eltetec.Common.Helpers;
 
+[assembly: ExportEffect(typeof(WrappingLabelEffect), nameof(WrappingLabelEffect))]
 namespace Eltetec.Common.Platform.Droid.Effects
 {
     /// <summary>

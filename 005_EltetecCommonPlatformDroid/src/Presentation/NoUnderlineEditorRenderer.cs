@@ -1,8 +1,11 @@
 using Android.Graphics.Drawables;
 using Android.Text;
 using Xamarin.Forms.Platform.Android;
+using Eltetec.Common.Platform.Droid.Presentation;
+using Eltetec.Common.Presentation.Components;
 using EditorRenderer = Xamarin.Forms.Platform.Android.EditorRenderer;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NoUnderlineEditor), typeof(NoUnderlineEditorRenderer))]
 namespace Eltetec.Common.Platform.Droid.Presentation
 {
     /// <summary>

@@ -1,9 +1,11 @@
 using Android.Content;
 using Android.Views;
+using Eltetec.Common.Platform.Droid.Renderers;
 using Eltetec.Common.Presentation.Components;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(GestureScrollView), typeof(GestureScrollViewRenderer))]
 namespace Eltetec.Common.Platform.Droid.Renderers
 {
     public class GestureScrollViewRenderer : ScrollViewRenderer

@@ -4,10 +4,12 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Views;
+using Eltetec.Common.Platform.Droid.Renderers;
 using Eltetec.Common.Presentation.Components;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RoundedBoxView), typeof(RoundedBoxViewRenderer))]
 namespace Eltetec.Common.Platform.Droid.Renderers
 {
     /// <summary>

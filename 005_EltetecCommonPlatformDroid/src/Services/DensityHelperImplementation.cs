@@ -1,6 +1,8 @@
 using Android.Content.Res;
 using Eltetec.Common.Helpers;
+using Eltetec.Common.Platform.Droid.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(DensityHelperImplementation))]
 namespace Eltetec.Common.Platform.Droid.Services
 {
     public class DensityHelperImplementation : IDensityHelper

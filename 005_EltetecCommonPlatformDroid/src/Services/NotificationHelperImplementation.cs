@@ -11,18 +11,17 @@ namespace Eltetec.Common.Platform.Droid.Services
     public class NotificationHelperImplementation : INotificationHelper
     {
         /// <summary>
-        /// Unknown and any unmapped value fall back to default priority.
+        /// Medium and any unmapped value fall back to default priority.
         /// </summary>
         private int ConvertToNativePriority(LocalNotification.NotificationPriority priority)
         {
             switch (priority)
             {
-                case LocalNotification.NotificationPriority.Unknown:
                 case LocalNotification.NotificationPriority.Default:
                     return NotificationCompat.PriorityDefault;
                 case LocalNotification.NotificationPriority.High:
                     return NotificationCompat.PriorityHigh;
-                case LocalNotification.NotificationPriority.Max:
+                case LocalNotification.NotificationPriority.Urgent:
                     return NotificationCompat.PriorityMax;
                 case LocalNotification.NotificationPriority.Low:
                     return NotificationCompat.PriorityLow;
@@ -55,11 +54,11 @@ namespace Eltetec.Common.Platform.Droid.Services
         }
 
         /// <summary>
-        /// Always reports Enabled without querying the system.
+        /// Always reports Allowed without querying the system.
         /// </summary>
         public Task<NotificationAuthorisationStatus> CheckNotificationsStatus()
         {
-            return Task.FromResult(NotificationAuthorisationStatus.Enabled);
+            return Task.FromResult(NotificationAuthorisationStatus.Allowed);
         }
     }
 }

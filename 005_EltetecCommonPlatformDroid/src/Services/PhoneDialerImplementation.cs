@@ -1,7 +1,9 @@
 using Android.Content;
 using Eltetec.Common.Helpers.PhoneDialer;
+using Eltetec.Common.Platform.Droid.Services;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(PhoneDialerImplementation))]
 namespace Eltetec.Common.Platform.Droid.Services
 {
     public class PhoneDialerImplementation : IPhoneDialer

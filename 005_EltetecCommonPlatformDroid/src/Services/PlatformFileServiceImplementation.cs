@@ -1,6 +1,8 @@
 using Android.OS;
 using Eltetec.Common.Helpers.File;
+using Eltetec.Common.Platform.Droid.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(PlatformFileServiceImplementation))]
 namespace Eltetec.Common.Platform.Droid.Services
 {
     public class PlatformFileServiceImplementation : IPlatformFileService

@@ -1,7 +1,9 @@
 using Eltetec.Common.Helpers.Abstractions;
 using Eltetec.Common.Helpers.Enums;
+using Eltetec.Common.Platform.Droid.Services;
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SafeAreaService))]
 namespace Eltetec.Common.Platform.Droid.Services
 {
     public class SafeAreaService : ISafeAreaService
@@ -26,11 +28,11 @@ namespace Eltetec.Common.Platform.Droid.Services
                 case DisplayRotation.Rotation0:
                     return UIOrientation.Portrait;
                 case DisplayRotation.Rotation90:
-                    return UIOrientation.Rotated90Degrees;
+                    return UIOrientation.LandscapeRight;
                 case DisplayRotation.Rotation180:
-                    return UIOrientation.Rotated180Degrees;
+                    return UIOrientation.PortraitUpsideDown;
                 case DisplayRotation.Rotation270:
-                    return UIOrientation.Rotated270Degrees;
+                    return UIOrientation.LandscapeLeft;
                 case DisplayRotation.Unknown:
                     return UIOrientation.Unknown;
                 default:

@@ -2,8 +2,10 @@ using Android.OS;
 using Android.Util;
 using Android.Views;
 using Eltetec.Common.Helpers.Abstractions;
+using Eltetec.Common.Platform.Droid.Services;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(SoftKeyDetector))]
 namespace Eltetec.Common.Platform.Droid.Services
 {
     /// <summary>

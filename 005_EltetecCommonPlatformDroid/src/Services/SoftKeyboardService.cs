@@ -31,9 +31,9 @@ namespace Eltetec.Common.Platform.Droid.Services
         }
 
         /// <summary>
-        /// ORs together the Android value of every flag set in mode, e.g. State_hidden |
-        /// Adjust_resize becomes StateHidden | AdjustResize. With no flags set, StateUnspecified is
-        /// applied.
+        /// ORs together the Android value of every flag set in mode, e.g. StateHidden | AdjustResize
+        /// becomes SoftInput.StateHidden | SoftInput.AdjustResize. With no flags set,
+        /// StateUnspecified is applied.
         /// </summary>
         public void SetSoftInputMode(SoftInputFlags mode)
         {
@@ -71,29 +71,29 @@ namespace Eltetec.Common.Platform.Droid.Services
         {
             switch (flag)
             {
-                case SoftInputFlags.State_visible:
+                case SoftInputFlags.StateVisible:
                     return SoftInput.StateVisible;
-                case SoftInputFlags.State_hidden:
+                case SoftInputFlags.StateHidden:
                     return SoftInput.StateHidden;
-                case SoftInputFlags.State_always_visible:
+                case SoftInputFlags.StateAlwaysVisible:
                     return SoftInput.StateAlwaysVisible;
-                case SoftInputFlags.State_always_hidden:
+                case SoftInputFlags.StateAlwaysHidden:
                     return SoftInput.StateAlwaysHidden;
-                case SoftInputFlags.Adjust_resize:
+                case SoftInputFlags.AdjustResize:
                     return SoftInput.AdjustResize;
-                case SoftInputFlags.Adjust_pan:
+                case SoftInputFlags.AdjustPan:
                     return SoftInput.AdjustPan;
-                case SoftInputFlags.Adjust_nothing:
+                case SoftInputFlags.AdjustNothing:
                     return SoftInput.AdjustNothing;
-                case SoftInputFlags.Adjust_unspecified:
+                case SoftInputFlags.AdjustUnspecified:
                     return SoftInput.AdjustUnspecified;
-                case SoftInputFlags.Mask_state:
+                case SoftInputFlags.MaskState:
                     return SoftInput.MaskState;
-                case SoftInputFlags.Mask_adjust:
+                case SoftInputFlags.MaskAdjust:
                     return SoftInput.MaskAdjust;
-                case SoftInputFlags.Is_forward_nav:
+                case SoftInputFlags.IsForwardNavigation:
                     return SoftInput.IsForwardNavigation;
-                case SoftInputFlags.State_unchanged:
+                case SoftInputFlags.StateUnchanged:
                     return SoftInput.StateUnchanged;
             }
 

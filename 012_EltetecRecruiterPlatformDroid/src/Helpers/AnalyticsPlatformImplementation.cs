@@ -1,6 +1,8 @@
 using Eltetec.Common.Helpers.Abstractions;
 using Uniforms.Amplitude.Droid;
+using Eltetec.Recruiter.Platform.Droid.Helpers;
 
+[assembly: Xamarin.Forms.Dependency(typeof(AnalyticsPlatformImplementation))]
 namespace Eltetec.Recruiter.Platform.Droid.Helpers
 {
     /// <summary>

@@ -11,7 +11,9 @@ using System;
 using Eltetec.Common.Helpers.Abstractions;
 using Xamarin.Forms;
 using System.IO;
+using Eltetec.Recruiter.Platform.Droid.Helpers;
 
+[assembly: Dependency(typeof(DocumentPresenterImplementation))]
 namespace Eltetec.Recruiter.Platform.Droid.Helpers
 {
     /// <summary>

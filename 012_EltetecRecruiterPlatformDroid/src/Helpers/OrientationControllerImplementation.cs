@@ -2,6 +2,7 @@ using Eltetec.Common.Helpers.Abstractions;
 using Eltetec.Recruiter.Platform.Droid.Helpers;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(OrientationControllerImplementation))]
 namespace Eltetec.Recruiter.Platform.Droid.Helpers
 {
 	/// <summary>

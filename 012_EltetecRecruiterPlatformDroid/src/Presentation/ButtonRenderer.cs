@@ -7,6 +7,7 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Button), typeof(Eltetec.Recruiter.Platform.Droid.Presentation.ButtonRenderer))]
 namespace Eltetec.Recruiter.Platform.Droid.Presentation
 {
     /// <summary>

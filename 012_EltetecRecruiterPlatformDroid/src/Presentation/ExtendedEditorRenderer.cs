@@ -3,9 +3,11 @@ using Android.Content;
 using Android.Text;
 using Android.Views;
 using Eltetec.Common.Presentation.Components;
+using Eltetec.Recruiter.Platform.Droid.Presentation;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(ExtendedEditor), typeof(ExtendedEditorRenderer))]
 namespace Eltetec.Recruiter.Platform.Droid.Presentation
 {
     /// <summary>

@@ -7,6 +7,7 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Frame), typeof(Eltetec.Recruiter.Platform.Droid.Presentation.FrameRenderer))]
 namespace Eltetec.Recruiter.Platform.Droid.Presentation
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Android.Widget;
 
+[assembly: ExportRenderer(typeof(Slider), typeof(Eltetec.Recruiter.Platform.Droid.Presentation.SliderRenderer))]
 namespace Eltetec.Recruiter.Platform.Droid.Presentation
 {
     /// <summary>

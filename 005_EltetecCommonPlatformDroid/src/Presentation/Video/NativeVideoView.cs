@@ -127,7 +127,7 @@ namespace Eltetec.Common.Platform.Droid.Presentation.Video
             {
                 // Height is capped at the container height and width follows the aspect ratio. The
                 // texture is anchored at the top-left corner.
-                if (formsControl.Sizing == VideoView.VideoSizing.FitWidth)
+                if (formsControl.Sizing == VideoView.VideoSizing.FixedHeight)
                 {
                     pH = Math.Min(pH, tH);
                     pW = (int)(pR * pH);
@@ -135,7 +135,7 @@ namespace Eltetec.Common.Platform.Droid.Presentation.Video
                     r = l + pW;
                     b = t + pH;
                 }
-                else if (formsControl.Sizing == VideoView.VideoSizing.Crop)
+                else if (formsControl.Sizing == VideoView.VideoSizing.FixedWidth)
                 {
                     // Fills the width and centres vertically. The top goes negative when the video
                     // is taller, so equal parts are clipped top and bottom. For example, container

@@ -3,7 +3,9 @@ using Eltetec.Common.Presentation.Components;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Android.Content;
+using Eltetec.Common.Platform.Droid.Presentation.Video;
 
+[assembly: ExportRenderer(typeof(VideoView), typeof(VideoViewRenderer))]
 namespace Eltetec.Common.Platform.Droid.Presentation.Video
 {
     /// <summary>

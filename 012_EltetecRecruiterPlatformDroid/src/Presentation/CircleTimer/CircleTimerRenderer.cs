@@ -5,12 +5,13 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
 using Eltetec.Common.Presentation.Components;
+using Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms;
 
 using AView = Android.Views.View;
 
-
+[assembly: ExportRenderer(typeof(CircleProgressBar), typeof(CircleTimerRenderer))]
 namespace Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer
 {
     /// <summary>
