@@ -45,7 +45,7 @@ namespace Eltetec.Common.DataAccess
         /// Replaces any earlier Instance. Replay of cached commands is started but not awaited, so
         /// this returns before the replay finishes.
         /// </summary>
-        public static DataAccessService Init(Assembly dataAccessAssembly, List<DataProvider> providers,
+        public static DataAccessService Init(Assembly dataAccessAssembly, IList<DataProvider> providers,
                                              IRemoteReachabilityService remoteReachabilityService = null,
                                              ICacheManager cacheManager = null,
                                              ICommandCacheService commandCacheService = null,
@@ -59,7 +59,7 @@ namespace Eltetec.Common.DataAccess
         {
             Instance = null;
         }
-        private DataAccessService(Assembly dataAccessAssembly, List<DataProvider> providers, IRemoteReachabilityService remoteReachabilityService,
+        private DataAccessService(Assembly dataAccessAssembly, IList<DataProvider> providers, IRemoteReachabilityService remoteReachabilityService,
                                   ICacheManager cacheManager, ICommandCacheService commandCacheService, bool autoSwitchStrategy = false)
         {
             _autoSwitchStrategy = autoSwitchStrategy;
@@ -163,11 +163,13 @@ namespace Eltetec.Common.DataAccess
             catch (RemoteUnreachableException ex)
             {
                 Logger.Debug(ex.ToString());
-                // Retries with the current strategy only if a forced strategy was used and it
-                // differs. This stops an endless retry when the current strategy itself is
-                // unreachable.
+                // Retries once with the current strategy, only if a forced strategy was used and
+                // it differs: the force is dropped, so the retry cannot come back here.
                 if (_currentStrategy != executingStrategy)
+                {
+                    command.ForceExecutionStrategy = null;
                     return await ExecuteFetchCommand(command);
+                }
                 throw ex;
             }
             catch (NotImplementedException)

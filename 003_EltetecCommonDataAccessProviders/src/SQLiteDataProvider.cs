@@ -64,8 +64,15 @@ namespace Eltetec.Common.DataAccess.Providers.SQLite
 		public async Task ShowContentForTable<T>() where T : class, new()
 		{
 			await databaseLocker.WaitAsync();
-			var enties = await _database.GetAllWithChildrenAsync<T>(arg => true);
-			databaseLocker.Release();
+			List<T> enties;
+			try
+			{
+				enties = await _database.GetAllWithChildrenAsync<T>(arg => true);
+			}
+			finally
+			{
+				databaseLocker.Release();
+			}
 			foreach (var entity in enties)
 			{
 				Logger.Debug(JsonConvert.SerializeObject(entity));

@@ -16,8 +16,8 @@ namespace Eltetec.Common.DataAccess.Providers.SQLite
 	{
     	[PrimaryKey, AutoIncrement]
     	public int Id { get; set; }
-    	public string Command { get; private set; }
-    	public string Service { get; private set; }
+    	public string Command { get; set; }
+    	public string Service { get; set; }
     	public string Params { get; set; }
 		public int Version { get; set; }
 
@@ -35,9 +35,11 @@ namespace Eltetec.Common.DataAccess.Providers.SQLite
         public UpdateDataCommand ToCommand()
         {
 			// The concrete type is found by name, so a command named "Foo" rebuilds as
-			// "FooCommand" from this assembly; unknown names fall back to the base type.
-			var commandType = GetType().GetTypeInfo().Assembly.DefinedTypes
-				.Where(type => type.Name == Command + "Command").FirstOrDefault();
+			// "FooCommand" from the service's (data-access) assembly; unknown names, and types
+			// without a parameterless constructor, fall back to the base type.
+			var service = DataAccessService.Instance.GetType(Service);
+			var commandType = service.GetTypeInfo().Assembly.DefinedTypes
+				.Where(type => type.Name == Command + "Command" && type.GetConstructor(Type.EmptyTypes) != null).FirstOrDefault();
 
 			if (commandType == null)
 			{
@@ -45,7 +47,7 @@ namespace Eltetec.Common.DataAccess.Providers.SQLite
 			}
 
             var command = (Activator.CreateInstance(commandType.AsType()) as UpdateDataCommand);
-            command.Service = DataAccessService.Instance.GetType(Service);
+            command.Service = service;
             command.Command = Command;
             command.SerializedId = Id;
 	        command.CommandSystemVersion = Version;

@@ -4,6 +4,9 @@ using Eltetec.Common.Entities;
 using System.Threading.Tasks;
 using System.Globalization;
 
+// The app fetches its ILocalizationManager through DependencyService.
+[assembly: Xamarin.Forms.Dependency(typeof(Eltetec.Common.Business.Localization.LocalizationManager))]
+
 namespace Eltetec.Common.Business.Localization
 {
     public class LocalizationManager : ILocalizationManager
