@@ -67,9 +67,13 @@ namespace Eltetec.Recruiter.Presentation
 			}
 		}
 
-		public string ConfigURL { get; private set; } = "https://app.recruiting.example/m/configuration";
-		public string TranslationURL { get; private set; } = "https://app.recruiting.example/m/translation";
-		public string APIURL { get; private set; } = "https://api.recruiting.example/v1/";
+		/// <summary>
+		/// The environment variables RECRUITER_CONFIG_URL, RECRUITER_TRANSLATION_URL and
+		/// RECRUITER_API_URL override these defaults.
+		/// </summary>
+		public string ConfigURL { get; private set; } = Environment.GetEnvironmentVariable("RECRUITER_CONFIG_URL") ?? "https://app.recruiting.example/m/configuration";
+		public string TranslationURL { get; private set; } = Environment.GetEnvironmentVariable("RECRUITER_TRANSLATION_URL") ?? "https://app.recruiting.example/m/translation";
+		public string APIURL { get; private set; } = Environment.GetEnvironmentVariable("RECRUITER_API_URL") ?? "https://api.recruiting.example/v1/";
 
 		/// <summary>
 		/// This is null if the running Application is not an App.

@@ -1,9 +1,14 @@
 // The stand-in for MainActivity.OnCreate on this machine: installs the platform services, then
-// the device services, in the order the Android activity does. The tests use the same setup.
+// the device services, in the order the Android activity does, then starts the real App. The
+// tests use the same setup.
 using System;
+using System.Diagnostics;
 using System.IO;
-using Eltetec.Common.Helpers;
 using Eltetec.Common.Helpers.Abstractions;
+using Eltetec.Common.Helpers.PhoneDialer;
+using Eltetec.Common.Presentation.Components;
+using Eltetec.Common.Helpers;
+using Eltetec.Recruiter.Presentation;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -13,13 +18,19 @@ namespace AndroidHost
     {
         public MainThread MainThread { get; private set; }
         public HostPlatformServices Platform { get; private set; }
+        public App App { get; private set; }
 
         /// <summary>
         /// Forms' Android platform and the device's services. Application.Properties are kept in
-        /// propertiesPath.
+        /// propertiesPath; Logger's output goes to logPath when one is given.
         /// </summary>
-        public static Host Setup(string propertiesPath, bool tablet = false)
+        public static Host Setup(string propertiesPath, bool tablet = false, string logPath = null)
         {
+            if (logPath != null)
+            {
+                Trace.Listeners.Add(new TextWriterTraceListener(logPath));
+                Trace.AutoFlush = true;
+            }
             var host = new Host { MainThread = new MainThread() };
             host.Platform = new HostPlatformServices(host.MainThread);
             Device.PlatformServices = host.Platform;
@@ -28,9 +39,41 @@ namespace AndroidHost
             DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
             DependencyService.RegisterSingleton<IDeserializer>(new FilePropertiesStore(propertiesPath));
 
+            DependencyService.Register<IConstants, HostConstants>();
             DependencyService.Register<IVersionService, HostVersionService>();
             DependencyService.Register<IDensityHelper, HostDensityHelper>();
+            DependencyService.Register<IPhoneDialer, HostPhoneDialer>();
+            DependencyService.Register<IDocumentPresenter, HostDocumentPresenter>();
+            DependencyService.Register<IOrientationController, HostOrientationController>();
             return host;
+        }
+
+        /// <summary>
+        /// What OnCreate does after its registrations: crash reports, the App, an app link that
+        /// started the activity, then the start (run this on the main thread).
+        /// </summary>
+        public App StartApp(string link = null)
+        {
+            DependencyService.Get<ICrashReportService>().Initialize();
+            App = new App();
+            App.DescendantAdded += (sender, args) =>
+            {
+                if (args.Element is VideoView video)
+                    HostVideoController.Attach(video);
+            };
+            foreach (var video in App.MainPage.Descendants())
+                if (video is VideoView view)
+                    HostVideoController.Attach(view);
+            App.PropertyChanged += (sender, args) =>
+            {
+                if (args.PropertyName == nameof(Application.MainPage))
+                    App.MainPage.SendAppearing();
+            };
+            if (link != null)
+                App.SendOnAppLinkRequestReceived(new Uri(link));
+            App.SendStart();
+            App.MainPage.SendAppearing();
+            return App;
         }
     }
 }

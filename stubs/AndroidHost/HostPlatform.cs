@@ -39,7 +39,16 @@ namespace AndroidHost
 
         public Ticker CreateTicker() => new HostTicker(_mainThread);
 
-        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+        /// <summary>
+        /// Android loads every assembly of the app at start; so does this, for the registrations
+        /// ([assembly: Dependency]) that DependencyService looks for.
+        /// </summary>
+        public Assembly[] GetAssemblies()
+        {
+            foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "Eltetec.*.dll"))
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
+            return AppDomain.CurrentDomain.GetAssemblies();
+        }
 
         public string GetHash(string input) => GetMD5Hash(input);
 
@@ -68,7 +77,7 @@ namespace AndroidHost
             return response.IsSuccessStatusCode ? await response.Content.ReadAsStreamAsync() : null;
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStorage(Path.Combine(Path.GetTempPath(), "androidhost-store"));
 
         public void OpenUriAction(Uri uri)
         {
@@ -91,6 +100,29 @@ namespace AndroidHost
         public void QuitApplication() => Console.WriteLine("[device] quit");
 
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(100, 20));
+    }
+
+    /// <summary>
+    /// The app's private storage (Forms keeps its image cache there): a folder.
+    /// </summary>
+    public class FolderStorage : IIsolatedStorageFile
+    {
+        private readonly string _root;
+
+        public FolderStorage(string root)
+        {
+            _root = root;
+            Directory.CreateDirectory(root);
+        }
+
+        private string Full(string path) => Path.Combine(_root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult((DateTimeOffset)File.GetLastWriteTime(Full(path)));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult((Stream)File.Open(Full(path), mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult((Stream)File.Open(Full(path), mode, access, share));
     }
 
     /// <summary>
@@ -130,7 +162,8 @@ namespace AndroidHost
     }
 
     /// <summary>
-    /// Keeps Application.Properties in a JSON file, so a restart of the host remembers them.
+    /// Keeps Application.Properties in a JSON file, each value with its type (as Android's store
+    /// does), so a restart of the host remembers them.
     /// </summary>
     public class FilePropertiesStore : IDeserializer
     {
@@ -143,15 +176,16 @@ namespace AndroidHost
 
         public Task<IDictionary<string, object>> DeserializePropertiesAsync()
         {
-            IDictionary<string, object> properties = File.Exists(_path)
-                ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(_path))
-                : new Dictionary<string, object>();
+            IDictionary<string, object> properties = new Dictionary<string, object>();
+            if (File.Exists(_path))
+                foreach (var entry in JsonConvert.DeserializeObject<Dictionary<string, string[]>>(File.ReadAllText(_path)))
+                    properties[entry.Key] = entry.Value[0] == null ? null : JsonConvert.DeserializeObject(entry.Value[1], Type.GetType(entry.Value[0]));
             return Task.FromResult(properties);
         }
 
         public Task SerializePropertiesAsync(IDictionary<string, object> properties)
         {
-            File.WriteAllText(_path, JsonConvert.SerializeObject(properties));
+            File.WriteAllText(_path, JsonConvert.SerializeObject(properties.ToDictionary(p => p.Key, p => new[] { p.Value?.GetType().AssemblyQualifiedName, JsonConvert.SerializeObject(p.Value) })));
             return Task.CompletedTask;
         }
     }

@@ -47,6 +47,11 @@ namespace Eltetec.Common.Business.Localization
             LoadingRemoteTranslation = Task.Run(async () =>
             {
                 var localization = await BusinessServiceProvider.Instance.GetProxy<LocalizationProxyService>().FetchRemoteLocalization(cultureInfo, arg);
+                // Nothing fetched (no translation for the culture) keeps the loaded one.
+                if (localization == null)
+                {
+                    return;
+                }
                 Current = new LocalizationModel(localization);
                 // Current is set before caching, so a caching failure still leaves the new
                 // translations in place but faults the task.

@@ -27,7 +27,7 @@ namespace Eltetec.Common.Presentation.Components
                 button.Effects.Add(new DisabledTextColorEffect());
         }
 
-        public static Color GetDisabledTextColor(BindableObject bindableObject)
+        public static Color GetDisabledTextColor(this BindableObject bindableObject)
         {
             return (Color)bindableObject.GetValue(DisabledTextColorProperty);
         }

@@ -1,5 +1,4 @@
 using System.Linq;
-using Eltetec.Common.Presentation.Renderers;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using Xamarin.Forms;

@@ -158,16 +158,15 @@ namespace Eltetec.Recruiter.Business.Models
             // when it finished.
             CachedDate = DateTime.Now;
             await DataAccessService.Instance.CacheManager.Get<IApplicationCacheService, ApplicationEntity>()
-                .CacheDetails(Entity, cancellationToken, progress).ContinueWith(CacheCallback);
+                .CacheDetails(Entity, cancellationToken, progress).ContinueWith(CacheCallback).Unwrap();
             CurrentUserService.Instance.CurrentUser.CurrentRecruiter.CheckApplicationCache(this);
-            DetailsCached = true;
             CacheChangeHandler?.Invoke(this, new EventArgs());
         }
 
         private async Task CacheCallback(object arg)
         {
-            // If details had been fetched but did not end up in the cache, the partial entry is
-            // removed.
+            // Sets DetailsCached from what was stored. If details had been fetched but did not
+            // end up in the cache, the partial entry is removed.
             if (DetailsFetch)
             {
                 if (!await CheckIfDetailsCached())
@@ -232,9 +231,9 @@ namespace Eltetec.Recruiter.Business.Models
 
         public async Task SetAsOpenend()
         {
-            // Marked opened if it was already opened or the candidate has no answers of type Open;
+            // Marked opened if it was already opened or the candidate has no answers of type Video;
             // otherwise left unopened.
-            Opened = false || Candidate.Answers.Where(answer => answer.Type == AnswerEntity.AnswerType.Open).Count() == 0 || Opened;
+            Opened = false || Candidate.Answers.Where(answer => answer.Type == AnswerEntity.AnswerType.Video).Count() == 0 || Opened;
             OpenedDate = DateTime.Now;
             RecruiterModel recruiter = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;
             await _questionService.NotifyOpened(recruiter.Token, Candidate.Id).ContinueWith((arg) =>
@@ -306,17 +305,17 @@ namespace Eltetec.Recruiter.Business.Models
 
         public async Task Shortlist()
         {
-            await UpdateFolder(ApplicationEntity.ApplicationFolder.Shortlisted);
+            await UpdateFolder(ApplicationEntity.ApplicationFolder.Shortlist);
         }
 
         public async Task Archive()
         {
-            await UpdateFolder(ApplicationEntity.ApplicationFolder.Archived);
+            await UpdateFolder(ApplicationEntity.ApplicationFolder.Archive);
         }
 
         public async Task SetOnGoing()
         {
-            await UpdateFolder(ApplicationEntity.ApplicationFolder.Default);
+            await UpdateFolder(ApplicationEntity.ApplicationFolder.OnGoing);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace Eltetec.Recruiter.Business.Models
 
                 // Scoring is switched on as soon as any choice carries a non-zero score; it is
                 // never switched back off here, so a previous true value survives.
-                if (answer.Type == AnswerEntity.AnswerType.Choice || answer.Type == AnswerEntity.AnswerType.Multichoice)
+                if (answer.Type == AnswerEntity.AnswerType.SimpleChoice || answer.Type == AnswerEntity.AnswerType.MultipleChoice)
                 {
                     ChoiceAnswerContentEntity answerContent = answer.Content as ChoiceAnswerContentEntity;
                     if (answerContent != null)

@@ -270,13 +270,13 @@ namespace Eltetec.Recruiter.Business.Models
             try
             {
                
-                // Holds the count reported for the Opened filter, taken from the main query when
+                // Holds the count reported for the New filter, taken from the main query when
                 // that filter is active or from a second count-only query otherwise.
                 var nbApplicationNotOpened = 0;
                 (int nbResult, List<ApplicationEntity> returnApplications) = await _applicationService.FetchApplications(Token, Id, nb, offset, _currentFilter, null);
                 IEnumerable<ApplicationModel> applications = returnApplications.Select(a => { var app  = CreateApplicationModel(a); app.Recruiter = Entity; return app; }).ToList();
 
-                if (_currentFilter == ApplicationEntity.Filter.Opened)
+                if (_currentFilter == ApplicationEntity.Filter.New)
                 {
                     nbApplicationNotOpened = nbResult;
                     
@@ -294,7 +294,7 @@ namespace Eltetec.Recruiter.Business.Models
                 }
                 else
                 {
-                    (int resultCount, List<ApplicationEntity> _) = await _applicationService.FetchApplications(Token, Id, 0, 0, ApplicationEntity.Filter.Opened, null);
+                    (int resultCount, List<ApplicationEntity> _) = await _applicationService.FetchApplications(Token, Id, 0, 0, ApplicationEntity.Filter.New, null);
 
                     nbApplicationNotOpened = resultCount;
 

@@ -59,7 +59,7 @@ namespace Eltetec.Recruiter.Business.Models
             // Accounts not allowed on mobile are refused before anything changes, leaving the
             // current account active.
             if (!login.CanUseMobile) {
-                throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.RecruiterZoneMismatch));
+                throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.SECURITY_ERROR));
             }
 
             CurrentRecruiter = new RecruiterModel(login,

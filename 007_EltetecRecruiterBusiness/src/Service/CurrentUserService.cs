@@ -35,7 +35,7 @@ namespace Eltetec.Recruiter.Business.Service
             // no recruiter is stored.
             if (!recruiterLoggedIn.CanUseMobile)
             {
-                throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.NoMobileAccess));
+                throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.SECURITY_ERROR));
             }
             CurrentUser.CurrentRecruiter = CurrentUser.CreateRecruiter(recruiterLoggedIn);
 

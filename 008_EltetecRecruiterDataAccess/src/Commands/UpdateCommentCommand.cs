@@ -9,6 +9,10 @@ namespace Eltetec.Recruiter.DataAccess.Commands
 {
     public class UpdateCommentCommand : UpdateDataCommand
     {
+        public UpdateCommentCommand()
+        {
+        }
+
         /// <summary>
         /// The command targets ICommentService.UpdateComment by name, and the expected result type
         /// is bool.

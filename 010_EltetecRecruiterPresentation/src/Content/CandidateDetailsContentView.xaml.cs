@@ -1,5 +1,3 @@
-using Eltetec.Common.Business.Service;
-using Eltetec.Common.Constants;
 using Eltetec.Common.Helpers;
 using Eltetec.Common.Presentation.Components;
 using Eltetec.Recruiter.Business.Models;
@@ -11,7 +9,9 @@ using Xamarin.Forms;
 
 namespace Eltetec.Recruiter.Presentation.Content
 {
-	[Xamarin.Forms.Xaml.XamlFilePath("Content/CandidateDetailsContentView.xaml")]
+	// Compiled: OnSizeAllocated reads the named fields, which the run-time loader sets only once
+	// the whole tree is built.
+	[Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 	public partial class CandidateDetailsContentView : DetailsContentView
 	{
 		public bool IsAppearing;
@@ -26,6 +26,9 @@ namespace Eltetec.Recruiter.Presentation.Content
 		public CandidateDetailsContentView()
 		{
             InitializeComponent();
+            // The answer and navigation-bullet templates are built in code (the .2 part).
+            AnswersList.ItemTemplate = CreateAnswerTemplate();
+            AnswerBulletsList.ItemTemplate = CreateNavigationBulletTemplate();
             this.NavigationBar = _navigationBar;
             // The title starts shifted down and out of the bar; UpdateTitleOffset moves it as the
             // answers scroll.
@@ -109,7 +112,7 @@ namespace Eltetec.Recruiter.Presentation.Content
                 // The switch-account prompt appears only when the user has more than one
                 // recruiter. Every branch leaves the details page once the alert is dismissed,
                 // whatever the answer.
-                if (error == ApplicationModel.LoadingError.AccessFailedMultipleAccounts)
+                if (error == ApplicationModel.LoadingError.Forbidden)
                 {
                     if (CurrentUserService.Instance.CurrentUser.Recruiters != null && CurrentUserService.Instance.CurrentUser.Recruiters.Count > 1)
                     {

@@ -1,14 +1,11 @@
 using System;
-using Eltetec.Common.Presentation.Helpers;
 using Eltetec.Recruiter.DataAccess;
 using Xamarin.Forms.Xaml;
 using Eltetec.Recruiter.Presentation.ViewModels;
-using PropertyChanged;
 using Xamarin.Forms;
 
 namespace Eltetec.Recruiter.Presentation.Content
 {
-    [XamlFilePath("Content/CommentPanelContentView.xaml")]
     public partial class CommentPanelContentView : ContentView
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Eltetec.Recruiter.Helpers.Icons;
 using Eltetec.Common.Presentation.Components;
 using Eltetec.Recruiter.Presentation.Converters;
 

@@ -1,6 +1,4 @@
-using Eltetec.Common.Presentation.Services;
 using Eltetec.Common.Presentation.XamlExtension;
-using Eltetec.Recruiter.Helpers.Icons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,9 +1,5 @@
 using Xamarin.Forms;
 
-using settings = Eltetec.Recruiter.Presentation.Settings;
-using apiService = Eltetec.Common.Presentation.ServiceWrapper;
-using appResources = Eltetec.Recruiter.Presentation.Resx.Resources;
-
 namespace Eltetec.Recruiter.Presentation.Content
 {
 	public partial class TextAnswerView : AnswerContentView

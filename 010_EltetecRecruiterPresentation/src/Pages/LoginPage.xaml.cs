@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Eltetec.Recruiter.Presentation.Pages
 {
-    [XamlFilePath("Pages/LoginPage.xaml")]
     public partial class LoginPage : ContentPage
     {
         public LoginPage(ConfigManager configManager)

@@ -4,7 +4,6 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 	using Common.Presentation.Components;
 	using Eltetec.Recruiter.Business.Models;
 	using Eltetec.Recruiter.Entities;
-	using Eltetec.Recruiter.Presentation.Resources;
 	using Eltetec.Recruiter.Presentation.ViewModels.Answer;
 	using System;
 	using System.Collections.Generic;
@@ -305,7 +304,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 				{
 					case ApplicationEntity.ApplicationFolder.OnGoing:
 						return "OnGoingIndicator";
-					case ApplicationEntity.ApplicationFolder.Shortlisted:
+					case ApplicationEntity.ApplicationFolder.Shortlist:
 						return "ShortlistIndicator";
 					case ApplicationEntity.ApplicationFolder.Archive:
 						return "ArchiveIndicator";
@@ -553,7 +552,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 						if (firstFetch)
 						{
 							// Any error other than Forbidden is reported as no connection.
-							ApplicationModel.LoadingError type = ApplicationModel.LoadingError.NoConnection;
+							ApplicationModel.LoadingError type = ApplicationModel.LoadingError.Unknown;
 							if (e is ApplicationModel.ForbiddenException)
 							{
 								type = ApplicationModel.LoadingError.Forbidden;

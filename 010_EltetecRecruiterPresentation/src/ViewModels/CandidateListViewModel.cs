@@ -205,8 +205,8 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 				StartRefreshCandidates(true);
 			}
 		}
-		public bool FilterAllActivated => CurrentFilter == ApplicationEntity.Filter.FilterAll;
-		public bool FilterNewActivated => CurrentFilter == ApplicationEntity.Filter.FilterNew;
+		public bool FilterAllActivated => CurrentFilter == ApplicationEntity.Filter.All;
+		public bool FilterNewActivated => CurrentFilter == ApplicationEntity.Filter.New;
 		public ICommand HideOptionPanelCommand { get; set; }
 		public ICommand GroupDownloadCommand { get; set; }
 		public ICommand StartSearchCommand { get; set; }

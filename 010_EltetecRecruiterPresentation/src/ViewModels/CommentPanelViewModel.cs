@@ -33,9 +33,9 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
 		public void Update ()
 		{
-			// Passing Deleted with no comment just reruns the change check, rebuilding the list
+			// Passing Delete with no comment just reruns the change check, rebuilding the list
 			// only if the content sum differs.
-			CommentsChanged (null, ApplicationModel.Action.Deleted);
+			CommentsChanged (null, ApplicationModel.Action.Delete);
 
 			OnPropertyChanged ("NoCommentLabelVisible");
 			OnPropertyChanged ("Application");
@@ -95,7 +95,6 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 						CommentChangeHandler.Invoke(this, new EventArgs());
 				});
 
-				OnPropertyChanged("NewCommentContent");
 				OnPropertyChanged("NoCommentLabelVisible");
 
 				AnalyticsService.LogEvent ("AddComment", new Dictionary<string, string>
@@ -104,9 +103,9 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 						{ "CandidateId", Application.Candidate.Id.ToString () }
 					});
 			}
-			// Cleared after the change notification above, so bound views keep showing the old
-			// text until notified again.
+			// Cleared, then notified, so the editor empties.
 			NewCommentContent = "";
+			OnPropertyChanged("NewCommentContent");
 		}
 
 		private void CommentsChanged(CommentModel comment, ApplicationModel.Action action)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Eltetec.Common.Business.Service;
 using Eltetec.Common.Helpers;
 using Eltetec.Common.Presentation.ViewModels;
 using Eltetec.Recruiter.Business.Models;

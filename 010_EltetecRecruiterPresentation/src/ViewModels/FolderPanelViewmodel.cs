@@ -28,7 +28,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		{
 			get
 			{
-                return Application.Folder != ApplicationEntity.ApplicationFolder.ARCHIVE;
+                return Application.Folder != ApplicationEntity.ApplicationFolder.Archive;
 			}
 		}
 
@@ -36,19 +36,19 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		{
 			get
 			{
-                return Application.Folder != ApplicationEntity.ApplicationFolder.SHORTLIST;
+                return Application.Folder != ApplicationEntity.ApplicationFolder.Shortlist;
 			}
 		}
 
 		/// <summary>
-		/// "On going" means the application is back in NONE, so this action is offered only when it
+		/// "On going" means the application is back in OnGoing, so this action is offered only when it
 		/// sits in another folder.
 		/// </summary>
 		public Boolean CanOnGoing
 		{
 			get
 			{
-                return Application.Folder != ApplicationEntity.ApplicationFolder.NONE;
+                return Application.Folder != ApplicationEntity.ApplicationFolder.OnGoing;
 			}
 		}
 
@@ -104,19 +104,19 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
 		void Shortlist(object obj)
 		{
-			UpdateFolder(ApplicationEntity.ApplicationFolder.SHORTLIST);
+			UpdateFolder(ApplicationEntity.ApplicationFolder.Shortlist);
 		}
 
         /// <summary>
-        /// Calling this with the folder the application is already in toggles it back to NONE. For
+        /// Calling this with the folder the application is already in toggles it back to OnGoing. For
         /// example, shortlisting an application that is already shortlisted reopens it.
         /// </summary>
         void UpdateFolder(ApplicationEntity.ApplicationFolder newFolder)
 		{
 			string logEvt;
-            if(newFolder == ApplicationEntity.ApplicationFolder.SHORTLIST)
+            if(newFolder == ApplicationEntity.ApplicationFolder.Shortlist)
 				logEvt = "ShortlistCandidate";
-            else if(newFolder == ApplicationEntity.ApplicationFolder.ARCHIVE)
+            else if(newFolder == ApplicationEntity.ApplicationFolder.Archive)
 				logEvt = "ArchiveCandidate";
 			else {
 				logEvt = "UnknownCandidateEvent";
@@ -127,7 +127,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
             var oldFolder = Application.Folder;
 
 			if(oldFolder == newFolder)
-				newFolder = ApplicationEntity.ApplicationFolder.NONE;
+				newFolder = ApplicationEntity.ApplicationFolder.OnGoing;
 
 			try
 			{            
@@ -151,7 +151,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
 		void Archive(object obj)
 		{
-			UpdateFolder(ApplicationEntity.ApplicationFolder.ARCHIVE);
+			UpdateFolder(ApplicationEntity.ApplicationFolder.Archive);
 		}
 
 		public void Detach()

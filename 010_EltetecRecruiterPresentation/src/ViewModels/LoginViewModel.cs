@@ -72,7 +72,6 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
         public ICommand TryToLoginCommand { get; private set; }
         public ICommand PasswordForgotCommand { get; private set; }
-        public string VersionString { get; private set; }
         public ConfigManager ConfigManager { get; }
 
         public event LoginErrorOccured LoginErrorHandler;
@@ -173,7 +172,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                         !CrossConnectivity.Current.IsConnected)
                     {
                         throw new RecruiterEntity.LoginErrorException(
-                            new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.Connexion));
+                            new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.NETWORK_ERROR));
                     }
 
                     await recruiter.FetchDetails();
@@ -276,7 +275,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
         }
 
         /// <summary>
-        /// An unexpected exception is reported as BadInformations. Only LoginErrorException carries
+        /// An unexpected exception is reported as BAD_LOGIN. Only LoginErrorException carries
         /// its own error type.
         /// </summary>
         private async Task TryToLogin()
@@ -295,7 +294,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
             }
             catch (Exception)
             {
-                LoginFailed(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.BadInformations));
+                LoginFailed(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.BAD_LOGIN));
                 IsBusy = false;
             }
         }

@@ -72,10 +72,10 @@ namespace Eltetec.Recruiter.Tests.Helpers
         public void ReachabilityIsOneSharedServiceThatSignalsOnlyChanges()
         {
             var reachability = DependencyService.Get<INetworkReachability>();
+            reachability.NotifyNetworkReachabilityChanged(true);
             var changes = 0;
             NetworkReachabilityService.NetworkReachabilityChanged handler = reachable => changes++;
             reachability.NetworkReachabilityChangeHandler += handler;
-            reachability.NotifyNetworkReachabilityChanged(true);
 
             reachability.NotifyNetworkReachabilityChanged(false);
             reachability.NotifyNetworkReachabilityChanged(false);

@@ -4,6 +4,7 @@ namespace Eltetec.Recruiter.DataAccess.DataServiceImplementation.Stub
     using Eltetec.Common.DataAccess.Providers.Stub;
     using Eltetec.Recruiter.DataAccess.AbstractService;
     using Eltetec.Recruiter.Entities;
+    using AnswerContent = Eltetec.Recruiter.Entities.AnswerContent;
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
@@ -216,7 +217,7 @@ namespace Eltetec.Recruiter.DataAccess.DataServiceImplementation.Stub
                     },
                     DetailsFetch = true,
                     Opened = false,
-                    Folder = ApplicationEntity.ApplicationFolder.Inbox,
+                    Folder = ApplicationEntity.ApplicationFolder.OnGoing,
                     Candidate = new CandidateEntity.Builder
                     {
                         Id = 2,
@@ -230,21 +231,21 @@ namespace Eltetec.Recruiter.DataAccess.DataServiceImplementation.Stub
                                 // or looks up answers by question id will treat them all as one
                                 // question.
                                 Id = 100,
-                                Type = AnswerEntity.AnswerType.QuestionFieldText,
+                                Type = AnswerEntity.AnswerType.Text,
                                 Content = new AnswerContent.TextAnswerContentEntity("ma réponse"),
                                 Question = new QuestionEntity(123456789, "Question texte")
                             }.Build(),
                             new AnswerEntity.Builder
                             {
                                 Id = 101,
-                                Type = AnswerEntity.AnswerType.QuestionFieldVideo,
+                                Type = AnswerEntity.AnswerType.Video,
                                 Content = new AnswerContent.VideoAnswerContentEntity("https://static.videohost.example/videos/answer-101.mp4", 1120000),
                                 Question = new QuestionEntity(123456789, "Question vidéo")
                             }.Build(),
                             new AnswerEntity.Builder
                             {
                                 Id = 102,
-                                Type = AnswerEntity.AnswerType.QuestionFieldShortList,
+                                Type = AnswerEntity.AnswerType.MultipleChoice,
                                 Content = new AnswerContent.MultipleChoiceAnswerContentEntity(new List<AnswerContent.ChoiceEntity>
                                 {
                                     new AnswerContent.ChoiceEntity("Réponse 1", true, -1),
@@ -256,14 +257,14 @@ namespace Eltetec.Recruiter.DataAccess.DataServiceImplementation.Stub
                             new AnswerEntity.Builder
                             {
                                 Id = 103,
-                                Type = AnswerEntity.AnswerType.QuestionFieldVideo,
+                                Type = AnswerEntity.AnswerType.Video,
                                 Content = new AnswerContent.VideoAnswerContentEntity("https://static.videohost.example/videos/answer-103.mp4", 815000),
                                 Question = new QuestionEntity(123456789, "Question vidéo")
                             }.Build(),
                             new AnswerEntity.Builder
                             {
                                 Id = 104,
-                                Type = AnswerEntity.AnswerType.QuestionFieldYesNo,
+                                Type = AnswerEntity.AnswerType.SimpleChoice,
                                 Content = new AnswerContent.SimpleChoiceAnswerContentEntity(new List<AnswerContent.ChoiceEntity>
                                 {
                                     new AnswerContent.ChoiceEntity("Choix 1", false, -1),
@@ -275,14 +276,14 @@ namespace Eltetec.Recruiter.DataAccess.DataServiceImplementation.Stub
                             new AnswerEntity.Builder
                             {
                                 Id = 105,
-                                Type = AnswerEntity.AnswerType.QuestionFieldVideo,
+                                Type = AnswerEntity.AnswerType.Video,
                                 Content = new AnswerContent.VideoAnswerContentEntity("https://static.videohost.example/videos/answer-105.mp4", 739000),
                                 Question = new QuestionEntity(123456789, "Question vidéo")
                             }.Build(),
                             new AnswerEntity.Builder
                             {
                                 Id = 106,
-                                Type = AnswerEntity.AnswerType.QuestionFieldDate,
+                                Type = AnswerEntity.AnswerType.Date,
                                 Content = new AnswerContent.DateAnswerContentEntity(DateTime.Today.ToString("d")),
                                 Question = new QuestionEntity(123456789, "Question date")
                             }.Build()

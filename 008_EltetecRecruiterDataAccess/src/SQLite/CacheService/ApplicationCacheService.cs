@@ -69,7 +69,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.CacheService
 						return;
 					}
 
-					if (answer.Type == Entities.AnswerEntity.AnswerType.VIDEO)
+					if (answer.Type == Entities.AnswerEntity.AnswerType.Video)
 					{
 						var answerContent = answer.Content as Entities.AnswerContent.VideoAnswerContentEntity;
 

@@ -25,6 +25,8 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.CacheService
             if(pk != -1)
                 dto.LocalId = pk;
 
+            // The entity does not know its application, so the stored row's link is kept.
+            dto.ApplicationId = (await Provider.Find<Comment>(dto.LocalId))?.ApplicationId ?? 0;
             await Provider.Update(dto);
         }
 

@@ -2,7 +2,7 @@ using Eltetec.Common.DataAccess.Providers.SQLite.DTO;
 using Newtonsoft.Json;
 using SQLite;
 using SQLiteNetExtensions.Attributes;
-using static Eltetec.Recruiter.Entities.AnswerContent;
+using Eltetec.Recruiter.Entities.AnswerContent;
 using static Eltetec.Recruiter.Entities.AnswerEntity;
 
 namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
@@ -85,16 +85,16 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
 
             switch (answer.Type)
             {
-                case AnswerType.QuestionFieldVideo:
+                case AnswerType.Video:
                     return (answer.Content as VideoAnswerContentEntity).VideoUrl;
 
-                case AnswerType.QuestionFieldShortList:
+                case AnswerType.MultipleChoice:
                     return JsonConvert.SerializeObject(answer.Content as MultipleChoiceAnswerContentEntity);
 
-                case AnswerType.QuestionFieldYesNo:
+                case AnswerType.SimpleChoice:
                     return JsonConvert.SerializeObject(answer.Content as SimpleChoiceAnswerContentEntity);
 
-                case AnswerType.QuestionFieldDate:
+                case AnswerType.Date:
                     return (answer.Content as DateAnswerContentEntity).Date;
 
                 default:
@@ -110,7 +110,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
             switch (answer.Type)
             {
                 case "video":
-                    return AnswerType.QuestionFieldVideo;
+                    return AnswerType.Video;
 
                 case "choice":
                     // The stored string "choice" does not record which choice kind it was, so the
@@ -118,21 +118,21 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
                     // other than 1 comes back as a short list.
                     if (answer.MaxChoices == 1)
                     {
-                        return AnswerType.QuestionFieldYesNo;
+                        return AnswerType.SimpleChoice;
                     }
                     else
                     {
-                        return AnswerType.QuestionFieldShortList;
+                        return AnswerType.MultipleChoice;
                     }
 
                 case "text":
-                    return AnswerType.QuestionFieldText;
+                    return AnswerType.Text;
 
                 case "date":
-                    return AnswerType.QuestionFieldDate;
+                    return AnswerType.Date;
 
                 default:
-                    return AnswerType.QuestionFieldText;
+                    return AnswerType.Text;
             }
         }
 
@@ -144,16 +144,16 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
         {
             switch (type)
             {
-                case AnswerType.QuestionFieldVideo:
+                case AnswerType.Video:
                     return "video";
 
-                case AnswerType.QuestionFieldShortList:
+                case AnswerType.MultipleChoice:
                     return "choice";
 
-                case AnswerType.QuestionFieldYesNo:
+                case AnswerType.SimpleChoice:
                     return "choice";
 
-                case AnswerType.QuestionFieldDate:
+                case AnswerType.Date:
                     return "date";
 
                 default:

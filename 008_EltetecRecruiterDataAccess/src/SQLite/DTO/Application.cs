@@ -121,10 +121,10 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
                 FirstName = FirstName,
                 LastName = LastName,
                 Folder = Folder == "Shortlist"
-                    ? ApplicationEntity.ApplicationFolder.ToEvaluate
+                    ? ApplicationEntity.ApplicationFolder.Shortlist
                     : Folder == "Archive"
-                        ? ApplicationEntity.ApplicationFolder.Archived
-                        : ApplicationEntity.ApplicationFolder.Quarantine,
+                        ? ApplicationEntity.ApplicationFolder.Archive
+                        : ApplicationEntity.ApplicationFolder.OnGoing,
                 Opened = Opened,
                 PhoneNumber = PhoneNumber,
                 UrlPreviewImage = UrlPreviewImage,

@@ -26,7 +26,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
         [ForeignKey(typeof(Application))]
         public int ApplicationId { get; set; }
 
-        public bool Deleted { get; internal set; }
+        public bool Deleted { get; set; }
 
         public override CommentEntity ToEntity()
         {

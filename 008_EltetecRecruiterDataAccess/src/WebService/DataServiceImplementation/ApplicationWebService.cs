@@ -62,7 +62,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (!arg.Result.NetworkIsAvailable)
                 {
-                    throw new RemoteUnreachableException(arg.Exception);
+                    throw new RemoteUnreachableException();
                 }
 
                 throw new Exception();
@@ -101,7 +101,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (!arg.Result.NetworkIsAvailable)
                 {
-                    throw new RemoteUnreachableException(arg.Exception);
+                    throw new RemoteUnreachableException();
                 }
 
                 throw new Exception();
@@ -147,7 +147,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (!task.Result.NetworkIsAvailable)
                 {
-                    throw new RemoteUnreachableException(task.Exception);
+                    throw new RemoteUnreachableException();
                 }
 
                 // Unlike the other fetches, a 403 has no branch of its own here and falls through
@@ -185,7 +185,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (!arg.Result.NetworkIsAvailable)
                 {
-                    throw new RemoteUnreachableException(arg.Exception);
+                    throw new RemoteUnreachableException();
                 }
 
                 throw new Exception("Invalid request");
@@ -228,7 +228,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (!task.Result.NetworkIsAvailable)
                 {
-                    throw new RemoteUnreachableException(task.Exception);
+                    throw new RemoteUnreachableException();
                 }
 
                 // Any other failure yields an empty result with a total of 0 instead of an
@@ -238,12 +238,12 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
         }
 
         /// <summary>
-        /// Any folder other than ARCHIVED or SHORTLISTED is sent as "ongoing". The form body holds
+        /// Any folder other than Archive or Shortlist is sent as "ongoing". The form body holds
         /// application_id and folder.
         /// </summary>
         public async Task<bool> UpdateFolder(string token, int applicationId, ApplicationEntity.ApplicationFolder folder)
         {
-            string folderString = folder == ApplicationEntity.ApplicationFolder.ARCHIVED ? "archived" : (folder == ApplicationEntity.ApplicationFolder.SHORTLISTED ? "shortlisted" : "ongoing");
+            string folderString = folder == ApplicationEntity.ApplicationFolder.Archive ? "archived" : (folder == ApplicationEntity.ApplicationFolder.Shortlist ? "shortlisted" : "ongoing");
 
             var map = new Dictionary<string, string>
             {
@@ -268,7 +268,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (!arg.Result.NetworkIsAvailable)
                 {
-                    throw new RemoteUnreachableException(arg.Exception);
+                    throw new RemoteUnreachableException();
                 }
 
                 throw new Exception("Invalid request");

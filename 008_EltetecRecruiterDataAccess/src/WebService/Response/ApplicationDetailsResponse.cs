@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Eltetec.Common.DataAccess.Providers.WebService;
 using Eltetec.Common.Helpers.Extensions;
-using Eltetec.Common.Services;
 using Eltetec.Recruiter.Entities;
 using Eltetec.Recruiter.Entities.AnswerContent;
 using Newtonsoft.Json;
@@ -184,27 +183,27 @@ namespace Eltetec.Recruiter.DataAccess.WebService.Response
 
             /// <summary>
             /// A choice question with max_choices of exactly 1 is single choice and any other value
-            /// is multiple; an unknown type falls back to TEXT.
+            /// is multiple; an unknown type falls back to Text.
             /// </summary>
             public AnswerEntity.AnswerType GetAnswerType(CandidateApplication.QuestionDescription question)
             {
                 switch (question.AnswerType)
                 {
                     case "video":
-                        return AnswerEntity.AnswerType.VIDEO;
+                        return AnswerEntity.AnswerType.Video;
                     case "choice":
                         if (question.MaxChoices == 1)
                         {
-                            return AnswerEntity.AnswerType.SIMPLE_CHOICE;
+                            return AnswerEntity.AnswerType.SimpleChoice;
                         }
 
-                        return AnswerEntity.AnswerType.MULTIPLE_CHOICE;
+                        return AnswerEntity.AnswerType.MultipleChoice;
                     case "text":
-                        return AnswerEntity.AnswerType.TEXT;
+                        return AnswerEntity.AnswerType.Text;
                     case "date":
-                        return AnswerEntity.AnswerType.DATE;
+                        return AnswerEntity.AnswerType.Date;
                     default:
-                        return AnswerEntity.AnswerType.TEXT;
+                        return AnswerEntity.AnswerType.Text;
                 }
             }
             
@@ -283,7 +282,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.Response
                 return new ApplicationEntity.Builder()
                 {
                     DetailsFetch = true,
-                    Folder = this.Folder == "shortlisted" ? ApplicationEntity.ApplicationFolder.TO_CHECK : this.Folder == "archived" ? ApplicationEntity.ApplicationFolder.ARCHIVED : ApplicationEntity.ApplicationFolder.NEW,
+                    Folder = this.Folder == "shortlisted" ? ApplicationEntity.ApplicationFolder.Shortlist : this.Folder == "archived" ? ApplicationEntity.ApplicationFolder.Archive : ApplicationEntity.ApplicationFolder.OnGoing,
                     Opened = this.Read,
                     Campaign = campaign,
                     UrlPreviewImage = this.Avatar,
@@ -300,7 +299,8 @@ namespace Eltetec.Recruiter.DataAccess.WebService.Response
                                 Id = question.Answer != null ? question.Answer.Id : -1,
                                 Question = new QuestionEntity(question.Id, question.Name),
                                 Type = this.GetAnswerType(question),
-                                Content = GetAnswerContent(question)
+                                Content = GetAnswerContent(question),
+                                MaxChoices = question.MaxChoices
                             }.Build();
                         }).ToList(),
                         ScoreEnabled = Campaign.ScoreEnabled,

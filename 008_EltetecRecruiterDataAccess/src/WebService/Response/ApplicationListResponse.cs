@@ -52,7 +52,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.Response
             ApplicationEntity.ApplicationFolder folder;
 
             // Uses the same folder mapping as the details response; keep the two in step.
-            folder = Folder == "shortlisted" ? ApplicationEntity.ApplicationFolder.TO_CHECK : Folder == "archived" ? ApplicationEntity.ApplicationFolder.ARCHIVED : ApplicationEntity.ApplicationFolder.NEW;
+            folder = Folder == "shortlisted" ? ApplicationEntity.ApplicationFolder.Shortlist : Folder == "archived" ? ApplicationEntity.ApplicationFolder.Archive : ApplicationEntity.ApplicationFolder.OnGoing;
 
             return new ApplicationEntity.Builder()
             {

@@ -72,7 +72,7 @@ namespace Eltetec.Recruiter.Business.Service
 
             // Any mismatch throws the credentials error instead of returning null, so callers must
             // catch LoginErrorException.
-            throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.ErrorCredentials));
+            throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(RecruiterEntity.LoginError.ErrorType.BAD_LOGIN));
         }
 
         /// <summary>
