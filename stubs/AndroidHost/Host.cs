@@ -56,14 +56,10 @@ namespace AndroidHost
         {
             DependencyService.Get<ICrashReportService>().Initialize();
             App = new App();
-            App.DescendantAdded += (sender, args) =>
-            {
-                if (args.Element is VideoView video)
-                    HostVideoController.Attach(video);
-            };
-            foreach (var video in App.MainPage.Descendants())
-                if (video is VideoView view)
-                    HostVideoController.Attach(view);
+            App.DescendantAdded += (sender, args) => Render(args.Element);
+            Render(App.MainPage);
+            foreach (var element in App.MainPage.Descendants())
+                Render(element);
             App.PropertyChanged += (sender, args) =>
             {
                 if (args.PropertyName == nameof(Application.MainPage))
@@ -74,6 +70,18 @@ namespace AndroidHost
             App.SendStart();
             App.MainPage.SendAppearing();
             return App;
+        }
+
+        /// <summary>
+        /// What a renderer does for each element it shows: the element counts as on the platform
+        /// (a page then shows its alerts), and a video view gets its controller.
+        /// </summary>
+        private static void Render(Element element)
+        {
+            if (element is VisualElement visual)
+                visual.IsPlatformEnabled = true;
+            if (element is VideoView video)
+                HostVideoController.Attach(video);
         }
     }
 }

@@ -37,7 +37,8 @@ namespace AndroidHost
             : "ALERT " + Alert.Title + ": " + Alert.Message + "  [" + string.Join("] [", new[] { Alert.Accept, Alert.Cancel }.Where(b => b != null)) + "]  (ok/cancel)";
 
         /// <summary>
-        /// The page on top: the last modal page, else the main page (a navigation page's current one).
+        /// The page on top: the last modal page, else the main page (a navigation page's current one,
+        /// a master-detail page's menu while it is presented, else its detail).
         /// </summary>
         public static Page TopPage()
         {
@@ -45,9 +46,17 @@ namespace AndroidHost
             if (main == null)
                 return null;
             var page = main.Navigation.ModalStack.LastOrDefault() ?? main;
-            while (page is NavigationPage navigation && navigation.CurrentPage != null)
-                page = navigation.CurrentPage;
-            return page;
+            while (true)
+            {
+                if (page is NavigationPage navigation && navigation.CurrentPage != null)
+                    page = navigation.CurrentPage;
+#pragma warning disable CS0618 // the app's pages are MasterDetailPages
+                else if (page is MasterDetailPage masterDetail)
+                    page = masterDetail.IsPresented ? masterDetail.Master : masterDetail.Detail;
+#pragma warning restore CS0618
+                else
+                    return page;
+            }
         }
 
         public string Render()

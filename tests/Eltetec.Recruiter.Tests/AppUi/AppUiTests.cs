@@ -44,17 +44,15 @@ namespace Eltetec.Recruiter.Tests.AppUi
             Assert.IsType<LoginPage>(((NavigationPage)app.MainPage).CurrentPage);
             Assert.True(ResourceHandler.ResourceFileExists("CSS/bulletin.css"));
 
-            // Once the translations load, the login page is built again with its texts.
-            SpinWait.SpinUntil(() => app.LocalizationManager?.IsLoaded == true, TimeSpan.FromSeconds(5));
-            if (app.LocalizationManager?.IsLoaded == true)
-            {
-                SpinWait.SpinUntil(() => Texts(app.MainPage).Contains("Version " + HostVersionService.AppVersion), TimeSpan.FromSeconds(5));
-                var texts = Texts(app.MainPage);
-                Assert.Contains("Recruiter", texts);
-                Assert.Contains("Email", texts);
-                Assert.Contains("Log in", texts);
-                Assert.Contains("Version " + HostVersionService.AppVersion, texts);
-            }
+            // The login page is built again once the translations have loaded.
+            List<string> LoginTexts() => host.MainThread.Invoke(() => Task.FromResult(Texts(app.MainPage))).Result;
+            SpinWait.SpinUntil(() => LoginTexts().Contains("Version " + HostVersionService.AppVersion), TimeSpan.FromSeconds(10));
+            var texts = LoginTexts();
+            Assert.Contains("Recruiter", texts);
+            Assert.Contains("Email", texts);
+            Assert.Contains("Log in", texts);
+            Assert.Contains("Version " + HostVersionService.AppVersion, texts);
+            Assert.All(Descendants(app.MainPage).OfType<Image>(), image => Assert.NotNull(image.Source));
 
             host.MainThread.Invoke(() => ConstructEveryView(app)).Wait();
         }

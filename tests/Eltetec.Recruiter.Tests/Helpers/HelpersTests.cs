@@ -71,8 +71,8 @@ namespace Eltetec.Recruiter.Tests.Helpers
         [Fact]
         public void ReachabilityIsOneSharedServiceThatSignalsOnlyChanges()
         {
-            var reachability = DependencyService.Get<INetworkReachability>();
-            reachability.NotifyNetworkReachabilityChanged(true);
+            // A fresh instance: other tests' reachability polls may still notify the shared one.
+            var reachability = new NetworkReachabilityService();
             var changes = 0;
             NetworkReachabilityService.NetworkReachabilityChanged handler = reachable => changes++;
             reachability.NetworkReachabilityChangeHandler += handler;
@@ -80,11 +80,9 @@ namespace Eltetec.Recruiter.Tests.Helpers
             reachability.NotifyNetworkReachabilityChanged(false);
             reachability.NotifyNetworkReachabilityChanged(false);
 
-            Assert.Same(reachability, DependencyService.Get<INetworkReachability>());
-            Assert.False(DependencyService.Get<INetworkReachability>().IsReachable);
+            Assert.Same(DependencyService.Get<INetworkReachability>(), DependencyService.Get<INetworkReachability>());
+            Assert.False(reachability.IsReachable);
             Assert.Equal(1, changes);
-            reachability.NotifyNetworkReachabilityChanged(true);
-            reachability.NetworkReachabilityChangeHandler -= handler;
         }
     }
 }

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using AndroidHost;
+using Eltetec.Recruiter.Presentation.Pages;
+using Eltetec.Recruiter.Presentation.ViewModels;
+using RecruitingApi;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Eltetec.Recruiter.Tests.Start
+{
+    /// <summary>
+    /// The program as README starts it: the host's setup, the stand-in server, the real App.
+    /// </summary>
+    public class StartTests : IDisposable
+    {
+        private readonly RecruitingHost _server = RecruitingServer.Start();
+        private readonly string _device = Path.Combine(Path.GetTempPath(), "recruiter-start-" + Guid.NewGuid());
+        private readonly string _previousApplicationFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        public StartTests()
+        {
+            Directory.CreateDirectory(_device);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _device);
+            Environment.SetEnvironmentVariable("RECRUITER_API_URL", _server.BaseUrl);
+            Environment.SetEnvironmentVariable("RECRUITER_CONFIG_URL", _server.ConfigUrl);
+            Environment.SetEnvironmentVariable("RECRUITER_TRANSLATION_URL", _server.TranslationUrl);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousApplicationFolder);
+            _server.Dispose();
+        }
+
+        private static T OnMain<T>(Host host, Func<T> read) => host.MainThread.Invoke(() => Task.FromResult(read())).Result;
+
+        [Fact]
+        public void LoginFromTheLoginPageShowsTheSeededCandidates()
+        {
+            var host = Host.Setup(Path.Combine(_device, "properties.json"));
+            // Earlier tests' servers are gone and their reachability polls told the device so.
+            DependencyService.Get<Eltetec.Common.Helpers.Abstractions.INetworkReachability>().NotifyNetworkReachabilityChanged(true);
+            host.MainThread.Invoke(() => host.StartApp()).Wait();
+            var login = (LoginViewModel)OnMain(host, () => Screen.TopPage().BindingContext);
+            Assert.True(SpinWait.SpinUntil(() => OnMain(host, () => login.TryToLoginCommand.CanExecute(null)), TimeSpan.FromSeconds(10)));
+
+            host.MainThread.Invoke(() =>
+            {
+                login.Email = "alice@client.example";
+                login.Password = "alice-pass";
+                login.TryToLoginCommand.Execute(null);
+            }).Wait();
+
+            var names = new string[0];
+            Assert.True(SpinWait.SpinUntil(() => (names = OnMain(host, () => ((Screen.TopPage() as CandidateMasterPage)?.Master?.BindingContext as CandidateListViewModel)?.Candidates.Select(c => c.FullName).ToArray())) is { Length: > 0 }, TimeSpan.FromSeconds(20)));
+            Assert.Contains("Inès Lambert", names);
+            Assert.Equal(10, names.Length);
+        }
+    }
+}
