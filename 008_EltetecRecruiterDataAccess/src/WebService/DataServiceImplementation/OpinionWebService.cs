@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Eltetec.Common.DataAccess;
 using Eltetec.Common.DataAccess.Providers.WebService;
-using Eltetec.Common.Entities.Exceptions;
 using Eltetec.Recruiter.DataAccess.AbstractService;
 using Eltetec.Recruiter.DataAccess.WebService.Response;
 
@@ -31,39 +29,15 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
             {
                 { "application_id", applicationId.ToString() }, { "value", opinion > 0 ? "up" : "down" }
             };
-            CheckStatus(await Provider.SendAsync<AddResponse>("opinion/add", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
+            WebServiceStatus.Check(await Provider.SendAsync<AddResponse>("opinion/add", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
             return opinion;
         }
 
         public async Task<bool> DeleteOpinion(string token, int applicationId)
         {
             var map = new Dictionary<string, string> { { "application_id", applicationId.ToString() } };
-            CheckStatus(await Provider.SendAsync<AddResponse>("opinion/delete", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
+            WebServiceStatus.Check(await Provider.SendAsync<AddResponse>("opinion/delete", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
             return true;
-        }
-
-        /// <summary>
-        /// Status handling as in ApplicationWebService: 401 becomes UnauthorizedAccessException, a
-        /// lost network RemoteUnreachableException, any other failure (403 included) an Exception.
-        /// </summary>
-        private static void CheckStatus(WebServiceResponse response)
-        {
-            if (response.Code == HttpStatusCode.OK)
-            {
-                return;
-            }
-
-            if (response.Code == HttpStatusCode.Unauthorized)
-            {
-                throw new UnauthorizedAccessException();
-            }
-
-            if (!response.NetworkIsAvailable)
-            {
-                throw new RemoteUnreachableException();
-            }
-
-            throw new Exception("Invalid request: " + response.Code);
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Eltetec.Common.DataAccess;
 using Eltetec.Common.DataAccess.Providers.WebService;
-using Eltetec.Common.Entities.Exceptions;
 using Eltetec.Recruiter.DataAccess.AbstractService;
 using Eltetec.Recruiter.DataAccess.WebService.Response;
 
@@ -33,32 +31,8 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
                 map.Add("question_id", questionId.ToString());
             }
 
-            CheckStatus(await Provider.SendAsync<AddResponse>("candidate/opened", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
+            WebServiceStatus.Check(await Provider.SendAsync<AddResponse>("candidate/opened", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
             return true;
-        }
-
-        /// <summary>
-        /// Status handling as in ApplicationWebService: 401 becomes UnauthorizedAccessException, a
-        /// lost network RemoteUnreachableException, any other failure (403 included) an Exception.
-        /// </summary>
-        private static void CheckStatus(WebServiceResponse response)
-        {
-            if (response.Code == HttpStatusCode.OK)
-            {
-                return;
-            }
-
-            if (response.Code == HttpStatusCode.Unauthorized)
-            {
-                throw new UnauthorizedAccessException();
-            }
-
-            if (!response.NetworkIsAvailable)
-            {
-                throw new RemoteUnreachableException();
-            }
-
-            throw new Exception("Invalid request: " + response.Code);
         }
     }
 }

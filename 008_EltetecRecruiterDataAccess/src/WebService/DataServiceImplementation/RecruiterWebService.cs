@@ -71,7 +71,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
         public async Task Logout(string token, int recruiterId)
         {
             var map = new Dictionary<string, string> { { "recruiter_id", recruiterId.ToString() } };
-            CheckStatus(await Provider.SendAsync<AddResponse>("recruiter/logout", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
+            WebServiceStatus.Check(await Provider.SendAsync<AddResponse>("recruiter/logout", HttpMethod.Post, map, new Dictionary<string, string> { { "apikey", token } }));
         }
 
         /// <summary>
@@ -81,13 +81,13 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
         public async Task<List<RecruiterEntity>> GetSiblings(string token)
         {
             var response = await Provider.SendAsync<RecruiterSiblingsResponse>("recruiter/siblings", HttpMethod.Get, null, new Dictionary<string, string> { { "apikey", token } });
-            CheckStatus(response);
+            WebServiceStatus.Check(response);
             return response.Recruiters.Select(recruiter => recruiter.ToEntity()).ToList();
         }
 
         public async Task<bool> LogConnection(string token)
         {
-            CheckStatus(await Provider.SendAsync<AddResponse>("recruiter/log_connection", HttpMethod.Post, null, new Dictionary<string, string> { { "apikey", token } }));
+            WebServiceStatus.Check(await Provider.SendAsync<AddResponse>("recruiter/log_connection", HttpMethod.Post, null, new Dictionary<string, string> { { "apikey", token } }));
             return true;
         }
 
@@ -116,30 +116,6 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
             }
 
             throw new RecruiterEntity.LoginErrorException(new RecruiterEntity.LoginError(type));
-        }
-
-        /// <summary>
-        /// Status handling as in ApplicationWebService: 401 becomes UnauthorizedAccessException, a
-        /// lost network RemoteUnreachableException, any other failure an Exception.
-        /// </summary>
-        private static void CheckStatus(WebServiceResponse response)
-        {
-            if (response.Code == HttpStatusCode.OK)
-            {
-                return;
-            }
-
-            if (response.Code == HttpStatusCode.Unauthorized)
-            {
-                throw new UnauthorizedAccessException();
-            }
-
-            if (!response.NetworkIsAvailable)
-            {
-                throw new RemoteUnreachableException();
-            }
-
-            throw new Exception("Invalid request: " + response.Code);
         }
     }
 }
