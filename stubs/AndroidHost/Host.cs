@@ -8,6 +8,7 @@ using Eltetec.Common.Helpers.Abstractions;
 using Eltetec.Common.Helpers.PhoneDialer;
 using Eltetec.Common.Presentation.Components;
 using Eltetec.Common.Helpers;
+using Eltetec.Common.Business.Localization;
 using Eltetec.Recruiter.Presentation;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -38,6 +39,10 @@ namespace AndroidHost
             Device.SetIdiom(tablet ? TargetIdiom.Tablet : TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
             DependencyService.RegisterSingleton<IDeserializer>(new FilePropertiesStore(propertiesPath));
+            // A new device starts a new process: the shared services that the app's pages listen
+            // to (network state, translations) start afresh.
+            DependencyService.RegisterSingleton<INetworkReachability>(new NetworkReachabilityService());
+            DependencyService.RegisterSingleton<ILocalizationManager>(new LocalizationManager());
 
             DependencyService.Register<IConstants, HostConstants>();
             DependencyService.Register<IVersionService, HostVersionService>();

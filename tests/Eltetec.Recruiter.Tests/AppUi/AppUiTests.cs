@@ -143,6 +143,9 @@ namespace Eltetec.Recruiter.Tests.AppUi
             editor.Text = "Good profile";
             details.CommentPanelViewModel.AddNewCommentCommand.Execute(null);
             Assert.Equal("", editor.Text);
+
+            // The list retries its fetch while a recruiter is logged in: this one must not outlive the test.
+            CurrentUserService.Instance.ForceLogout();
         }
 
         private static int _answerId;

@@ -32,6 +32,8 @@ namespace Eltetec.Recruiter.Tests.Start
 
         public void Dispose()
         {
+            // The candidate list keeps polling while a recruiter is logged in: stop it with the test.
+            Eltetec.Recruiter.Business.Service.CurrentUserService.Instance.ForceLogout();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousApplicationFolder);
             _server.Dispose();
         }
@@ -42,11 +44,10 @@ namespace Eltetec.Recruiter.Tests.Start
         public void LoginFromTheLoginPageShowsTheSeededCandidates()
         {
             var host = Host.Setup(Path.Combine(_device, "properties.json"));
-            // Earlier tests' servers are gone and their reachability polls told the device so.
-            DependencyService.Get<Eltetec.Common.Helpers.Abstractions.INetworkReachability>().NotifyNetworkReachabilityChanged(true);
             host.MainThread.Invoke(() => host.StartApp()).Wait();
-            var login = (LoginViewModel)OnMain(host, () => Screen.TopPage().BindingContext);
-            Assert.True(SpinWait.SpinUntil(() => OnMain(host, () => login.TryToLoginCommand.CanExecute(null)), TimeSpan.FromSeconds(10)));
+            // The login page is built again once the translations have loaded: wait for the one that accepts a login.
+            LoginViewModel login = null;
+            Assert.True(SpinWait.SpinUntil(() => OnMain(host, () => (login = Screen.TopPage().BindingContext as LoginViewModel)?.TryToLoginCommand.CanExecute(null) == true), TimeSpan.FromSeconds(10)));
 
             host.MainThread.Invoke(() =>
             {
