@@ -3,6 +3,7 @@
 // tests use the same setup.
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using Eltetec.Common.Helpers.Abstractions;
 using Eltetec.Common.Helpers.PhoneDialer;
@@ -23,10 +24,15 @@ namespace AndroidHost
 
         /// <summary>
         /// Forms' Android platform and the device's services. Application.Properties are kept in
-        /// propertiesPath; Logger's output goes to logPath when one is given.
+        /// propertiesPath, and the app's own files (database, cache) in its folder; Logger's output
+        /// goes to logPath when one is given.
         /// </summary>
         public static Host Setup(string propertiesPath, bool tablet = false, string logPath = null)
         {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.GetDirectoryName(Path.GetFullPath(propertiesPath)));
+            // A phone always has a language; where this machine has none (invariant), it is en-GB.
+            if (string.IsNullOrEmpty(CultureInfo.CurrentUICulture.Name))
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-GB");
             if (logPath != null)
             {
                 Trace.Listeners.Add(new TextWriterTraceListener(logPath));

@@ -19,12 +19,10 @@ namespace Eltetec.Recruiter.Tests.Start
     {
         private readonly RecruitingHost _server = RecruitingServer.Start();
         private readonly string _device = Path.Combine(Path.GetTempPath(), "recruiter-start-" + Guid.NewGuid());
-        private readonly string _previousApplicationFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         public StartTests()
         {
             Directory.CreateDirectory(_device);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _device);
             Environment.SetEnvironmentVariable("RECRUITER_API_URL", _server.BaseUrl);
             Environment.SetEnvironmentVariable("RECRUITER_CONFIG_URL", _server.ConfigUrl);
             Environment.SetEnvironmentVariable("RECRUITER_TRANSLATION_URL", _server.TranslationUrl);
@@ -34,7 +32,6 @@ namespace Eltetec.Recruiter.Tests.Start
         {
             // The candidate list keeps polling while a recruiter is logged in: stop it with the test.
             Eltetec.Recruiter.Business.Service.CurrentUserService.Instance.ForceLogout();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousApplicationFolder);
             _server.Dispose();
         }
 
