@@ -13,7 +13,10 @@ namespace Eltetec.Common.DataAccess.Providers.SQLite
 {
 	public class SQLiteDataProvider : LocalDataProvider
 	{
-		public static readonly int CurrentCacheVersion = 1;
+		/// <summary>
+		/// 2: answers and criteria have a device key (LocalId).
+		/// </summary>
+		public static readonly int CurrentCacheVersion = 2;
 		
 		/// <summary>
 		/// One permit means only one database call runs at a time.

@@ -73,8 +73,15 @@ namespace AndroidHost
                 Render(element);
             App.PropertyChanged += (sender, args) =>
             {
+                // A new main page (the login page again, say) is rendered as a whole, as at start:
+                // setting it raises no DescendantAdded.
                 if (args.PropertyName == nameof(Application.MainPage))
+                {
+                    Render(App.MainPage);
+                    foreach (var element in App.MainPage.Descendants())
+                        Render(element);
                     App.MainPage.SendAppearing();
+                }
             };
             if (link != null)
                 App.SendOnAppLinkRequestReceived(new Uri(link));

@@ -138,7 +138,7 @@ namespace AndroidHost
                 return;
             switch (element)
             {
-                case Label label:
+                case Label label when !Tappable(label):
                     var text = label.Text ?? label.FormattedText?.ToString();
                     if (!string.IsNullOrWhiteSpace(text))
                         Line(depth, "\"" + text.Trim() + "\"");
@@ -244,6 +244,10 @@ namespace AndroidHost
                 case Button button:
                     if (button.IsEnabled)
                         ((IButtonController)button).SendClicked();
+                    break;
+                case Row row when row.Cell is ViewCell cell && Tappable(cell.View):
+                    foreach (var tap in cell.View.GestureRecognizers.OfType<TapGestureRecognizer>())
+                        tap.SendTapped(cell.View);
                     break;
                 case Row row:
                     ((IListViewController)row.List).NotifyRowTapped(row.Index, row.Cell);

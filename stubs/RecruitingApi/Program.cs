@@ -2,7 +2,7 @@
 //
 // Start: dotnet run --project stubs/RecruitingApi -- --urls http://127.0.0.1:5080 [--seed PATH]
 // (default seed: seed.json beside the program). In-process: RecruitingServer.Start(seedPath) → RecruitingHost
-// {BaseUrl, ConfigUrl, TranslationUrl, State, Stop(), Dispose()} on a free port of 127.0.0.1.
+// {BaseUrl, ConfigUrl, TranslationUrl, State, Stop(), Start() (again, same address and state), Dispose()} on a free port of 127.0.0.1.
 // The app points RECRUITER_API_URL at BaseUrl (http://127.0.0.1:5080/, "/v1/" is also accepted),
 // RECRUITER_CONFIG_URL at BaseUrl + "config.json" and RECRUITER_TRANSLATION_URL at BaseUrl + "translation".
 //

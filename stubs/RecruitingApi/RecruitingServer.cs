@@ -32,7 +32,7 @@ namespace RecruitingApi
             BaseUrl = baseUrl;
         }
 
-        public WebApplication App { get; }
+        public WebApplication App { get; private set; }
 
         public State State { get; }
 
@@ -48,6 +48,19 @@ namespace RecruitingApi
             {
                 stopped = true;
                 App.StopAsync().GetAwaiter().GetResult();
+            }
+        }
+
+        /// <summary>
+        /// Starts a stopped server again on the same address with the same state (the server back after an outage).
+        /// </summary>
+        public void Start()
+        {
+            if (stopped)
+            {
+                ((IDisposable)App).Dispose();
+                App = RecruitingServer.Listen(new[] { "--urls", BaseUrl.TrimEnd('/') }, State);
+                stopped = false;
             }
         }
 
@@ -71,15 +84,25 @@ namespace RecruitingApi
         public static RecruitingHost Start(string[] args, string seedPath = null)
         {
             WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
-            builder.Logging.SetMinimumLevel(LogLevel.Warning);
             State state = State.Load(seedPath ?? builder.Configuration["seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            WebApplication app = Listen(args, state);
+            string address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+            return new RecruitingHost(app, state, address.TrimEnd('/') + "/");
+        }
+
+        /// <summary>
+        /// Serves the routes over the given state and returns once listening.
+        /// </summary>
+        internal static WebApplication Listen(string[] args, State state)
+        {
+            WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
+            builder.Logging.SetMinimumLevel(LogLevel.Warning);
             WebApplication app = builder.Build();
             app.UsePathBase("/v1");
             app.UseRouting();
             new Routes(state).Map(app);
             app.StartAsync().GetAwaiter().GetResult();
-            string address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
-            return new RecruitingHost(app, state, address.TrimEnd('/') + "/");
+            return app;
         }
     }
 

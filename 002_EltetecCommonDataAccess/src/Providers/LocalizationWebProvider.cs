@@ -20,8 +20,9 @@ namespace Eltetec.Common.DataAccess.Providers
         }
 
         /// <summary>
-        /// Gives null when the host answers with an error status (no translation for the culture);
-        /// a network failure throws.
+        /// Gives null when the host answers with an error status (no translation for the culture)
+        /// or can't be reached: the loaded translation stays, and a login made while the server
+        /// is down goes on with it.
         /// </summary>
         /// <param name="arg">A raw query fragment appended as is, such as "recruiter_id=12".</param>
         public async Task<string> FetchTranslation(CultureInfo culture, string arg = null)
@@ -32,9 +33,16 @@ namespace Eltetec.Common.DataAccess.Providers
                 url += "&" + arg;
             }
 
-            using (HttpResponseMessage response = await client.GetAsync(url))
+            try
             {
-                return response.IsSuccessStatusCode ? await response.Content.ReadAsStringAsync() : null;
+                using (HttpResponseMessage response = await client.GetAsync(url))
+                {
+                    return response.IsSuccessStatusCode ? await response.Content.ReadAsStringAsync() : null;
+                }
+            }
+            catch (HttpRequestException)
+            {
+                return null;
             }
         }
 

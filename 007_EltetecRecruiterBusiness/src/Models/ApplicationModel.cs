@@ -210,7 +210,8 @@ namespace Eltetec.Recruiter.Business.Models
 
         public async Task<bool> CheckCacheExpiration()
         {
-            if (DetailsCached)
+            // Looked up, not read: a list just fetched is still looking up which are cached.
+            if (await CheckIfDetailsCached())
             {
                 CachedDate = (await DataAccessService.Instance.CacheManager.GetCached(Entity)).CachedDate;
                 // Expired once the cache date plus the configured duration is in the past; for

@@ -120,14 +120,14 @@ namespace Eltetec.Recruiter.Business.Models
         }
 
         /// <summary>
-        /// A criterion holds at most one evaluation: an existing one for the same criterion id is
-        /// replaced. The local list and listeners change before the remote call, so a failing call
-        /// leaves them out of step with the server.
+        /// A criterion holds at most one evaluation per recruiter: an existing one of the same
+        /// recruiter for the same criterion id is replaced. The local list and listeners change
+        /// before the remote call, so a failing call leaves them out of step with the server.
         /// </summary>
         public async Task AddEvaluation(EvaluationEntity evaluation)
         {
-            if (Evaluations.Any(arg => arg.Criterion.Id == evaluation.Criterion.Id))
-                Evaluations.Remove(Evaluations.First(arg => arg.Criterion.Id == evaluation.Criterion.Id));
+            if (Evaluations.Any(arg => arg.Criterion.Id == evaluation.Criterion.Id && arg.Recruiter == evaluation.Recruiter))
+                Evaluations.Remove(Evaluations.First(arg => arg.Criterion.Id == evaluation.Criterion.Id && arg.Recruiter == evaluation.Recruiter));
             Evaluations.Add(evaluation);
             EvaluationsChangeHandler?.Invoke(evaluation);
 
@@ -137,11 +137,12 @@ namespace Eltetec.Recruiter.Business.Models
         }
 
         /// <summary>
-        /// Throws when no evaluation exists for that criterion, before anything is sent remotely.
+        /// Throws when no evaluation of that recruiter exists for that criterion, before anything is
+        /// sent remotely.
         /// </summary>
         public async Task DeleteEvaluation(EvaluationEntity evaluation)
         {
-            Evaluations.Remove(Evaluations.First(arg => arg.Criterion.Id == evaluation.Criterion.Id));
+            Evaluations.Remove(Evaluations.First(arg => arg.Criterion.Id == evaluation.Criterion.Id && arg.Recruiter == evaluation.Recruiter));
             EvaluationsChangeHandler?.Invoke(evaluation);
 
             RecruiterModel currentRecruiter = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;

@@ -230,7 +230,9 @@ namespace Eltetec.Recruiter.Business.Models
 
                     await model.FetchDetails();
 
-                    await model.UpdateCache();
+                    // Cached again with its video and documents: the fetched details point at the
+                    // server's files.
+                    await model.CacheDetails();
                 }
 
                 return applicationsToUpdate.Count;

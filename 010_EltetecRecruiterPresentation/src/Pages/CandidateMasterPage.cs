@@ -74,15 +74,16 @@ namespace Eltetec.Recruiter.Presentation.Pages
       HandleStartedApplicationIdChanged();
       App.Current.StartedApplicationIdChangeHandler += HandleStartedApplicationIdChanged;
 
-      // The first bulletin check runs off the UI thread so Init can return at once.
-      Task.Run(() =>
+      // The bulletin checks are posted to the main thread (Init returns at once): the popup they
+      // show is added to the page's views, which only the main thread may change.
+      Device.BeginInvokeOnMainThread(() =>
       {
         CheckBulletin();
       });
 
       _recruiter.BulletinChanged += (sender, e) =>
       {
-        CheckBulletin();
+        Device.BeginInvokeOnMainThread(CheckBulletin);
       };
     }
 

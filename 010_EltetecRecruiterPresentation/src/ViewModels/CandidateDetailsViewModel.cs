@@ -423,9 +423,10 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			this.EvaluationPanelViewModel = new EvaluationPanelViewModel(navigation, application);
 			this.CommentPanelViewModel = new CommentPanelViewModel(navigation, application);
 
-			// Detach removes this handler, so the application model does not keep this view model
+			// Detach removes these handlers, so the application model does not keep this view model
 			// alive.
 			this.Application.FolderChangeHandler += this.FolderChanged;
+			this.Application.Candidate.EvaluationsChangeHandler += this.EvaluationsChanged;
 		}
 
 		public void ShowRequisites(object obj)
@@ -442,9 +443,15 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			this.OnPropertyChanged("FolderClass");
 		}
 
+		void EvaluationsChanged(EvaluationEntity evaluation)
+		{
+			this.OnPropertyChanged("AverageEvaluation");
+			this.OnPropertyChanged("AverageEvaluationVisible");
+		}
+
 		public void CancelEditionComment()
 		{
-			this.CommentPanelViewModel.EditedComment = null;
+			this.CommentPanelViewModel.EditedComment.CancelEditCommand.Execute(null);
 		}
 
 		public void FetchDetails()
@@ -734,6 +741,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		public void Detach()
 		{
 			this.Application.FolderChangeHandler -= this.FolderChanged;
+			this.Application.Candidate.EvaluationsChangeHandler -= this.EvaluationsChanged;
 			this.CommentPanelViewModel.Detach();
 			this.EvaluationPanelViewModel.Detach();
 			this.FolderPanelViewModel.Detach();

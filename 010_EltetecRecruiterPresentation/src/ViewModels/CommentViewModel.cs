@@ -15,6 +15,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 	public class CommentViewModel : ViewModel
 	{
 		private CommentPanelViewModel _parentViewModel;
+		private string _contentBeforeEdition;
 
 		public CommentModel Comment { get; private set; }
 
@@ -29,7 +30,8 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			get => this.Comment.Content;
 			set
 			{
-				// Changes the model content immediately without saving; UpdateCommand persists it.
+				// Changes the model content immediately without saving; UpdateCommand persists it,
+				// CancelEditCommand puts the content from before the edition back.
 				Comment.UpdateContent(value);
 				OnPropertyChanged("Content");
 			}
@@ -77,7 +79,10 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 				// Closes the edit menu right away without waiting for the delete to finish.
 				_parentViewModel.EditedComment = null;
 			});
-			CancelEditCommand = new Command((obj) => { _parentViewModel.EditedComment = null; });
+			CancelEditCommand = new Command((obj) => {
+				Content = _contentBeforeEdition;
+				_parentViewModel.EditedComment = null;
+			});
 			UpdateCommand = new Command((obj) => {
 				Update (this.Content); 
 				_parentViewModel.EditedComment = null;
@@ -86,6 +91,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
 		public void ShowContextualMenu()
 		{
+			_contentBeforeEdition = Content;
 			_parentViewModel.EditedComment = this;
 		}
 

@@ -126,8 +126,6 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		void EvaluationsChanged(EvaluationEntity evaluation)
 		{
 			CurrentRecruiterEvaluating.RefreshEvaluation(evaluation);
-			OnPropertyChanged("AverageEvaluation");
-			OnPropertyChanged("AverageEvaluationVisible");
 		}
 
 		public ICommand CurrentRecruiterEvaluatingSelectionCommand { get; private set; }

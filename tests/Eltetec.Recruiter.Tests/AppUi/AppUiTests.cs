@@ -34,7 +34,7 @@ namespace Eltetec.Recruiter.Tests.AppUi
             Environment.SetEnvironmentVariable("RECRUITER_API_URL", Unreachable + "api/");
             Environment.SetEnvironmentVariable("RECRUITER_CONFIG_URL", Unreachable + "configuration");
             Environment.SetEnvironmentVariable("RECRUITER_TRANSLATION_URL", Unreachable + "translation");
-            var host = Host.Setup(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+            var host = Host.Setup(Path.Combine(Domain.DomainApp.NewFolder(), "properties.json"));
 
             var app = host.MainThread.Invoke(() => Task.FromResult(new App())).Result;
 

@@ -28,7 +28,7 @@ namespace Eltetec.Recruiter.Tests.CommonUi
 
         public CommonUiTests()
         {
-            Host.Setup(Path.GetTempFileName());
+            Host.Setup(Path.Combine(Domain.DomainApp.NewFolder(), "properties.json"));
             HostDensityHelper.HighDensity = false;
             Application.Current = new UiApp();
         }

@@ -126,7 +126,7 @@ namespace Eltetec.Recruiter.Tests.Core
         public DataCoreTests()
         {
             // DataAccessService tells the platform's INetworkReachability about each change.
-            Host.Setup(Path.GetTempFileName());
+            Host.Setup(Path.Combine(Domain.DomainApp.NewFolder(), "properties.json"));
         }
 
         private static NoteProxy Start(TestRemote remote, TestLocal local, SQLiteDataProvider sqlite = null)

@@ -204,7 +204,7 @@ namespace Eltetec.Recruiter.Tests.Domain
         [Fact]
         public async Task RemoteConfigTellsMaintenanceAndUpdateAndKeepsTheLastOneOnFailure()
         {
-            AndroidHost.Host.Setup(Path.GetTempFileName());
+            AndroidHost.Host.Setup(Path.Combine(DomainApp.NewFolder(), "properties.json"));
             using (var server = new Listener())
             {
                 server.Routes["/maintenance"] = (200, Encoding.UTF8.GetBytes(@"{""maintenance"":true,""min_version"":""0.9.0"",""store_url"":""market://app"",""password_recovery_url"":""https://x/forgot""}"));

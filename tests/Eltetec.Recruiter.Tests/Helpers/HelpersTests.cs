@@ -20,7 +20,7 @@ namespace Eltetec.Recruiter.Tests.Helpers
 
         public HelpersTests()
         {
-            Host.Setup(Path.GetTempFileName());
+            Host.Setup(Path.Combine(Domain.DomainApp.NewFolder(), "properties.json"));
             Application.Current = new ResourceApp();
         }
 

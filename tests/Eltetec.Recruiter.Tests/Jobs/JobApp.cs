@@ -78,8 +78,11 @@ namespace Eltetec.Recruiter.Tests.Jobs
 
         public void Dispose()
         {
-            // The candidate list keeps polling while a recruiter is logged in: stop it with the test.
+            // The candidate list keeps polling while a recruiter is logged in, and the app its server:
+            // stop both with the test (in the background the app stops its reachability poll).
             CurrentUserService.Instance.ForceLogout();
+            if (Host != null)
+                OnMain(() => Host.App.SendSleep());
             Server.Dispose();
         }
     }

@@ -23,9 +23,11 @@ namespace Eltetec.Recruiter.Business.Service.Proxy
         public async Task<RecruiterEntity> Login(string email, string password, int? clientId = null)
         {
             // The router result is cast to RecruiterEntity, so the fetch command must be declared
-            // with that same result type.
+            // with that same result type. Only the server checks a password: with the server down
+            // the login fails (NETWORK_ERROR) instead of running on the local store.
             return (RecruiterEntity)await CommandRouter.ExecuteFetchCommand(new GenericCommand(typeof(IRecruiterService), "Login", typeof(RecruiterEntity))
                 {
+                    ForceExecutionStrategy = typeof(OnlineCommandStrategy),
                     Params = new Dictionary<string, dynamic>
                     {
                         {"email", email},

@@ -14,7 +14,12 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
     /// </summary>
     public class Answer : DataTransferObject<Entities.AnswerEntity>
     {
-        [PrimaryKey]
+        /// <summary>
+        /// The device key: unanswered questions all have Id -1, so Id can't key the rows of
+        /// several applications.
+        /// </summary>
+        [PrimaryKey, AutoIncrement]
+        public int LocalId { get; set; }
         public int Id { get; set; }
         public string Type { get; set; }
         public bool Opened { get; set; }

@@ -6,11 +6,13 @@ using SQLiteNetExtensions.Attributes;
 namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
 {
     /// <summary>
-    /// Criterion row keyed by its own Id, so it is not auto-incremented.
+    /// Criterion row of one application, keyed on the device: the applications of a campaign
+    /// share its criteria's Ids.
     /// </summary>
     public class Criterion : DataTransferObject<CriterionEntity>
     {
-        [PrimaryKey]
+        [PrimaryKey, AutoIncrement]
+        public int LocalId { get; set; }
         public int Id { get; set; }
         public string Name { get; set; }
         public int Order { get; set; }
