@@ -92,11 +92,13 @@ namespace AndroidHost
     }
 
     /// <summary>
-    /// What the Android video renderer gives each VideoView: the play and pause state only.
+    /// What the Android video renderer gives each VideoView: the play and pause state only, told to the
+    /// view (IsPlaying) as Android's does.
     /// </summary>
     public class HostVideoController : IVideoController
     {
         private VideoSurfaceHolder _surface = new VideoSurfaceHolder(null) { Size = new Size(320, 180) };
+        private VideoView _view;
 
         public string Path { get; private set; }
         public bool Playing { get; private set; }
@@ -109,7 +111,7 @@ namespace AndroidHost
         {
             if (view.Controller != null)
                 return;
-            var controller = new HostVideoController();
+            var controller = new HostVideoController { _view = view };
             view.Controller = controller;
             view.PropertyChanged += (sender, args) =>
             {
@@ -130,12 +132,14 @@ namespace AndroidHost
         public void Start()
         {
             Playing = true;
+            _view.IsPlaying = true;
             Console.WriteLine("[video] play " + Path);
         }
 
         public void Pause()
         {
             Playing = false;
+            _view.IsPlaying = false;
             Console.WriteLine("[video] pause " + Path);
         }
 

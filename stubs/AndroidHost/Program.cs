@@ -67,6 +67,7 @@ namespace AndroidHost
                 case "toggle": screen.Toggle(Number(1)); break;
                 case "pick": screen.Pick(Number(1), int.Parse(words[2])); break;
                 case "refresh": screen.Refresh(Number(1)); break;
+                case "scroll": screen.ScrollPage(); break;
                 case "back":
                     if (!HostDocumentPresenter.Close())
                         screen.Back();
@@ -78,7 +79,7 @@ namespace AndroidHost
                 case "cancel": screen.Answer(false); break;
                 case "show": break;
                 default:
-                    Console.WriteLine("commands: tap N, type N text, enter N, toggle N, pick N I, refresh N, back, link URL, sleep, resume, ok, cancel, show, quit");
+                    Console.WriteLine("commands: tap N, type N text, enter N, toggle N, pick N I, refresh N, scroll, back, link URL, sleep, resume, ok, cancel, show, quit");
                     break;
             }
         }

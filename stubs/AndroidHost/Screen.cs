@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -94,7 +95,8 @@ namespace AndroidHost
                 case ListView _:
                     return Enumerable.Empty<Element>();
                 case ItemsView items when items.ItemsSource != null && items.ItemTemplate != null:
-                    return items.ItemsSource.Cast<object>().Select(item =>
+                    // A carousel shows its current item only.
+                    return items.ItemsSource.Cast<object>().Where((item, i) => !(items is CarouselView carousel) || i == carousel.Position).Select(item =>
                     {
                         var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, items) : items.ItemTemplate;
                         var view = (View)template.CreateContent();
@@ -134,7 +136,7 @@ namespace AndroidHost
 
         private void Walk(Element element, int depth)
         {
-            if (element is VisualElement visual && (!visual.IsVisible || visual.Opacity == 0))
+            if (element is VisualElement visual && (!visual.IsVisible || visual.Opacity == 0 || visual.HeightRequest == 0))
                 return;
             switch (element)
             {
@@ -160,6 +162,10 @@ namespace AndroidHost
                     return;
                 case Picker picker:
                     Line(depth, "{" + picker.Title + ": " + (picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "") + "} " + string.Join(" | ", picker.Items.Select((item, i) => i + "=" + item)), picker);
+                    return;
+                case WebView web:
+                    if (web.Source is HtmlWebViewSource html && html.Html != null)
+                        Line(depth, "\"" + Regex.Replace(Regex.Replace(html.Html, "<(head|style|script)[^>]*>.*?</\\1>", "", RegexOptions.Singleline), "<[^>]+>", " ").Trim() + "\"");
                     return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
@@ -200,6 +206,8 @@ namespace AndroidHost
             _scroll.TryGetValue(list, out var first);
             if (list.IsRefreshing)
                 Line(depth, "(refreshing)");
+            if (list.HeaderElement is View header)
+                Walk(header, depth);
             Line(depth, "list: " + cells.Count + " rows" + (cells.Count > VisibleRows ? ", showing " + (first + 1) + "-" + Math.Min(cells.Count, first + VisibleRows) + " (scroll)" : "") + (list.IsPullToRefreshEnabled ? " (pull to refresh)" : ""), list);
             for (var i = first; i < Math.Min(cells.Count, first + VisibleRows); i++)
             {
@@ -273,6 +281,23 @@ namespace AndroidHost
             var count = ((ITemplatedItemsView<Cell>)list).TemplatedItems.Count;
             _scroll.TryGetValue(list, out var first);
             _scroll[list] = first + VisibleRows < count ? first + VisibleRows : 0;
+        }
+
+        /// <summary>
+        /// Scrolls the page's first scroll view one screen down (a swipe, in four moves), and from its end back to the top.
+        /// </summary>
+        public void ScrollPage()
+        {
+            var scroll = TopPage()?.Descendants().OfType<ScrollView>().FirstOrDefault(view => view.IsVisible);
+            if (scroll == null)
+                return;
+            var start = scroll.ScrollY;
+            var screen = Device.Info.ScaledScreenSize.Height;
+            if (start + screen >= scroll.ContentSize.Height)
+                ((IScrollViewController)scroll).SetScrolledPosition(0, 0);
+            else
+                for (var move = 1; move <= 4; move++)
+                    ((IScrollViewController)scroll).SetScrolledPosition(0, start + screen * move / 4);
         }
 
         public void Refresh(int number)

@@ -30,7 +30,7 @@
 // GET  application/list.json      auth; offset_date=2020-01-05T10:30:00+0200 → same shape, applications validated after
 //                                 that instant, total = the number returned
 // GET  application/{id}           auth → {"application":{list-item keys, "campaign":{"name","matching","criterions":[{"id","label","order"}]},
-//                                 "candidate":{"id","score","available","validated_at",
+//                                 "candidate":{"id","score" (percent),"available","validated_at",
 //                                   "evaluations":[{"date","criteria": criterion ORDER as text,"value","recruiter":{"id","name"}}],
 //                                   "questions":[{"id","name","answer_type": video|text|date|choice,"max_choices","choices":[{"id","name","score"}],
 //                                     "answer": null | {"id","answer": url|text|date,"size": video bytes,"choices":[{"id"}],"opened"}}]},

@@ -442,7 +442,10 @@ namespace RecruitingApi
                     }
                 };
             }).ToList();
+            // A percentage: the selected choices' scores over the best a candidate could reach (the app shows "score%").
             int score = campaign.Questions.SelectMany(q => q.Choices.Where(x => a.Answers.Any(y => y.QuestionId == q.Id && y.Choices.Contains(x.Id)))).Sum(x => x.Score);
+            int best = campaign.Questions.Sum(q => q.Choices.Select(x => x.Score).Where(x => x > 0).OrderByDescending(x => x).Take(Math.Max(q.MaxChoices, 1)).Sum());
+            score = best > 0 ? Math.Max(score, 0) * 100 / best : 0;
             return new
             {
                 id = a.Id,

@@ -332,6 +332,7 @@ namespace Eltetec.Recruiter.Business.Models
             ApplicationEntity applicationEntity = await _applicationService.FetchApplication(Token, applicationId);
 
             var application = CreateApplicationModel(applicationEntity);
+            application.Recruiter = Entity;
 
             return application;
         }

@@ -50,10 +50,13 @@ namespace Eltetec.Recruiter.Tests.Jobs
         }
 
         /// <summary>
-        /// The login page once it accepts a login (it is built again when the translations have loaded).
+        /// The login page once it accepts a login: the page is built again once the translations
+        /// have loaded, and a login on the first one would be lost with it.
         /// </summary>
         public LoginViewModel LoginPage()
         {
+            WaitFor(() => Presentation.App.Current.LocalizationManager.IsLoaded, 10);
+            Thread.Sleep(500);
             LoginViewModel login = null;
             WaitFor(() => (login = Screen.TopPage().BindingContext as LoginViewModel)?.TryToLoginCommand.CanExecute(null) == true, 10);
             return login;

@@ -41,18 +41,28 @@ namespace Eltetec.Recruiter.Business.Service.Proxy
             }) as Tuple<int, List<ApplicationEntity>>;
         }
 
+        /// <summary>
+        /// A forbidden application (another client's) throws ApplicationModel.ForbiddenException.
+        /// </summary>
         public async Task<ApplicationEntity> FetchApplication(string token, int applicationId)
         {
-            // Uses a string literal for the command name, so a rename of this method would not
-            // follow automatically.
-            return await CommandRouter.ExecuteFetchCommand(new GenericCommand(typeof(IApplicationService), "FetchApplication", typeof(ApplicationEntity))
+            try
             {
-                Params = new Dictionary<string, object>
+                // Uses a string literal for the command name, so a rename of this method would not
+                // follow automatically.
+                return await CommandRouter.ExecuteFetchCommand(new GenericCommand(typeof(IApplicationService), "FetchApplication", typeof(ApplicationEntity))
                 {
-                    {"token", token},
-                    {"applicationId", applicationId}
-                }
-            }) as ApplicationEntity;
+                    Params = new Dictionary<string, object>
+                    {
+                        {"token", token},
+                        {"applicationId", applicationId}
+                    }
+                }) as ApplicationEntity;
+            }
+            catch (System.Security.SecurityException)
+            {
+                throw new Models.ApplicationModel.ForbiddenException();
+            }
         }
 
         public async Task<Tuple<int, List<ApplicationEntity>>> FetchNewApplications(string token, DateTime date)

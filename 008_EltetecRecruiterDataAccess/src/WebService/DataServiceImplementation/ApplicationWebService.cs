@@ -70,7 +70,8 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
         }
 
         /// <summary>
-        /// Same status handling as CanEvaluate, mapping the application details on a 200 reply.
+        /// Same status handling as CanEvaluate, except that 403 (another client's application)
+        /// becomes SecurityException; maps the application details on a 200 reply.
         /// </summary>
         public async Task<ApplicationEntity> FetchApplication(string token, int applicationId)
         {
@@ -96,7 +97,7 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
 
                 if (arg.Result.Code == HttpStatusCode.Forbidden)
                 {
-                    throw new Exception();
+                    throw new System.Security.SecurityException();
                 }
 
                 if (!arg.Result.NetworkIsAvailable)
