@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using AndroidHost;
@@ -75,7 +76,10 @@ namespace Eltetec.Recruiter.Tests.Jobs
                 login.TryToLoginCommand.Execute(null);
             });
             CandidateListViewModel list = null;
-            WaitFor(() => (list = (Screen.TopPage() as CandidateMasterPage)?.Master?.BindingContext as CandidateListViewModel)?.Candidates.Count > 0);
+            // The list page is the first of the menu's detail, whatever an app link opened over it.
+#pragma warning disable CS0618 // the app's pages are MasterDetailPages
+            WaitFor(() => (list = (((Xamarin.Forms.Application.Current.MainPage as NavigationPage)?.CurrentPage as MasterDetailPage)?.Detail.Navigation.NavigationStack.FirstOrDefault() as CandidateMasterPage)?.Master?.BindingContext as CandidateListViewModel)?.Candidates.Count > 0);
+#pragma warning restore CS0618
             return list;
         }
 
