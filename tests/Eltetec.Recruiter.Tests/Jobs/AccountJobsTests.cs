@@ -117,18 +117,18 @@ namespace Eltetec.Recruiter.Tests.Jobs
             {
                 app.Start();
                 app.LoginPage();
-                Assert.Contains("\"" + Shipped["login.title"] + "\"", Render(app));
+                Assert.Contains("\"" + Shipped["login.title"] + "\"", app.Render());
             }
             app.WaitFor(() => App.Current.LocalizationManager.LoadingRemoteTranslation?.IsCompleted == true && App.Current.LocalizationManager.Localize("login.title") == server);
             app.Start();
             app.LoginPage();
-            Assert.Contains("\"" + server + "\"", Render(app));
+            Assert.Contains("\"" + server + "\"", app.Render());
 
             lock (app.Server.State)
                 app.Server.State.RecruiterTranslations[12] = new Dictionary<string, Dictionary<string, string>> { ["en-GB"] = new Dictionary<string, string> { ["menu.candidateslist_item"] = "Applicants" } };
             app.Login();
             OpenMenu(app);
-            Assert.Contains("(Applicants)", Render(app));
+            Assert.Contains("(Applicants)", app.Render());
         }
 
         [Fact]
@@ -218,7 +218,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
         private static void LogInOnScreen(JobApp app, string email, string password)
         {
             app.LoginPage();
-            Render(app);
+            app.Render();
             app.OnMain(() =>
             {
                 app.Screen.Type(1, email);
@@ -233,7 +233,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
         private static void OpenMenu(JobApp app)
         {
             app.WaitFor(() => Screen.TopPage() is CandidateMasterPage);
-            Render(app);
+            app.Render();
             app.OnMain(() => app.Screen.Tap(1));
         }
 
@@ -242,11 +242,9 @@ namespace Eltetec.Recruiter.Tests.Jobs
         /// </summary>
         private static void Act(JobApp app, string text, Action<int> action)
         {
-            var line = Render(app).Split('\n').First(l => Regex.IsMatch(l, @"^\s*\d+\. ") && l.Contains(text));
+            var line = app.Render().Split('\n').First(l => Regex.IsMatch(l, @"^\s*\d+\. ") && l.Contains(text));
             app.OnMain(() => action(int.Parse(line.Trim().Split('.')[0])));
         }
-
-        private static string Render(JobApp app) => app.OnMain(() => app.Screen.Render());
 
         private static readonly Dictionary<string, string> Shipped = JsonConvert.DeserializeObject<Dictionary<string, string>>(
             new StreamReader(typeof(AccountJobsTests).Assembly.GetManifestResourceStream("Eltetec.Recruiter.Tests.Resources.Localization.en-GB.json")).ReadToEnd());

@@ -63,8 +63,6 @@ namespace Eltetec.Recruiter.Tests.Jobs
             details.PropertyChanged -= seen;
         }
 
-        private static string Render(JobApp app) => app.OnMain(() => app.Screen.Render());
-
         [Fact]
         public void ShortlistArchiveAndTheCurrentFolderAgainReturnsToOnGoing()
         {
@@ -108,20 +106,20 @@ namespace Eltetec.Recruiter.Tests.Jobs
             var added = OnServer(app, s => s.Comments.Last());
             Assert.Equal(("Met him today.", Alice, Lucas), (added.Content, added.RecruiterId, added.ApplicationId));
             app.WaitFor(() => panel.Comments.Last().IsUpdatable);
-            Assert.Contains("Alice Martin | | | just now | Met him today.", Render(app));
+            Assert.Contains("Alice Martin | | | just now | Met him today.", app.Render());
 
             var comment = app.OnMain(() => panel.Comments.Last());
             app.OnMain(() => { comment.ShowContextualMenuCommand.Execute(null); comment.Content = "Not sent"; comment.CancelEditCommand.Execute(null); });
             Assert.Null(app.OnMain(() => panel.EditedComment));
-            Assert.Contains("| just now | Met him today.", Render(app));
+            Assert.Contains("| just now | Met him today.", app.Render());
 
             app.OnMain(() => { comment.ShowContextualMenuCommand.Execute(null); comment.Content = "Met him twice."; comment.UpdateCommand.Execute(null); });
             app.WaitFor(() => Kept(added.Id) == "Met him twice.");
-            Assert.Contains("| just now | Met him twice.", Render(app));
+            Assert.Contains("| just now | Met him twice.", app.Render());
 
             app.OnMain(() => { comment.ShowContextualMenuCommand.Execute(null); comment.DeleteCommand.Execute(null); });
             app.WaitFor(() => Kept(added.Id) == null);
-            Assert.DoesNotContain("Met him", Render(app));
+            Assert.DoesNotContain("Met him", app.Render());
             Assert.Equal(2, app.OnMain(() => panel.Comments.Count));
         }
 
@@ -155,7 +153,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
             int? Mine() => OnServer(app, s => s.Evaluations.FirstOrDefault(e => e.CandidateId == LucasCandidate && e.RecruiterId == Alice && e.CriterionId == Motivation)?.Value);
             void Tap(int star) => app.OnMain(() => panel.CurrentRecruiterEvaluating.Evaluations[0].UpdateEvaluationCommand.Execute(star));
             // The header shows the mean of every recruiter's stars (Diction 3 by alice, Motivation 5 by bruno).
-            void Average(double expected) => Assert.Contains("\"" + app.OnMain(() => string.Format("{0:0.0}", expected)) + "\"", Render(app));
+            void Average(double expected) => Assert.Contains("\"" + app.OnMain(() => string.Format("{0:0.0}", expected)) + "\"", app.Render());
 
             OpenPanel(app, details, CandidateDetailsViewModel.PanelVisibilityStatus.Evaluation);
             Assert.Same(panel.CurrentRecruiterEvaluating, app.OnMain(() => panel.SelectedRecruiterEvaluating));

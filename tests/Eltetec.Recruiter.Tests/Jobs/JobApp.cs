@@ -43,6 +43,11 @@ namespace Eltetec.Recruiter.Tests.Jobs
         public void OnMain(Action action) => Host.MainThread.Invoke(action).Wait();
 
         /// <summary>
+        /// The screen as the host prints it.
+        /// </summary>
+        public string Render() => OnMain(() => Screen.Render());
+
+        /// <summary>
         /// Waits until the condition, read on the main thread, holds; fails the test after the timeout.
         /// </summary>
         public void WaitFor(Func<bool> condition, int seconds = 20)

@@ -94,9 +94,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
             var settings = SetMobileData(app, true);
             app.OnMain(() => settings.SelectedStorageTime = settings.StorageTimesAvailable.First(t => t.Days == 1));
             app.OnMain(() => settings.Navigation.PopAsync());
-            var row = Row(app, list, "Lucas Bernard");
-            app.OnMain(() => row.CandidateCacheCommand.Execute(null));
-            app.WaitFor(() => row.Cached);
+            var row = Cache(app, list, "Lucas Bernard");
 
             // Cached two days ago, kept for one.
             using (var db = new SQLiteConnection(Path.Combine(app.Device, "db.db3"), storeDateTimeAsTicks: false))
@@ -118,9 +116,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
             using var app = new JobApp();
             var list = Begin(app);
             SetMobileData(app, true);
-            var cached = Row(app, list, "Inès Lambert");
-            app.OnMain(() => cached.CandidateCacheCommand.Execute(null));
-            app.WaitFor(() => cached.Cached);
+            var cached = Cache(app, list, "Inès Lambert");
 
             app.Server.Stop();
             app.WaitFor(() => !list.IsNetworkReachable && list.IsHeaderVisible, ReachabilityPoll);
@@ -141,9 +137,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
             using var app = new JobApp();
             var list = Begin(app);
             SetMobileData(app, true);
-            var row = Row(app, list, "Lucas Bernard");
-            app.OnMain(() => row.CandidateCacheCommand.Execute(null));
-            app.WaitFor(() => row.Cached);
+            var row = Cache(app, list, "Lucas Bernard");
             app.Server.Stop();
             app.WaitFor(() => !list.IsNetworkReachable, ReachabilityPoll);
 
@@ -200,9 +194,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
             using var app = new JobApp();
             var list = Begin(app);
             SetMobileData(app, true);
-            var row = Row(app, list, "Lucas Bernard");
-            app.OnMain(() => row.CandidateCacheCommand.Execute(null));
-            app.WaitFor(() => row.Cached);
+            var row = Cache(app, list, "Lucas Bernard");
 
             var state = app.Server.State;
             lock (state)
@@ -239,6 +231,17 @@ namespace Eltetec.Recruiter.Tests.Jobs
         /// a new process.
         /// </summary>
         private static void NewProcess() => typeof(SettingsModel).GetProperty(nameof(SettingsModel.Current)).SetValue(null, null);
+
+        /// <summary>
+        /// The row's download button, then the row once it shows the candidate cached.
+        /// </summary>
+        private static CandidateItemListViewModel Cache(JobApp app, CandidateListViewModel list, string name)
+        {
+            var row = Row(app, list, name);
+            app.OnMain(() => row.CandidateCacheCommand.Execute(null));
+            app.WaitFor(() => row.Cached);
+            return row;
+        }
 
         private static CandidateItemListViewModel Row(JobApp app, CandidateListViewModel list, string name)
         {
