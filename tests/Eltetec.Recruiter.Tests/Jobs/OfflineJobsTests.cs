@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using AndroidHost;
 using Eltetec.Recruiter.Business.Models;
 using Eltetec.Recruiter.Presentation.Components;
+using Eltetec.Recruiter.Presentation.Content;
 using Eltetec.Recruiter.Presentation.ViewModels;
 using RecruitingApi;
 using SQLite;
@@ -115,7 +117,8 @@ namespace Eltetec.Recruiter.Tests.Jobs
         {
             using var app = new JobApp();
             var list = Begin(app);
-            SetMobileData(app, true);
+            var settings = SetMobileData(app, true);
+            app.OnMain(() => settings.Navigation.PopAsync());
             var cached = Cache(app, list, "Inès Lambert");
 
             app.Server.Stop();
@@ -123,8 +126,11 @@ namespace Eltetec.Recruiter.Tests.Jobs
             Assert.Contains("Offline", app.OnMain(() => app.Screen.Render()));
 
             var details = Open(app, list, cached);
-            // Inès answered two of the campaign's six questions: all six show.
+            // Inès answered two of the campaign's six questions: all six show, the other four
+            // (text, date, choices, video) with "No answer" as online.
             Assert.Equal(6, app.OnMain(() => details.Answers.Count));
+            Assert.Equal(4, Regex.Matches(app.Render(), "\"No answer\"").Count);
+            Assert.Single(app.OnMain(() => Descendants<VideoAnswerView>(Screen.TopPage())));
             app.OnMain(() => details.Navigation.PopAsync());
 
             Open(app, list, Row(app, list, "Léa Roux"), false);

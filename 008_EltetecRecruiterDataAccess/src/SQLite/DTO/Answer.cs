@@ -167,14 +167,15 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
         }
 
         /// <summary>
-        /// Returns null for a missing row, null content, an unknown type, or any failure while
-        /// parsing the JSON. Callers therefore get null content instead of an exception.
+        /// Returns null for a missing row, null or empty content (null content is stored as an
+        /// empty string), an unknown type, or any failure while parsing the JSON. Callers
+        /// therefore get null content instead of an exception.
         /// </summary>
         public AnswerContentEntity GetAnswerContent(Answer answer)
         {
             try
             {
-                if (answer != null && answer.Content != null)
+                if (answer != null && !string.IsNullOrEmpty(answer.Content))
                 {
                     switch (answer.Type)
                     {

@@ -54,7 +54,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DataServiceImplementation
             var application = (await Provider.Find<Application>(applicationId)).ToEntity();
             // Normalize url
             foreach (var answerEntity in application.Candidate.Answers)
-                if (answerEntity.Type == AnswerEntity.AnswerType.Video)
+                if (answerEntity.Type == AnswerEntity.AnswerType.Video && answerEntity.Content != null)
                     (answerEntity.Content as VideoAnswerContentEntity).VideoUrl = FileManagement.GetApplicationPath((answerEntity.Content as VideoAnswerContentEntity).VideoUrl);
             return application;
         }
