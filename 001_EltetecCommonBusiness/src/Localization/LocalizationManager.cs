@@ -30,6 +30,8 @@ namespace Eltetec.Common.Business.Localization
 
         public delegate void LoadingFinished();
 
+        private readonly object _argLock = new object();
+        private bool _argTextsLoaded;
 
         public LocalizationManager()
         {
@@ -52,7 +54,16 @@ namespace Eltetec.Common.Business.Localization
                 {
                     return;
                 }
-                Current = new LocalizationModel(localization);
+                // Texts fetched with an arg (a recruiter's own) stay in force over the general
+                // ones, whichever of the two fetches answers last.
+                lock (_argLock)
+                {
+                    if (arg != null || !_argTextsLoaded)
+                    {
+                        _argTextsLoaded = arg != null;
+                        Current = new LocalizationModel(localization);
+                    }
+                }
                 // Current is set before caching, so a caching failure still leaves the new
                 // translations in place but faults the task.
                 if (cache) await DataAccessService.Instance.CacheManager.CacheData(localization);

@@ -129,6 +129,14 @@ namespace Eltetec.Recruiter.Tests.Jobs
             app.Login();
             OpenMenu(app);
             Assert.Contains("(Applicants)", app.Render());
+
+            // The automatic login of the next start: the start's general texts answer too, and
+            // must not replace the recruiter's.
+            app.Start();
+            OpenMenu(app);
+            app.WaitFor(() => App.Current.LocalizationManager.LoadingRemoteTranslation?.IsCompleted == true);
+            Assert.Contains("(Applicants)", app.Render());
+            Assert.Equal("Applicants", App.Current.LocalizationManager.Localize("menu.candidateslist_item"));
         }
 
         [Fact]
