@@ -16,7 +16,7 @@ namespace Eltetec.Recruiter.Platform.Droid.Helpers
     {
         public void Toggle()
         {
-            InputMethodManager imm = (InputMethodManager)Application.Context.GetSystemService(Context.InputMethodService);
+            InputMethodManager imm = (InputMethodManager)Android.App.Application.Context.GetSystemService(Context.InputMethodService);
             // Forced show with implicit-only hide, so a keyboard shown explicitly stays open when
             // toggled again.
             imm.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
