@@ -115,7 +115,8 @@ namespace Eltetec.Common.Platform.Droid
                     intent.SetType("text/plain");
                     intent.PutExtra(Intent.ExtraEmail, new string[] {mailMessage.To});
                     intent.PutExtra(Intent.ExtraSubject, mailMessage.Subject);
-                    intent.PutExtra(Intent.ExtraCc, mailMessage.Cc);
+                    // The CC extra is an array of addresses; the link gives them comma-separated.
+                    intent.PutExtra(Intent.ExtraCc, mailMessage.Cc?.Split(','));
                     intent.PutExtra(Intent.ExtraText, mailMessage.Body);
                     Xamarin.Forms.Forms.Context.StartActivity(intent);
                     view.Reload();

@@ -103,17 +103,19 @@ namespace Eltetec.Recruiter.Platform.Droid
 
         public void StartActivityWithCallback(Intent intent, ActivityResultCallback callback)
         {
-            // Add throws if the key exists; entries are never removed, so each callback stays in
-            // the dictionary after it runs.
-            activityCallbacks.Add(lastActivityRequestCode, callback);
+            // Entries are never removed, so each callback stays in the dictionary after it runs. A
+            // start that throws (no activity for the intent) leaves its code unused, so the next
+            // call replaces that callback.
+            activityCallbacks[lastActivityRequestCode] = callback;
             StartActivityForResult(intent, lastActivityRequestCode);
             lastActivityRequestCode++;
         }
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             // Only the callback whose code matches the result runs; results with unknown codes go
-            // to the base handler only.
-            foreach (var requestCodeCallback in activityCallbacks.Keys)
+            // to the base handler only. The keys are copied, as a callback may start another
+            // activity with a callback.
+            foreach (var requestCodeCallback in new List<int>(activityCallbacks.Keys))
             {
                 if (requestCodeCallback == requestCode)
                 {

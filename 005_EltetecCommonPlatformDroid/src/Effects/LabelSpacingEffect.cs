@@ -16,6 +16,9 @@ namespace Eltetec.Common.Platform.Droid.Effects
     /// </summary>
     public class LabelSpacingEffect : PlatformEffect
     {
+        // The TextView's own line spacing, read before the first change, that ExtraSpacing adds to.
+        private float? baseSpacing;
+
         protected override void OnAttached()
         {
             try
@@ -60,7 +63,8 @@ namespace Eltetec.Common.Platform.Droid.Effects
             var nativeLabel = (TextView)Control;
             if (nativeLabel != null)
             {
-                float accentedSpacing = nativeLabel.LineSpacingExtra + extraSpacing;
+                baseSpacing = baseSpacing ?? nativeLabel.LineSpacingExtra;
+                float accentedSpacing = baseSpacing.Value + extraSpacing;
                 // The existing multiplier is passed back so only the additive spacing changes.
                 float mult = nativeLabel.LineSpacingMultiplier;
                 nativeLabel.SetLineSpacing(accentedSpacing, mult);

@@ -30,13 +30,41 @@ namespace Eltetec.Common.Platform.Droid.Services
             }
         }
 
+        /// <summary>
+        /// The channel's importance, mapped as ConvertToNativePriority maps a priority.
+        /// </summary>
+        private NotificationImportance ConvertToNativeImportance(LocalNotification.NotificationPriority importance)
+        {
+            switch (importance)
+            {
+                case LocalNotification.NotificationPriority.High:
+                    return NotificationImportance.High;
+                case LocalNotification.NotificationPriority.Urgent:
+                    return NotificationImportance.Max;
+                case LocalNotification.NotificationPriority.Low:
+                    return NotificationImportance.Low;
+                default:
+                    return NotificationImportance.Default;
+            }
+        }
+
         public void CreateLocalNotification(LocalNotification notification, Channel channel = null)
         {
-            // From Android 8.0 the channel's importance decides how the notification behaves, and
-            // the priority set below applies only on older versions.
+            // From Android 8.0 a notification shows only on a channel that exists, so the channel
+            // (a general one when none is given) is created first; its importance then decides how
+            // the notification behaves, and the priority set below applies only on older versions.
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
+            {
+                channel = channel ?? new Channel("Notifications", null);
+                NotificationManager.FromContext(Application.Context).CreateNotificationChannel(
+                    new NotificationChannel(channel.Id, channel.Name, ConvertToNativeImportance(channel.Importance)) { Description = channel.Description });
+            }
             NotificationCompat.Builder builder = channel == null ? new NotificationCompat.Builder(Application.Context) : new NotificationCompat.Builder(Application.Context, channel.Id);
 
-            builder.SetContentTitle(notification.Title)
+            // The app declares no icon of its own, so the system's default app icon, the one its
+            // launcher shows, is the small icon that every notification needs.
+            builder.SetSmallIcon(Android.Resource.Drawable.SymDefAppIcon)
+                   .SetContentTitle(notification.Title)
                    .SetContentText(notification.Content)
                    .SetPriority(ConvertToNativePriority(notification.Priority))
                    .SetWhen(DateTimeOffset.Now.ToUnixTimeMilliseconds());

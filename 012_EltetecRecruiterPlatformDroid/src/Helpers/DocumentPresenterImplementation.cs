@@ -59,6 +59,9 @@ namespace Eltetec.Recruiter.Platform.Droid.Helpers
             }
             catch
             {
+                // No viewer for the type, or a path outside the provider's: nothing opens, so the
+                // presenter ends at once.
+                endPresenter?.Invoke();
             }
         }
 

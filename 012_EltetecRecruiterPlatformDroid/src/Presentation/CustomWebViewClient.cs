@@ -64,7 +64,8 @@ namespace Eltetec.Recruiter.Platform.Droid.Presentation
                 i.SetType("text/plain");
                 i.PutExtra(Intent.ExtraEmail, new string[] { mailTo.To });
                 i.PutExtra(Intent.ExtraSubject, mailTo.Subject);
-                i.PutExtra(Intent.ExtraCc, mailTo.Cc);
+                // The CC extra is an array of addresses; the link gives them comma-separated.
+                i.PutExtra(Intent.ExtraCc, mailTo.Cc?.Split(','));
                 i.PutExtra(Intent.ExtraText, mailTo.Body);
                 Forms.Context.StartActivity(i);
                 // Reload restores the page content after handing the link off.

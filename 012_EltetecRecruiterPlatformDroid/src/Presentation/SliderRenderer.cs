@@ -24,17 +24,20 @@ namespace Eltetec.Recruiter.Platform.Droid.Presentation
         {
             base.OnElementChanged(e);
 
-            if (Control != null)
+            // The base creates the seek bar with the first element, so the handler is added once,
+            // then; it marks whichever Slider the renderer shows when touched.
+            if (Control != null && e.OldElement == null)
             {
                 Control.Touch += delegate (object sender, Android.Views.View.TouchEventArgs arg)
                 {
                     if (arg.Event.Action == MotionEventActions.Down)
                     {
-                        e.NewElement.SetValue(ManualChangingProperty, true);
+                        Element.SetValue(ManualChangingProperty, true);
                     }
-                    else if (arg.Event.Action == MotionEventActions.Up)
+                    // A drag that a scrolling parent takes over ends in Cancel, not Up.
+                    else if (arg.Event.Action == MotionEventActions.Up || arg.Event.Action == MotionEventActions.Cancel)
                     { 
-                        e.NewElement.SetValue(ManualChangingProperty, false);
+                        Element.SetValue(ManualChangingProperty, false);
                     }
                     // Left unhandled so the native seek bar still moves the thumb.
                     arg.Handled = false;

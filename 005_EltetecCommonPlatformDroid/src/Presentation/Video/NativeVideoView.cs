@@ -234,6 +234,8 @@ namespace Eltetec.Common.Platform.Droid.Presentation.Video
 
                 uriVideo = Android.Net.Uri.Parse(path);
                 mediaPlayer = new MediaPlayer();
+                // The new player is not prepared until its own OnPrepared.
+                prepared = false;
 
                 // If the texture is not available yet, the surface is attached later in
                 // OnSurfaceTextureAvailable.
@@ -260,7 +262,8 @@ namespace Eltetec.Common.Platform.Droid.Presentation.Video
                 }
                 catch (Exception e)
                 {
-
+                    // An unreadable path or a bad URI is reported as OnError reports a failed clip.
+                    formsControl.SetPlaybackFailed(new VideoView.VideoPlaybackStatus(false, false, true, e.Message));
                 }
             }
         }

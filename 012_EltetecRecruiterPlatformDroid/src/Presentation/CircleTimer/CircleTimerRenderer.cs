@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -45,12 +46,14 @@ namespace Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer
             if (Control != null && sender != null)
             {
                 Type baseType = Control.GetType();
+                // Only properties that CircleTimerView itself declares with a setter are copied;
+                // the Android View ones it inherits (Rotation, X, ScaleX...) take other types than
+                // the Forms ones of the same name, which Forms applies itself.
+                PropertyInfo property = baseType.GetProperty(e.PropertyName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 
-                // Only properties with the same name and a setter on CircleTimerView are copied;
-                // others are ignored.
-                if (baseType.GetProperty(e.PropertyName) != null && baseType.GetProperty(e.PropertyName).CanWrite == true)
+                if (property != null && property.CanWrite == true)
                 {
-                    baseType.GetProperty(e.PropertyName).SetValue(Control,
+                    property.SetValue(Control,
                         sender.GetType().GetProperty(e.PropertyName).GetValue(sender));
                 }
             }

@@ -97,7 +97,8 @@ namespace Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer
             // Radians to degrees, negated to match canvas angles; BeginAngle π/2 gives -90, the
             // top.
             float begin = (float)(-(BeginAngle / Math.PI) * 180f);
-            // Negative so the -sweep passed to AddArc is positive; 0.25 gives a 90 degree arc.
+            // Negative so the -sweep passed to AddArc is positive, which canvas angles draw
+            // clockwise; 0.25 gives a 90 degree arc. Counter-clockwise passes sweep itself.
             float sweep = PercentageValue * -360f;
             float x = (width - smallest) / 2.0f;
             float y = (height - smallest) / 2.0f;
@@ -124,7 +125,7 @@ namespace Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer
             Android.Graphics.Path arc = new Android.Graphics.Path();
             RectF oval = new RectF(circle.Bounds);
             oval.Inset(0.0f, 0.0f);
-            arc.AddArc(new RectF(oval), begin, -sweep);
+            arc.AddArc(new RectF(oval), begin, IsClockWise ? -sweep : sweep);
             canvas.DrawPath(arc, paint);
             
         }   
