@@ -131,23 +131,29 @@ namespace Eltetec.Common.Business
         public Service Get<Service>() where Service : class, IBusinessService
         {
             Type t = typeof(Service);
-            // Creation is lazy and the dictionaries have no lock, so two threads asking for the
-            // same type at once may each create an instance.
-            if (!Services.ContainsKey(t))
+            // Creation is lazy, under one lock for both dictionaries, since services are asked
+            // for from pool threads too.
+            lock (Proxies)
             {
-                RegisterBusiness<Service>();
+                if (!Services.ContainsKey(t))
+                {
+                    RegisterBusiness<Service>();
+                }
+                return Services[t] as Service;
             }
-            return Services[t] as Service;
         }
 
         public Service GetProxy<Service>() where Service : ProxyService
         {
             Type t = typeof(Service);
-            if (!Proxies.ContainsKey(t))
+            lock (Proxies)
             {
-                RegisterProxy<Service>();
+                if (!Proxies.ContainsKey(t))
+                {
+                    RegisterProxy<Service>();
+                }
+                return Proxies[t] as Service;
             }
-            return Proxies[t] as Service;
         }
 
         #endregion

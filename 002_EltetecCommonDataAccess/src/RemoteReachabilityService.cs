@@ -18,6 +18,7 @@ namespace Eltetec.Common.DataAccess
     public class RemoteReachabilityService : IRemoteReachabilityService
     {
         bool ReachabilityServiceStarted;
+        int _loop;
         RemoteDataProvider _remote;
 
         public RemoteReachabilityService(RemoteDataProvider remote)
@@ -39,20 +40,28 @@ namespace Eltetec.Common.DataAccess
 
         /// <summary>
         /// The started flag prevents a second loop from starting. After a stop, the old loop ends
-        /// after its current delay.
+        /// after its current delay, even when a start came in between.
         /// </summary>
         public void StartReachabilityService()
         {
             if (!ReachabilityServiceStarted)
             {
                 ReachabilityServiceStarted = true;
+                var loop = ++_loop;
                 Task.Run(async () =>
                 {
-                    while (ReachabilityServiceStarted)
+                    while (ReachabilityServiceStarted && loop == _loop)
                     {
-                        await _remote.CheckReachability();
-                        // Polls every 10 seconds. If CheckReachability throws, the loop ends and
-                        // nothing observes the error.
+                        try
+                        {
+                            await _remote.CheckReachability();
+                        }
+                        catch (Exception e)
+                        {
+                            // A failed check is logged and the polling goes on.
+                            Logger.Debug(e.ToString());
+                        }
+                        // Polls every 10 seconds.
                         await Task.Delay(TimeSpan.FromSeconds(10));
                     }
                 });

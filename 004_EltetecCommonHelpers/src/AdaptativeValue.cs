@@ -28,20 +28,20 @@ namespace Eltetec.Common.Helpers
         }
 
         /// <summary>
-        /// int.Parse uses the current culture and accepts no decimals. The cast to int truncates,
-        /// e.g. a scaled 12.9 becomes 12.
+        /// The value is parsed as the double conversion parses it. The cast to int truncates, e.g.
+        /// a scaled 12.9 becomes 12.
         /// </summary>
         public static implicit operator int(AdaptativeValue rhs)
         {
             if (rhs._multiplier == null)
             {
-                return (int)AdaptativeSizeService.Convert(int.Parse(rhs._value), AdaptativeSizeService.AdaptativeReference.Bigger, true);
+                return (int)AdaptativeSizeService.Convert(double.Parse(rhs._value, Style, Culture), AdaptativeSizeService.AdaptativeReference.Bigger, true);
             }
             else
             {
                 // The multiplier is applied before scaling. The int, float and double conversions
                 // give the same result either way, because scaling is a multiplication.
-                return (int)AdaptativeSizeService.Convert((int.Parse(rhs._value) * (double)rhs._multiplier),
+                return (int)AdaptativeSizeService.Convert((double.Parse(rhs._value, Style, Culture) * (double)rhs._multiplier),
                     AdaptativeSizeService.AdaptativeReference.Bigger, true);
             }
         }

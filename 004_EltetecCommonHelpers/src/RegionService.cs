@@ -16,6 +16,8 @@ namespace Eltetec.Common.Helpers
 
         public async Task SwitchRegion(Region newRegion)
         {
+            // A switch still waiting for the platform ends here, replaced by this one.
+            source?.TrySetResult(CurrentRegion);
             source = new TaskCompletionSource<Region>();
             var oldRegion = CurrentRegion;
             // CurrentRegion is set before handlers run, so handlers see the new region.

@@ -15,11 +15,12 @@ namespace Eltetec.Common.Helpers
 
         public async Task Queue(Task task)
         {
-            if (_tasks.Count > 0)
+            // Snapshot, because other calls remove their tasks from _tasks while this loop
+            // awaits. The task is queued before the wait, so a call made meanwhile waits for it.
+            var tasks = _tasks.Select(t => t).ToList();
+            _tasks.Add(task);
+            if (tasks.Count > 0)
             {
-                // Snapshot, because other calls remove their tasks from _tasks while this loop
-                // awaits.
-                var tasks = _tasks.Select(t => t).ToList();
                 foreach (var tasksWait in tasks)
                 {
                     try
@@ -33,7 +34,6 @@ namespace Eltetec.Common.Helpers
                 }
             }
 
-            _tasks.Add(task);
             try
             {
                 await task;

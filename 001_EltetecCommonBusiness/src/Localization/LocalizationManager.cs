@@ -153,8 +153,8 @@ namespace Eltetec.Common.Business.Localization
             try
             {
                 // Throws NullReferenceException if nothing has been loaded yet; the catch-all
-                // below turns that into "".
-                if (!Current.ContainsKey(key))
+                // below turns that into "". The key is checked as the indexer reads it, '#' as '.'.
+                if (!Current.ContainsKey(key.Replace("#", ".")))
                 {
                     throw new ArgumentException($"key {key} is not a valid localized key");
                 }

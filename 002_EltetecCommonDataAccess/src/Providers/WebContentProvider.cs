@@ -17,13 +17,15 @@ namespace Eltetec.Common.DataAccess.Providers
         public WebContentProvider()
         {
             client = new HttpClient();
-            // The response buffer limit is 10,000,000 bytes. Larger buffered responses fail.
+            // The response buffer limit is 10,000,000 bytes. Larger buffered responses fail;
+            // downloads to a file are not buffered.
             client.MaxResponseContentBufferSize = 10000000;
         }
 
         public async Task<string> FetchWebString(string url)
         {
             HttpResponseMessage response = await client.GetAsync(url);
+            response.EnsureSuccessStatusCode();
             return await response.Content.ReadAsStringAsync();
         }
 
@@ -34,13 +36,15 @@ namespace Eltetec.Common.DataAccess.Providers
             CancellationTokenSource cancelSource = timeout >= Int32.MaxValue / 1000f ? new CancellationTokenSource() : new CancellationTokenSource(TimeSpan.FromSeconds(timeout));
             CancellationToken ct = cancelSource.Token;
 
-            HttpResponseMessage response = await client.GetAsync(url, ct);
-            // The HTTP status is not checked, so an error body is written to the file.
+            // The body is streamed to the file, so the buffer limit does not apply, and the
+            // timeout covers its copy too. An error status throws before the file is touched.
+            HttpResponseMessage response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, ct);
+            response.EnsureSuccessStatusCode();
             Stream stream = await response.Content.ReadAsStreamAsync();
 
             using (Stream fileStream = FileManagement.Create(localFilePath))
             {
-                await stream.CopyToAsync(fileStream);
+                await stream.CopyToAsync(fileStream, 81920, ct);
             }
         }
         public async Task<HttpResponseMessage> UploadFileAsync(string url, string localFilePath, float timeout = float.MaxValue)

@@ -18,7 +18,8 @@ namespace Eltetec.Common.Helpers.File
             if (Exists(path))
                 Delete(path);
 
-            if (!Directory.Exists(Path.GetDirectoryName(path)))
+            // A bare file name has no directory part to create.
+            if (!string.IsNullOrEmpty(Path.GetDirectoryName(path)) && !Directory.Exists(Path.GetDirectoryName(path)))
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
 
             return System.IO.File.Create(path);

@@ -12,6 +12,7 @@ using Eltetec.Common.Business;
 using Eltetec.Common.DataAccess;
 using Eltetec.Common.DataAccess.Cache;
 using Eltetec.Common.DataAccess.Commands;
+using Eltetec.Common.DataAccess.Providers;
 using Eltetec.Common.DataAccess.Providers.SQLite;
 using Eltetec.Common.DataAccess.Providers.SQLite.CacheService;
 using Eltetec.Common.DataAccess.Providers.WebService;
@@ -54,6 +55,18 @@ namespace Eltetec.Recruiter.Tests.Core
                     OnConnectionChanged();
                 }
                 return Task.FromResult(Up);
+            }
+        }
+
+        public class FailingOnceRemote : TestRemote
+        {
+            public int Checks;
+
+            public override Task<bool> CheckReachability()
+            {
+                if (++Checks == 1)
+                    throw new HttpRequestException();
+                return base.CheckReachability();
             }
         }
 
@@ -162,6 +175,14 @@ namespace Eltetec.Recruiter.Tests.Core
             return server;
         }
 
+        private static async Task Answer(HttpListener server, int status, byte[] body)
+        {
+            var context = await server.GetContextAsync();
+            context.Response.StatusCode = status;
+            context.Response.OutputStream.Write(body);
+            context.Response.Close();
+        }
+
         [Fact]
         public async Task CommandCallsTheNamedMethodWithParametersMatchedByName()
         {
@@ -267,6 +288,54 @@ namespace Eltetec.Recruiter.Tests.Core
                 await answering;
             }
             Assert.Equal(new[] { false, true }, changes);
+        }
+
+        [Fact]
+        public async Task ReachabilityPollGoesOnAfterAFailedCheck()
+        {
+            var remote = new FailingOnceRemote();
+            var reachability = new RemoteReachabilityService(remote);
+
+            reachability.StartReachabilityService();
+            for (var i = 0; i < 150 && remote.Checks < 2; i++)
+                await Task.Delay(100);
+            reachability.StopReachabilityService();
+
+            Assert.Equal(2, remote.Checks);
+        }
+
+        [Fact]
+        public async Task ErrorAnswerFailsTheDownloadAndWritesNoFile()
+        {
+            var port = FreePort();
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            var provider = new WebContentProvider();
+            using (var server = Listen(port))
+            {
+                var answering = Answer(server, 404, Encoding.UTF8.GetBytes("not found"));
+                await Assert.ThrowsAsync<HttpRequestException>(() => provider.DownloadFileAsync($"http://127.0.0.1:{port}/files/cv.pdf", path));
+                await answering;
+
+                answering = Answer(server, 500, Encoding.UTF8.GetBytes("error"));
+                await Assert.ThrowsAsync<HttpRequestException>(() => provider.FetchWebString($"http://127.0.0.1:{port}/page"));
+                await answering;
+            }
+            Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public async Task DownloadLargerThanTheBufferLimitIsWrittenWhole()
+        {
+            var port = FreePort();
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mp4");
+            using (var server = Listen(port))
+            {
+                var answering = Answer(server, 200, new byte[11000000]);
+                await new WebContentProvider().DownloadFileAsync($"http://127.0.0.1:{port}/files/video.mp4", path);
+                await answering;
+            }
+            Assert.Equal(11000000, new FileInfo(path).Length);
+            File.Delete(path);
         }
     }
 }

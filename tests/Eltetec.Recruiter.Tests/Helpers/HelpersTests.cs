@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading.Tasks;
 using AndroidHost;
 using Eltetec.Common.Helpers;
 using Eltetec.Common.Helpers.Abstractions;
 using Eltetec.Common.Helpers.File;
 using Xamarin.Forms;
 using Xunit;
+using Region = Eltetec.Common.Helpers.Abstractions.Region;
 
 namespace Eltetec.Recruiter.Tests.Helpers
 {
@@ -66,6 +69,61 @@ namespace Eltetec.Recruiter.Tests.Helpers
             FileManagement.Delete(path);
             Assert.False(FileManagement.Exists(path));
             Assert.False(FileManagement.Exists(""));
+        }
+
+        [Fact]
+        public void CreateTakesABareFileName()
+        {
+            var name = Guid.NewGuid() + ".tmp";
+            using (FileManagement.Create(name))
+            {
+            }
+            Assert.True(FileManagement.Exists(name));
+            FileManagement.Delete(name);
+        }
+
+        [Fact]
+        public void AdaptativeSizeWithAFractionConvertsToIntAsToDouble()
+        {
+            // The ratio a screen would give, cached as after a first conversion.
+            typeof(AdaptativeSizeService).GetField("_lastFinalRatio", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 2.0);
+
+            int size = new AdaptativeValue("6.75");
+
+            Assert.Equal(13, size);
+        }
+
+        [Fact]
+        public async Task QueuedTaskWaitsForEveryEarlierOneEvenWhileTheseWait()
+        {
+            var queue = new TaskQueue();
+            var first = new TaskCompletionSource<bool>();
+            var second = new TaskCompletionSource<bool>();
+            var firstQueued = queue.Queue(first.Task);
+            var secondQueued = queue.Queue(second.Task);
+            var thirdQueued = queue.Queue(Task.CompletedTask);
+
+            first.SetResult(true);
+            await Task.WhenAny(thirdQueued, Task.Delay(300));
+            Assert.False(thirdQueued.IsCompleted);
+
+            second.SetResult(true);
+            await Task.WhenAll(firstQueued, secondQueued, thirdQueued);
+        }
+
+        [Fact]
+        public async Task RegionSwitchMadeBeforeTheLastIsConfirmedEndsWithIt()
+        {
+            var regions = new RegionService();
+            regions.RegionChangedHandler += (sender, region) => { };
+            var first = regions.SwitchRegion(Region.US);
+            var second = regions.SwitchRegion(Region.EU);
+
+            regions.OnRegionChanged(Region.EU);
+
+            await second;
+            Assert.Same(first, await Task.WhenAny(first, Task.Delay(1000)));
+            Assert.Equal(Region.EU, regions.CurrentRegion);
         }
 
         [Fact]

@@ -86,6 +86,14 @@ namespace Eltetec.Recruiter.Tests.L10n
         }
 
         [Fact]
+        public async Task KeyWithHashForItsDotsIsTranslated()
+        {
+            var manager = Start();
+            await manager.LoadLocal(EnGb, EnGb);
+            Assert.Equal("Recruiter", manager.Localize("login#title"));
+        }
+
+        [Fact]
         public async Task UnknownCultureFallsBackToEnGbWhichAFetchWithoutAnswerKeeps()
         {
             var manager = Start();
