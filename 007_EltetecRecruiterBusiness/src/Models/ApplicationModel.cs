@@ -166,14 +166,16 @@ namespace Eltetec.Recruiter.Business.Models
         private async Task CacheCallback(object arg)
         {
             // Sets DetailsCached from what was stored. If details had been fetched but did not
-            // end up in the cache, the partial entry is removed.
+            // end up in the cache, the partial entry is removed. A failed caching is then passed
+            // on to the caller.
             if (DetailsFetch)
             {
                 if (!await CheckIfDetailsCached())
                 {
-                    await RemoveFromCache();
+                    await DataAccessService.Instance.CacheManager.RemoveFromCache<ApplicationEntity>(Entity);
                 }
             }
+            await (Task)arg;
         }
 
         public async Task RemoveFromCache()

@@ -28,7 +28,7 @@ namespace Eltetec.Recruiter.Business.Models
         /// </summary>
         public int LocalId { get { return Entity.LocalId; } }
 
-        public CommentModel() { }
+        public CommentModel() : this(new CommentEntity()) { }
 
         public CommentModel(CommentEntity entity)
         {

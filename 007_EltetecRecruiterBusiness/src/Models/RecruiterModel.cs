@@ -175,6 +175,8 @@ namespace Eltetec.Recruiter.Business.Models
             if (!_lastCandidateListUpdateTime.HasValue)
                 return new Tuple<int, IEnumerable<ApplicationModel>>(0, new List<ApplicationModel>());
 
+            // The continuation runs in the caller's context (the main thread), where Candidates is
+            // read and changed.
             return await _applicationService.FetchNewApplications(Token, _lastCandidateListUpdateTime.Value).ContinueWith(returnApplications =>
             {
                 // The reference time advances even when the call fails, so applications changed
@@ -198,7 +200,7 @@ namespace Eltetec.Recruiter.Business.Models
                     AuthError();
 
                 return new Tuple<int, IEnumerable<ApplicationModel>>(0, new List<ApplicationModel>());
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

@@ -117,12 +117,16 @@ namespace Eltetec.Recruiter.Tests.Domain
                 recruiter = await DomainApp.SignIn();
 
                 var model = await recruiter.FetchApplication(101);
+                // Kept in the cache, without its details, as the candidate list keeps it.
+                await DataAccessService.Instance.CacheManager.CacheData(new ApplicationEntity.Builder { Id = 101, Recruiter = recruiter.Entity, Campaign = model.Campaign, Candidate = new CandidateEntity() }.Build());
                 await model.FetchDetails();
-                // A cancelled download stores nothing and is not shown as cached.
+                // A cancelled download stores nothing, takes the application's entry out of the
+                // cache and is not shown as cached.
                 var cancelled = new CancellationTokenSource();
                 cancelled.Cancel();
                 await model.CacheDetails(cancelled);
                 Assert.False(model.DetailsCached);
+                Assert.False(await model.CheckIfCached());
                 await model.CacheDetails();
                 Assert.True(model.DetailsCached);
             }
@@ -133,6 +137,7 @@ namespace Eltetec.Recruiter.Tests.Domain
 
             Assert.True(cached.FromCache);
             Assert.Equal(ApplicationEntity.ApplicationFolder.Shortlist, cached.Folder);
+            Assert.Equal(CandidateEntity.CandidateStatus.FINISH, cached.Candidate.Status);
             var answers = cached.Candidate.Answers.ToDictionary(a => a.Question.Id);
             var video = (VideoAnswerContentEntity)answers[1].Content;
             Assert.Equal(AnswerEntity.AnswerType.Video, answers[1].Type);
@@ -169,6 +174,11 @@ namespace Eltetec.Recruiter.Tests.Domain
             var localId = await comments.AddComment("tok-12", 101, "Vu au salon");
             await comments.UpdateComment("tok-12", localId, "A revoir");
             await DomainApp.WaitFor(async () => (await sqlite.GetAll<SerializedCommand>()).Count == 2);
+            // Read back and cached again, the comment made offline still has no server id; an id
+            // that is no comment's finds none.
+            await DataAccessService.Instance.CacheManager.CacheData(await DataAccessService.Instance.CacheManager.GetCached(application));
+            Assert.Equal(0, (await sqlite.Find<DataAccess.SQLite.DTO.Comment>(localId)).DistantId);
+            Assert.Null(await DataAccessService.Instance.CacheManager.Get<CommentEntity>().Get(999));
 
             var restarted = new TestRemote();
             HeldCommandCache held = null;
@@ -180,6 +190,52 @@ namespace Eltetec.Recruiter.Tests.Domain
             Assert.Equal(new[] { "add 101 Vu au salon", "update 77 A revoir" }, restarted.Calls);
             var cached = await DataAccessService.Instance.CacheManager.GetCached(application);
             Assert.Contains(cached.Comments, c => c.Id == 77 && c.Content == "A revoir");
+        }
+
+        [Fact]
+        public async Task NewCandidatesJoinTheListOnTheMainThread()
+        {
+            await DomainApp.Start(new TestRemote { Up = false }, DomainApp.NewFolder());
+            var signedIn = await DomainApp.SignIn();
+            var service = new PolledApplications();
+            var recruiter = new Business.Models.RecruiterModel(signedIn.Entity, service, null, null);
+            await recruiter.FetchCandidates(20, 0);
+
+            // The list polls from the main thread; the answer comes while the main thread is busy.
+            Task poll = null;
+            var changedMeanwhile = await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() =>
+            {
+                poll = recruiter.FetchNewCandidates();
+                service.NewOnes.SetResult(Tuple.Create(1, new List<ApplicationEntity> { PolledApplications.Application(2) }));
+                Thread.Sleep(500);
+                return recruiter.Candidates.Count != 1;
+            });
+            await poll;
+
+            Assert.False(changedMeanwhile);
+            Assert.Equal(new[] { 2, 1 }, recruiter.Candidates.Select(c => c.Id));
+        }
+
+        /// <summary>
+        /// One application in the list, and the new ones once the test gives them.
+        /// </summary>
+        public class PolledApplications : IApplicationService
+        {
+            public readonly TaskCompletionSource<Tuple<int, List<ApplicationEntity>>> NewOnes = new TaskCompletionSource<Tuple<int, List<ApplicationEntity>>>();
+
+            public static ApplicationEntity Application(int id) => new ApplicationEntity.Builder
+            {
+                Id = id,
+                Candidate = new CandidateEntity.Builder { Id = id, FinishedDate = new DateTime(2024, 5, id) }.Build()
+            }.Build();
+
+            public Task<Tuple<int, List<ApplicationEntity>>> FetchApplications(string token, int recruiterId, int quantity, int offset, ApplicationEntity.Filter filter, string search = null)
+                => Task.FromResult(Tuple.Create(1, new List<ApplicationEntity> { Application(1) }));
+            public Task<Tuple<int, List<ApplicationEntity>>> FetchNewApplications(string token, DateTime date) => NewOnes.Task;
+            public Task<ApplicationEntity> FetchApplication(string token, int applicationId) => throw new NotImplementedException();
+            public Task<bool> UpdateFolder(string token, int applicationId, ApplicationEntity.ApplicationFolder folder) => throw new NotImplementedException();
+            public Task<List<ApplicationUpdateAtEntity>> FetchLastUpdate(string token, List<int> applicationIds) => throw new NotImplementedException();
+            public Task<bool> CanEvaluate(string token, int candidateId) => throw new NotImplementedException();
         }
 
         [Fact]

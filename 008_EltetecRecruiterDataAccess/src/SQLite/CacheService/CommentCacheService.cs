@@ -39,7 +39,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.CacheService
 
         /// <summary>
         /// The key is tried first as a local key and then as a DistantId, so one id works before
-        /// and after the server has assigned its own.
+        /// and after the server has assigned its own. Null when neither matches.
         /// </summary>
         public override async Task<CommentEntity> Get(int pk)
         {
@@ -48,7 +48,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.CacheService
             if (comment == null)
             {
                 comment = (await Provider.FindBy<Comment>((comment) => comment.DistantId == pk)).FirstOrDefault();
-                return comment.ToEntity();
+                return comment?.ToEntity();
             }
             else
                 return comment.ToEntity();

@@ -62,8 +62,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
         public int Score { get; set; }
 
         /// <summary>
-        /// Written from the candidate status but never read back: ToEntity always rebuilds the
-        /// candidate as Qualification.
+        /// The candidate status by its enum name.
         /// </summary>
         public String Status { get; set; }
 
@@ -90,12 +89,11 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
         /// </summary>
         public override ApplicationEntity ToEntity()
         {
-            // The status is fixed to Qualification whatever was stored in Status.
             var candidateEntity = new CandidateEntity.Builder
             {
                 Id = CandidateId,
                 Score = Score,
-                Status = CandidateEntity.CandidateStatus.Qualification,
+                Status = (CandidateEntity.CandidateStatus)Enum.Parse(typeof(CandidateEntity.CandidateStatus), Status),
                 FinishedDate = FinishedDate,
                 ScoreEnabled = ScoreEnabled,
                 Answers = Answers.Select(dto => dto.ToEntity()).ToList(),

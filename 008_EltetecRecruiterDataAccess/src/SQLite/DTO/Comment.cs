@@ -53,7 +53,8 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DTO
             {
                 Content = entity.Content,
                 CreationDate = entity.CreationDate,
-                DistantId = entity.Id,
+                // An entity read back from a row without a server id carries its local key as Id.
+                DistantId = entity.Id == entity.LocalId ? 0 : entity.Id,
                 RecruiterId = entity.Recruiter.Id,
                 RecruiterName = entity.Recruiter.Name,
                 ApplicationId = applicationId,

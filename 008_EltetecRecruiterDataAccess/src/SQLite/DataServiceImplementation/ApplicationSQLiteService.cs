@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Eltetec.Common.DataAccess;
 using Eltetec.Common.DataAccess.Providers.SQLite;
+using Eltetec.Common.Helpers;
 using Eltetec.Common.Helpers.File;
 using Eltetec.Recruiter.DataAccess.AbstractService;
 using Eltetec.Recruiter.DataAccess.SQLite.DTO;
@@ -24,9 +25,12 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DataServiceImplementation
         public ApplicationSQLiteService(SQLiteDataProvider provider)
             : base(provider)
         {
-            // CreateTables is not awaited, so the constructor returns before the tables exist and
-            // any exception from table creation is not observed here.
-            CreateTables();
+            // CreateTables is not awaited, so the constructor returns before the tables exist; a
+            // failure of table creation is only logged.
+            CreateTables().ContinueWith((faultedTask) =>
+            {
+                Logger.Debug(faultedTask.Exception.ToString());
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>

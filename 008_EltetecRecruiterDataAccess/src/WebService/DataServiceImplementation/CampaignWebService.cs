@@ -17,12 +17,11 @@ namespace Eltetec.Recruiter.DataAccess.WebService.DataServiceImplementation
         }
 
         /// <summary>
-        /// The request always asks for active campaigns; quantity is not put into the URL, so the
-        /// server decides how many come back.
+        /// The request always asks for active campaigns, at most quantity of them.
         /// </summary>
         public async Task<List<CampaignEntity>> FetchLastCampaigns(string token, int quantity)
         {
-            string url = $"campaign/last?status=active";
+            string url = $"campaign/last?status=active&limit={quantity}";
             var response = await Provider.SendAsync<LastCampaignsResponse>(url, HttpMethod.Get, null, new Dictionary<string, string> { { "apikey", token } });
             // May return null when the reply has no campaigns list. There is no status check, so a
             // failed reply maps as it stands.
