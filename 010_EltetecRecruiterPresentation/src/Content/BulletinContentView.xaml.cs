@@ -9,7 +9,7 @@ namespace Eltetec.Recruiter.Presentation.Content
         {
             InitializeComponent();
 
-            MessagingCenter.Instance.Subscribe(Application.Current, "HidePopup", (Application obj) =>
+            MessagingCenter.Instance.Subscribe(this, "HidePopup", (Application obj) =>
             {
                 Close(this, EventArgs.Empty);
             });
@@ -26,7 +26,7 @@ namespace Eltetec.Recruiter.Presentation.Content
             catch { }
 
             // Unsubscribe so a later HidePopup never reaches this removed view.
-            MessagingCenter.Instance.Unsubscribe<Application>(Application.Current, "HidePopup");
+            MessagingCenter.Instance.Unsubscribe<Application>(this, "HidePopup");
             MessagingCenter.Instance.Send<Application, ContentView>(Application.Current, "PopupHidden", this);
         }
     }

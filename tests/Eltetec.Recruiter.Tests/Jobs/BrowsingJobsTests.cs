@@ -195,6 +195,23 @@ namespace Eltetec.Recruiter.Tests.Jobs
         }
 
         [Fact]
+        public void OnATabletTheBackButtonClosesTheBulletinLeftOpenBesideAnotherOne()
+        {
+            using var app = new JobApp();
+            app.Start(tablet: true);
+            app.Login();
+            See(app, () => TabletBulletins().Count == 1);
+            // The menu stays beside the list on a tablet, so its bulletin opens over the first one.
+            OpenMenu();
+            TapText(app, "(What's new)");
+            Assert.Equal(2, app.OnMain(() => TabletBulletins().Count));
+
+            app.OnMain(() => Tap(TabletBulletins()[1].Descendants().OfType<Image>().First(i => i.AutomationId == "ClosePopupButton")));
+            app.OnMain(() => app.Screen.Back());
+            Assert.Empty(app.OnMain(() => TabletBulletins()));
+        }
+
+        [Fact]
         public void AVideoAnswerPlaysPausesGoesFullScreenAndSticksOnScroll()
         {
             using var app = new JobApp();
@@ -275,6 +292,8 @@ namespace Eltetec.Recruiter.Tests.Jobs
         private static CandidateMasterPage Master() => (CandidateMasterPage)((MasterDetailPage)((NavigationPage)Application.Current.MainPage).CurrentPage).Detail.Navigation.NavigationStack[0];
 
         private static BulletinContentView Bulletin() => Master().Master.Descendants().OfType<BulletinContentView>().FirstOrDefault();
+
+        private static System.Collections.Generic.List<BulletinContentView> TabletBulletins() => Master().Descendants().OfType<BulletinContentView>().ToList();
 
         private static Page OpenMenu()
         {
