@@ -320,7 +320,7 @@ namespace Eltetec.Recruiter.Presentation.Content
 				await Task.WhenAll(new Task<bool>[]
 				{
                     StickyVideoPlayer.ScaleTo(1, 100u, null),
-                    StickyVideoPlayer.TranslateTo(StickyVideoPlayer.X, 0, 100u, null)
+                    StickyVideoPlayer.TranslateTo(0, 0, 100u, null)
 				});
 			}
 			else

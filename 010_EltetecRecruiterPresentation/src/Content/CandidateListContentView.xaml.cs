@@ -24,12 +24,22 @@ namespace Eltetec.Recruiter.Presentation.Content {
             }
         }
 
+        /// <summary>
+        /// The view model whose refresh command this view listens to.
+        /// </summary>
+        CandidateListViewModel _viewModel;
+
         protected override void OnBindingContextChanged() {
             base.OnBindingContextChanged();
 
+            // The handler moves from the previous view model to the new one, so only the current
+            // one reaches this view.
+            if (_viewModel != null) {
+                _viewModel.RefreshCandidatesCommand.CanExecuteChanged -= RefreshCandidatesCommand_CanExecuteChanged;
+            }
+            _viewModel = BindingContext as CandidateListViewModel;
             if (BindingContext != null) {
                 var vm = (BindingContext as CandidateListViewModel);
-                // The handler is added on each non-null binding context and never removed.
                 vm.RefreshCandidatesCommand.CanExecuteChanged += RefreshCandidatesCommand_CanExecuteChanged;
             }
         }

@@ -40,9 +40,21 @@ namespace Eltetec.Recruiter.Presentation.Content
 
 
 
+        /// <summary>
+        /// The view model whose comment changes this panel follows.
+        /// </summary>
+        private CommentPanelViewModel _viewModel;
+
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+            // The handler moves from the previous view model to the new one, so setting the same
+            // one again adds no second handler.
+            if (_viewModel != null)
+            {
+                _viewModel.CommentChangeHandler -= CommentChangeHandler;
+            }
+            _viewModel = BindingContext as CommentPanelViewModel;
             if (BindingContext != null)
             {
                 (BindingContext as CommentPanelViewModel).CommentChangeHandler += CommentChangeHandler;

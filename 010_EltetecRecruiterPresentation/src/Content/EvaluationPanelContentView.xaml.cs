@@ -14,6 +14,11 @@ namespace Eltetec.Recruiter.Presentation.Content
         public double _recruiterEvaluatingSelectedLeft = 0;
 
         /// <summary>
+        /// The view model whose recruiter selection this panel follows.
+        /// </summary>
+        private EvaluationPanelViewModel _viewModel;
+
+        /// <summary>
         /// Gets or sets the recruiter evaluating selected. It's use to determine where location of the selected RecruiterEvaluating icon in the panel
         /// </summary>
         /// <value>The recruiter evaluating selected.</value>
@@ -98,6 +103,14 @@ namespace Eltetec.Recruiter.Presentation.Content
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+
+            // The handler moves from the previous view model to the new one, so only the current
+            // one reaches this panel.
+            if (_viewModel != null)
+            {
+                _viewModel.RecruiterEvaluatingChangeHandler -= RecruiterEvaluatingChanged;
+            }
+            _viewModel = BindingContext as EvaluationPanelViewModel;
 
             //Handle RecruiterEvaluating change
             if (BindingContext != null)

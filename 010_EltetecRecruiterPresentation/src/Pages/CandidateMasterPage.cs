@@ -152,9 +152,9 @@ namespace Eltetec.Recruiter.Presentation.Pages
 
       _recruiter.FetchApplication(applicationId).ContinueWith((arg) =>
       {
-        // A cancelled task is completed but not faulted, so it takes the else branch, where
-        // Exception is null.
-        if (arg.IsCompleted && !arg.IsFaulted)
+        // A cancelled task is completed but not faulted and has no result: it takes the else
+        // branch, where Exception is null.
+        if (arg.IsCompleted && !arg.IsFaulted && !arg.IsCanceled)
         {
           CandidateChanged(arg.Result);
         }
@@ -167,7 +167,7 @@ namespace Eltetec.Recruiter.Presentation.Pages
           Device.BeginInvokeOnMainThread(() =>
           {
             // Only a forbidden error shows an alert; other failures are just logged.
-            if (arg.Exception.InnerException != null && arg.Exception.InnerException is ApplicationModel.ForbiddenException)
+            if (arg.Exception?.InnerException != null && arg.Exception.InnerException is ApplicationModel.ForbiddenException)
             {
               // With more than one recruiter account, the alert offers to switch accounts instead
               // of only reporting no access.
