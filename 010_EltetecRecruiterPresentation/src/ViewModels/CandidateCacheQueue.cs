@@ -5,7 +5,8 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 {
     /// <summary>
     /// Caches candidates one at a time in the order they were added. The head of the list is the
-    /// one in progress.
+    /// one in progress. The list is used from the main thread and from the cache continuations,
+    /// so it is only touched under its lock.
     /// </summary>
     public class CandidateCacheQueue
     {
@@ -17,15 +18,21 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
         public void Add(CandidateViewModel application)
         {
-            ApplicationsCacheInProgress.Add(application);
-            // Only the add that finds the list empty starts the chain. Later adds wait for the
-            // running continuation to reach them.
-            if (ApplicationsCacheInProgress.Count == 1)
+            lock (ApplicationsCacheInProgress)
             {
-                StartCache();
+                ApplicationsCacheInProgress.Add(application);
+                // Only the add that finds the list empty starts the chain. Later adds wait for the
+                // running continuation to reach them.
+                if (ApplicationsCacheInProgress.Count == 1)
+                {
+                    StartCache();
+                }
             }
         }
 
+        /// <summary>
+        /// Called with the list's lock held (by Add and by the continuation).
+        /// </summary>
         public void StartCache()
         {
             if (ApplicationsCacheInProgress.Count > 0)
@@ -40,8 +47,11 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                             }
                             // Removing the finished item moves the next one to the head. The chain
                             // ends once the list is empty.
-                            ApplicationsCacheInProgress.Remove(application);
-                            StartCache(); // CALL ALWAYS even on exception
+                            lock (ApplicationsCacheInProgress)
+                            {
+                                ApplicationsCacheInProgress.Remove(application);
+                                StartCache(); // CALL ALWAYS even on exception
+                            }
                             return;
                         }
                         );
@@ -50,7 +60,15 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
         public void Remove(CandidateViewModel candidateViewModel)
         {
-            ApplicationsCacheInProgress.Remove(candidateViewModel);
+            lock (ApplicationsCacheInProgress)
+            {
+                // The head is in progress: its continuation removes it and starts the next one, so
+                // an add made before then does not start a second chain.
+                if (ApplicationsCacheInProgress.IndexOf(candidateViewModel) > 0)
+                {
+                    ApplicationsCacheInProgress.Remove(candidateViewModel);
+                }
+            }
         }
     }
 }

@@ -461,9 +461,9 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			this.Application.CheckIfDetailsCached();
 			var firstFetch = this.Answers == null;
 
-			// The continuation runs on a task-pool thread, not the UI thread, and nothing awaits
-			// it: all failures are handled inside.
-			Application.FetchDetails().ContinueWith(details =>
+			// The result is handled on the main thread, as it updates bound properties and the
+			// panels, and nothing awaits it: all failures are handled inside.
+			Application.FetchDetails().ContinueWith(details => Device.BeginInvokeOnMainThread(() =>
 				{
 					try
 					{
@@ -570,7 +570,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 							}
 						}
 					}
-				}
+				})
 				//fire and forget, we dont care about the result
 			);
 		}

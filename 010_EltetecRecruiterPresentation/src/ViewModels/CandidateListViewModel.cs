@@ -77,10 +77,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 					Device.BeginInvokeOnMainThread(
 						() =>
 						{
-							if (RefreshCandidatesCommand.CanExecute(null))
-							{
-								RefreshCandidatesCommand.ChangeCanExecute();
-							}
+							RefreshCandidatesCommand.ChangeCanExecute();
 						});
 				}
 			}
@@ -462,10 +459,14 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 				RefreshCandidatesList();
 				IsBusy = false;
 			}
-			catch
+			catch (Exception e)
 			{
+				Logger.Debug(e.Message);
 				IsBusy = false;
-				StartRefreshCandidates(true);
+				// Tried again a minute later, as the polling loops wait after a failure; the list
+				// shown meanwhile stays.
+				await Task.Delay(TimeSpan.FromSeconds(60));
+				StartRefreshCandidates();
 			}
 		}
 
@@ -481,7 +482,8 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		{
 			AnalyticsService.LogEvent("FetchMoreCandidates");
 			IsBusy = true;
-			Recruiter.FetchMoreCandidates(NbDisplayedItems).ContinueWith(arg =>
+			// The page replaces the bound list, so it is handled on the main thread.
+			Recruiter.FetchMoreCandidates(NbDisplayedItems).ContinueWith(arg => Device.BeginInvokeOnMainThread(() =>
 			{
 				if (arg.IsFaulted)
 				{
@@ -493,7 +495,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 					RefreshCandidatesList();
 					IsBusy = false;
 				}
-			});
+			}));
 		}
 
 		public void ItemListAppearing(CandidateItemListViewModel item)

@@ -212,14 +212,20 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
 			// Progress steps: 0.1 while fetching details, 0.2 once fetched, 1 when cached.
 			PercentageCacheCompletion = 0.1f;
-			await Application.FetchDetails ();
+			try
+			{
+				await Application.FetchDetails ();
 
-			PercentageCacheCompletion = 0.2f;
-			await Application.CacheDetails (_cancellationToken, progressReporter);
+				PercentageCacheCompletion = 0.2f;
+				await Application.CacheDetails (_cancellationToken, progressReporter);
 
-			PercentageCacheCompletion = 1;
-			// Caching is reset only when both awaits succeed; on an exception it stays true.
-			Caching = false;
+				PercentageCacheCompletion = 1;
+			}
+			finally
+			{
+				// Reset on an exception too, so the candidate can be cached again.
+				Caching = false;
+			}
 		}
 
 		public async Task RemoveFromCache ()

@@ -111,13 +111,18 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		public void Update(string newContent)
 		{
 			AnalyticsService.LogEvent ("UpdateComment", new Dictionary<string, string> { { "ApplicationId", _parentViewModel.Application.Id.ToString() }, { "CommentId", Comment.Id.ToString() } });
-			// Local content is changed before the save, so it stays changed even if the save
-			// fails.
+			// Local content is changed before the save; if the save fails, the content from
+			// before the edition is put back.
+			var contentBeforeEdition = _contentBeforeEdition;
 			Comment.UpdateContent(newContent);
 			_parentViewModel.Application.UpdateComment(Comment).ContinueWith (arg => {
 				if (arg.IsFaulted)
 				{
 					Logger.Debug(arg.Exception.ToString());
+					Device.BeginInvokeOnMainThread(() => {
+						Content = contentBeforeEdition;
+						_parentViewModel.Update();
+					});
 				}
 			});
 		}

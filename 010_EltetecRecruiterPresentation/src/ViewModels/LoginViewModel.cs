@@ -189,10 +189,11 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
             }
             else
             {
-                // When busy, it waits 2 s and tries again, repeating until not busy or no token.
-                // Faults from the retry are only logged, because nothing awaits its result.
+                // When busy, it waits 2 s and tries again on the main thread, as a login sets bound
+                // state and pushes pages, repeating until not busy or no token. Faults from the
+                // retry are only logged, because nothing awaits its result.
                 await Task.Delay(TimeSpan.FromSeconds(2))
-                    .ContinueWith(arg =>
+                    .ContinueWith(arg => Device.BeginInvokeOnMainThread(() =>
                         TryAutomaticLogin()
                             .ContinueWith(loginTask =>
                             {
@@ -200,7 +201,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                                 {
                                     Logger.Debug(loginTask.Exception.ToString());
                                 }
-                            })
+                            }))
                     );
             }
         }

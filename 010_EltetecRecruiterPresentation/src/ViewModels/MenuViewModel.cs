@@ -77,7 +77,12 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
             // change event.
             RecruitersChanged(this, EventArgs.Empty);
             
-            recruiter.BulletinChanged += (sender, e) => OnPropertyChanged(nameof(BulletinExists));
+            recruiter.BulletinChanged += BulletinChanged;
+        }
+
+        private void BulletinChanged(object sender, EventArgs e)
+        {
+            OnPropertyChanged(nameof(BulletinExists));
         }
 
         private void RecruitersChanged(object sender, EventArgs e)
@@ -88,10 +93,9 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                 // account.
                 ClientListVisible = CurrentUserService.Instance.CurrentUser.Recruiters.Count > 1;
                 
-                // Passing null skips the unsubscribe step. On repeated RecruitersChanged events,
-                // the current recruiter is subscribed again without the old handler being removed,
-                // so the count handler can fire more than once.
-                RecruiterSetup(null
+                // The recruiter subscribed so far is unsubscribed first, so repeated
+                // RecruitersChanged events leave one count handler.
+                RecruiterSetup(Recruiter
                     ,CurrentUserService.Instance.CurrentUser.CurrentRecruiter);
             }
         }
@@ -136,7 +140,11 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
         
         private void RecruiterChanged(RecruiterModel oldRecruiter, RecruiterModel newRecruiter)
         {
+            // The bulletin shown follows the new recruiter.
+            Recruiter.BulletinChanged -= BulletinChanged;
             Recruiter = newRecruiter;
+            Recruiter.BulletinChanged += BulletinChanged;
+            OnPropertyChanged(nameof(BulletinExists));
             
             AnalyticsService.LogEvent("RecruiterChanged",
                 new Dictionary<string, string>

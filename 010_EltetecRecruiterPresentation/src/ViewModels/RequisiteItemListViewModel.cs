@@ -59,9 +59,20 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		protected async Task FileDownloaded(Task<Stream> arg)
 		{
 			var filePath = FileManagement.GetApplicationPath(Path.GetFileName(Model.Url));
-			using (var fileStream = new FileStream(filePath, FileMode.Create))
+			try
 			{
-				await arg.Result.CopyToAsync(fileStream);
+				using (var fileStream = new FileStream(filePath, FileMode.Create))
+				{
+					await arg.Result.CopyToAsync(fileStream);
+				}
+			}
+			catch (Exception e)
+			{
+				// A failed download (no network, no such file on the server) is logged and ends
+				// the loading, with no document shown.
+				Logger.Debug(e.ToString());
+				Device.BeginInvokeOnMainThread(() => LoadingFinished?.Invoke(this));
+				return;
 			}
 			// The finish event and the document presenter touch the UI, so they are marshalled
 			// back to the main thread.

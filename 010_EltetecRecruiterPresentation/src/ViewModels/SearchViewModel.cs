@@ -183,8 +183,10 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 
             IsBusy = true;
             AnalyticsService.LogEvent("ConfirmSearch");
+            // The results replace bound properties and the list, so they are handled on the main
+            // thread.
             Recruiter.SearchCandidates(SearchText, 0, 50).ContinueWith(
-                arg =>
+                arg => Device.BeginInvokeOnMainThread(() =>
                 {
                     if (arg.IsFaulted)
                     {
@@ -202,7 +204,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                                                                                        select CreateCandidate(a)).ToList());
                     HasResults = Candidates.Count > 0;
                     IsBusy = false;
-                });
+                }));
         }
 
         private CandidateItemListViewModel CreateCandidate(ApplicationModel application)
@@ -233,14 +235,16 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
         public void ItemListAppearing(CandidateItemListViewModel item)
         {
             // Fetches the next page when the third-from-last row appears, and only after a full
-            // first page of 50, with no search running and fewer rows loaded than the reported
-            // total. For example, with 50 of 120 loaded, showing the row at index 47 requests rows
-            // from offset 50.
-            if (Candidates.Count > 2 && item == Candidates[Candidates.Count - 3] && Candidates.Count >= 50 && !IsBusy && Candidates.Count < _nbResults)
+            // first page of 50, with no search or next page running and fewer rows loaded than the
+            // reported total. For example, with 50 of 120 loaded, showing the row at index 47
+            // requests rows from offset 50.
+            if (Candidates.Count > 2 && item == Candidates[Candidates.Count - 3] && Candidates.Count >= 50 && !IsBusy && !IsLoadingMore && Candidates.Count < _nbResults)
             {
                 IsLoadingMore = true;
+                var candidates = Candidates;
+                // The page is added to the bound list, so it is handled on the main thread.
                 Recruiter.SearchCandidates(SearchText, _currentOffset, 50).ContinueWith(
-                    arg =>
+                    arg => Device.BeginInvokeOnMainThread(() =>
                     {
                         if (arg.IsFaulted)
                         {
@@ -249,6 +253,12 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                             return;
                         }
                         IsLoadingMore = false;
+                        // A search started meanwhile has replaced the results: this page is the
+                        // previous query's.
+                        if (candidates != Candidates)
+                        {
+                            return;
+                        }
                         // The offset grows by the number of rows actually returned, not by 50, so
                         // a short page does not skip any candidates.
                         _currentOffset += arg.Result.Item2.Count;
@@ -258,7 +268,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
                             candidate.CandidateSelectionHandler += CandidateSelected;
                             Candidates.Add(candidate);
                         }
-                    });
+                    }));
             }
         }
     }

@@ -146,7 +146,7 @@ namespace Eltetec.Recruiter.Tests.Jobs
             app.Start();
             var list = app.Login();
             var menu = app.OnMain(() => MasterDetail().Master.BindingContext as MenuViewModel);
-            app.WaitFor(() => menu.ClientList.Count == 2);
+            app.WaitFor(() => menu.ClientList.Count == 2 && menu.BulletinExists);
 
             OpenMenu(app);
             Act(app, "Marché Central", app.Screen.Tap);
@@ -158,6 +158,8 @@ namespace Eltetec.Recruiter.Tests.Jobs
             Assert.Contains("Paul Mercier", app.OnMain(() => list.Candidates.Select(c => c.FullName).ToArray()));
             Assert.Equal(13, menu.Recruiter.Id);
             Assert.Equal(13, list.SearchViewModel.Recruiter.Id);
+            // The menu's bulletin button follows the new account, which has no bulletin loaded.
+            Assert.False(app.OnMain(() => MasterDetail().Master.Descendants().OfType<View>().Single(v => v.AutomationId == "BulletinButton").IsVisible));
 
             app.Server.Stop();
             app.WaitFor(() => !DependencyService.Get<INetworkReachability>().IsReachable, 30);

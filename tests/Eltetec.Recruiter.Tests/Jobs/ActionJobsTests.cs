@@ -46,21 +46,27 @@ namespace Eltetec.Recruiter.Tests.Jobs
 
         /// <summary>
         /// Opens a panel as its tap in the bottom bar does, and waits until the details fetch that
-        /// opening starts has reached the view model (the application is briefly not evaluable meanwhile).
+        /// opening starts has reached the view model (the application is briefly not evaluable meanwhile),
+        /// which it does on the main thread, as the view is bound to it.
         /// </summary>
         private static void OpenPanel(JobApp app, CandidateDetailsViewModel details, CandidateDetailsViewModel.PanelVisibilityStatus panel)
         {
             var before = details.Application.Entity;
+            var onMain = false;
             using var fetched = new ManualResetEventSlim();
             PropertyChangedEventHandler seen = (sender, e) =>
             {
                 if (e.PropertyName == "IsEvaluationEnabled" && details.Application.Entity != before)
+                {
+                    onMain = app.Host.MainThread.IsCurrent;
                     fetched.Set();
+                }
             };
             details.PropertyChanged += seen;
             app.OnMain(() => details.PanelVisibility = panel);
             Assert.True(fetched.Wait(TimeSpan.FromSeconds(20)), "no fetch");
             details.PropertyChanged -= seen;
+            Assert.True(onMain, "fetch handled off the main thread");
         }
 
         [Fact]
@@ -193,6 +199,13 @@ namespace Eltetec.Recruiter.Tests.Jobs
 
             app.OnMain(() => HostDocumentPresenter.Close());
             Assert.False(File.Exists(path));
+
+            // Missing on the server: the loading ends, with no document.
+            lock (app.Server.State)
+                app.Server.State.Files.Remove("cv.pdf");
+            app.OnMain(() => requisites[0].SelectCommand.Execute(null));
+            app.WaitFor(() => !details.RequisiteListViewModel.DocumentLoading);
+            Assert.Null(HostDocumentPresenter.OpenDocument);
         }
 
         [Fact]

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using AndroidHost;
 using Eltetec.Common.Presentation.Components;
 using Eltetec.Recruiter.Business.Service;
@@ -25,23 +29,19 @@ namespace Eltetec.Recruiter.Tests.Jobs
         public void TheListPagesRefreshesAndFiltersUnreadCandidates()
         {
             using var app = new JobApp();
-            lock (app.Server.State)
-            {
-                for (var i = 0; i < 45; i++)
-                    AddApplication(app.Server.State, 200 + i, "Extra" + i, DateTimeOffset.Parse("2025-02-01T09:00:00+01:00").AddHours(-i), true);
-            }
-            app.Start();
-            var list = LogIn(app);
+            var list = LogInWithExtras(app, 45);
 
             var first = app.OnMain(() => list.Candidates[0]);
             Assert.Equal(("Inès Lambert", "Barman Lyon", false), app.OnMain(() => (first.FullName, first.CampaignName, first.Opened)));
             Assert.EndsWith("/files/avatar-1.png", ((UriImageSource)first.PreviewSource).Uri.ToString());
             Assert.Equal(50, app.OnMain(() => list.Candidates.Count));
 
-            // Scrolling to the end loads the next page.
+            // Scrolling to the end loads the next page (into the list on the main thread).
             var rows = app.OnMain(() => Master().Master.FindByName<ListView>("CandidateList"));
+            var offMain = OffMain(app, list);
             app.OnMain(() => { for (var i = 0; i < 6; i++) app.Screen.Scroll(rows); app.Screen.Render(); });
             See(app, () => list.Candidates.Count == 55);
+            Assert.False(offMain());
 
             // Pull to refresh shows an application added on the server.
             lock (app.Server.State)
@@ -85,12 +85,44 @@ namespace Eltetec.Recruiter.Tests.Jobs
         }
 
         [Fact]
+        public void ARefreshThatTheServerFailsKeepsTheListAndIsNotRepeatedAtOnce()
+        {
+            using var app = new JobApp();
+            app.Start();
+            var list = LogIn(app);
+
+            // From now on the server answers every request with an error (as while it restarts).
+            app.Server.Stop();
+            using var failing = new HttpListener();
+            failing.Prefixes.Add(app.Server.BaseUrl);
+            failing.Start();
+            var fetches = 0;
+            Task.Run(() =>
+            {
+                while (failing.IsListening)
+                {
+                    var context = failing.GetContext();
+                    if (context.Request.Url.Query.Contains("limit=50"))
+                        Interlocked.Increment(ref fetches);
+                    context.Response.StatusCode = 503;
+                    context.Response.Close();
+                }
+            });
+
+            app.OnMain(() => ((IListViewController)Master().Master.FindByName<ListView>("CandidateList")).SendRefreshing());
+            Thread.Sleep(3000);
+            Assert.Equal(1, fetches);
+            Assert.Equal(10, app.OnMain(() => list.Candidates.Count));
+        }
+
+        [Fact]
         public void SearchFindsByNameEmailOrCampaignAndOpensAResult()
         {
             using var app = new JobApp();
             app.Start();
             var list = LogIn(app);
             var search = list.SearchViewModel;
+            var offMain = OffMain(app, search);
             app.OnMain(() => list.StartSearchCommand.Execute(null));
             var bar = app.OnMain(() => Master().Master.Descendants().OfType<SearchBar>().Single());
 
@@ -114,6 +146,27 @@ namespace Eltetec.Recruiter.Tests.Jobs
             TapText(app, "Louis Fournier", after: "\"Results\"");
             See(app, () => list.Details?.IsAnswersLoaded == true);
             Assert.Equal("Louis Fournier", app.OnMain(() => list.Details.FullName));
+            // The results reach the screen's bindings on the main thread.
+            Assert.False(offMain());
+        }
+
+        [Fact]
+        public void TheNextPageOfResultsIsAddedOnceWhenItsRowShowsAgainMeanwhile()
+        {
+            using var app = new JobApp();
+            var search = LogInWithExtras(app, 55).SearchViewModel;
+            app.OnMain(() => { search.SearchText = "Extra"; search.SearchCommand.Execute(null); });
+            See(app, () => search.Candidates?.Count == 50);
+            var offMain = OffMain(app, search.Candidates);
+
+            // The row that loads the next page shows, goes and shows again before that page has come.
+            lock (app.Server.State)
+                app.OnMain(() => { search.ItemListAppearing(search.Candidates[47]); search.ItemListAppearing(search.Candidates[47]); });
+            See(app, () => search.Candidates.Count >= 55 && !search.IsLoadingMore);
+            Thread.Sleep(1000);
+            Assert.Equal(55, app.OnMain(() => search.Candidates.Select(c => c.FullName).Distinct().Count()));
+            Assert.Equal(55, app.OnMain(() => search.Candidates.Count));
+            Assert.False(offMain());
         }
 
         [Fact]
@@ -263,6 +316,20 @@ namespace Eltetec.Recruiter.Tests.Jobs
         }
 
         /// <summary>
+        /// Starts with that many more read applications on the server ("Extra0 Person"...), then logs in.
+        /// </summary>
+        private static CandidateListViewModel LogInWithExtras(JobApp app, int count)
+        {
+            lock (app.Server.State)
+            {
+                for (var i = 0; i < count; i++)
+                    AddApplication(app.Server.State, 200 + i, "Extra" + i, DateTimeOffset.Parse("2025-02-01T09:00:00+01:00").AddHours(-i), true);
+            }
+            app.Start();
+            return LogIn(app);
+        }
+
+        /// <summary>
         /// Waits, looking at the screen as the host prints it (which lays the page out), until the condition holds.
         /// </summary>
         private static void See(JobApp app, Func<bool> condition, int seconds = 20) => app.WaitFor(() =>
@@ -277,6 +344,19 @@ namespace Eltetec.Recruiter.Tests.Jobs
             }
             return condition();
         }, seconds);
+
+        /// <summary>
+        /// Whether the view model or list has announced a change off the main thread since this call.
+        /// </summary>
+        private static Func<bool> OffMain(JobApp app, object source)
+        {
+            var off = false;
+            if (source is INotifyPropertyChanged properties)
+                properties.PropertyChanged += (sender, e) => off |= !app.Host.MainThread.IsCurrent;
+            if (source is INotifyCollectionChanged items)
+                items.CollectionChanged += (sender, e) => off |= !app.Host.MainThread.IsCurrent;
+            return () => off;
+        }
 
         private static void AddApplication(State state, int id, string firstName, DateTimeOffset validated, bool read) =>
             state.Applications.Add(new RecruitingApi.Application { Id = id, CampaignId = 4, CandidateId = id + 1000, FirstName = firstName, LastName = "Person", Email = firstName + "@mail.example", Phone = "0600000000", Read = read, ValidatedAt = validated, UpdatedAt = validated });
