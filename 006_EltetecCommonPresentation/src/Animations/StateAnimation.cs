@@ -10,16 +10,17 @@ namespace Eltetec.Common.Presentation.Animations
     {
         #region States property
         /// <summary>
-        /// The default AnimationStates instance is shared by every element that never sets States.
+        /// Each element that never sets States gets its own empty AnimationStates.
         /// </summary>
         public static readonly BindableProperty StatesProperty = BindableProperty.CreateAttached(
             "States",
             typeof(AnimationStates),
             typeof(StateAnimation),
-            new AnimationStates(),
+            null,
             BindingMode.TwoWay,
             null,
-            OnStatesChanged
+            OnStatesChanged,
+            defaultValueCreator: bindable => new AnimationStates()
         );
 
         /// <summary>
@@ -134,8 +135,8 @@ namespace Eltetec.Common.Presentation.Animations
                     newMargin = (double.IsNaN(newState.Margin.Left) ? ((View)bindable).Margin : newState.Margin);
                 }
 
-                // Start value of the margin animation; this cast assumes the element is a View.
-                Thickness originalMargin = ((View)bindable).Margin;
+                // Start value of the margin animation; only a View has a margin to animate.
+                Thickness originalMargin = bindable is View ? ((View)bindable).Margin : newMargin;
 
                 // The stored task completes when all animations and the delayed text change
                 // finish, so autoplay waits for all of them.
@@ -154,9 +155,12 @@ namespace Eltetec.Common.Presentation.Animations
                     Task.Delay(TimeSpan.FromSeconds(newState.TransitionToDuration)).ContinueWith(task =>
                     {
                         // Text is swapped at the end of the transition on the UI thread, because
-                        // the continuation runs on a pool thread.
+                        // the continuation runs on a pool thread, unless another state was applied
+                        // meanwhile.
                         Device.BeginInvokeOnMainThread(() =>
                         {
+                            if (GetCurrentState(bindable) != newState)
+                                return;
                             if (bindable is Label && newState.Text != null)
                                 ((Label)bindable).Text = newState.Text;
                             else if(bindable is Button && newState.Text != null)
@@ -179,7 +183,9 @@ namespace Eltetec.Common.Presentation.Animations
                     var animtask = GetCurrentAnimationTask(bindable);
                     if (animtask != null)
                     {
-                        animtask.ContinueWith(task =>
+                        // The continuation runs on a pool thread, so the next state is set on
+                        // the UI thread.
+                        animtask.ContinueWith(task => Device.BeginInvokeOnMainThread(() =>
                             {
                                 var states = GetStates(bindable);
                                 // Next state by index, wrapping around; for example, with 3
@@ -189,7 +195,7 @@ namespace Eltetec.Common.Presentation.Animations
                                 if (states.IndexOf(target) + 1 == states.Count)
                                     SetPlayed(bindable, true);
                                 SetCurrentState(bindable, target);
-                            });
+                            }));
                     }
                 }
             }

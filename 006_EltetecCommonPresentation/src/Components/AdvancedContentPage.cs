@@ -72,7 +72,7 @@ namespace Eltetec.Common.Presentation.Components
         }
 
         /// <summary>
-        /// On a view model swap the old handlers are detached before new ones attach; a
+        /// On a view model swap the old handlers are detached before the new ones attach; a
         /// non-view-model context is ignored and keeps the last stored one.
         /// </summary>
         protected override void OnBindingContextChanged()
@@ -81,7 +81,10 @@ namespace Eltetec.Common.Presentation.Components
             if (BindingContext is PageViewModel)
             {
                 if(_bindingContext != null)
+                {
                     UnsubscribeToCallbacks();
+                    _lastStatus = PageStatus.None;
+                }
 
                 if (CanSubscribe)
                 {
@@ -137,13 +140,13 @@ namespace Eltetec.Common.Presentation.Components
         }
 
         /// <summary>
-        /// Removal uses the current BindingContext, so it only detaches what was added while that
-        /// same view model was bound.
+        /// Removal uses the last stored view model, the one whose handlers were added, even when
+        /// the binding context has just been replaced.
         /// </summary>
         private void UnsubscribeToCallbacks()
         {
-            DependencyService.Get<IApplicationLifeCycle>().Paused -= (BindingContext as PageViewModel).ApplicationPaused;
-            DependencyService.Get<IApplicationLifeCycle>().Resumed -= (BindingContext as PageViewModel).ApplicationResumed;
+            DependencyService.Get<IApplicationLifeCycle>().Paused -= (_bindingContext as PageViewModel).ApplicationPaused;
+            DependencyService.Get<IApplicationLifeCycle>().Resumed -= (_bindingContext as PageViewModel).ApplicationResumed;
         }
     }
 }

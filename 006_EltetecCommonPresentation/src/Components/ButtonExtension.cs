@@ -76,14 +76,13 @@ namespace Eltetec.Common.Presentation.Components
         }
 
         /// <summary>
-        /// The listener is hooked only the first time a style arrives, and the current style is
+        /// The listener is hooked when a style arrives after none, and the current style is
         /// remembered then as the enabled style.
         /// </summary>
         private static void DisabledStylePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            // A null newValue fails the Style test, so the unhook below never runs and clearing
-            // the style leaves the listener attached.
-            if (bindable is Button button && newValue is Style)
+            // Clearing the style unhooks the listener, so setting one again hooks it only once.
+            if (bindable is Button button)
             {
                 if (newValue == null && oldValue != null)
                 {

@@ -39,7 +39,7 @@ namespace Eltetec.Common.Presentation.Components
 		{
 			foreach (DataTemplateSwitch template in Contents)
 			{
-				if (template.Value.Equals(TestValue) || template.Value == TestValue)
+				if (Equals(template.Value, TestValue))
 				{
 					// Each match builds a new view, even when the same template is chosen again.
 					Content = (View)template.Template.CreateContent();

@@ -3,7 +3,8 @@ using Xamarin.Forms;
 namespace Eltetec.Common.Presentation.Components
 {
 	/// <summary>
-	/// Shows ContentTrue or ContentFalse according to TestValue.
+	/// Shows ContentTrue or ContentFalse according to TestValue; a null TestValue leaves Content as
+	/// it is.
 	/// </summary>
 	public class ContentSwitchView : ContentView
 	{
@@ -24,6 +25,8 @@ namespace Eltetec.Common.Presentation.Components
 
 		static void TestValuePropertyChanged(BindableObject bindable, object oldValue, object newValue)
 		{
+			if (newValue == null)
+				return;
 			bool boolValue = (newValue is bool? ? ((bool?)newValue).Value : (bool)newValue);
 			(bindable as ContentSwitchView).TestValueChanged(boolValue);
 		}

@@ -143,6 +143,12 @@ namespace Eltetec.Common.Presentation.Components
 			Details?.OnDisappearing();
 			Details = null;
 			_detailsIsVisible = false;
+
+			// In split mode the closed details leave the pane to DefaultDetails.
+			if (IsSplitted)
+			{
+				_detailsWrapper.Content = _defaultDetails;
+			}
 		}
 
 		protected override bool OnBackButtonPressed()

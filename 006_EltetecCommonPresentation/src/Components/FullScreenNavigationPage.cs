@@ -76,16 +76,17 @@ namespace Eltetec.Common.Presentation.Components
 
         /// <summary>
         /// Attached property: setting a command on any View makes the back button run that command
-        /// while the view is visible.
+        /// while the view is visible. The view is registered when it gets a command after having
+        /// none; the back button runs the command set at the time, and none once it is cleared.
         /// </summary>
         public static readonly BindableProperty BackButtonCommandProperty = BindableProperty.CreateAttached("BackButtonCommand", typeof(ICommand), typeof(View), null,
                                                                                                             BindingMode.OneWay, null, (bindable, oldValue, newValue) =>
                                                                                                             {
-                                                                                                                if (newValue != null)
+                                                                                                                if (newValue != null && oldValue == null)
                                                                                                                 { 
                                                                                                                     RegisterViewForBackStack(bindable as View, (sender, e) =>
                                                                                                                     {
-                                                                                                                        (newValue as ICommand).Execute(null);
+                                                                                                                        (bindable.GetValue(BackButtonCommandProperty) as ICommand)?.Execute(null);
                                                                                                                     });
                                                                                                                 }
                                                                                                             });

@@ -9,7 +9,7 @@ namespace Eltetec.Common.Presentation.Components
     {
         public delegate void EventFired(View v);
         public static readonly BindableProperty EventProperty =
-            BindableProperty.CreateAttached ("Event", typeof(EventFired), typeof(View), false, 
+            BindableProperty.CreateAttached ("Event", typeof(EventFired), typeof(View), null, 
                                             propertyChanged: EventChanged);
 
         public static EventFired GetEvent(BindableObject view)

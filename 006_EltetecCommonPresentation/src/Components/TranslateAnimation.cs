@@ -1,6 +1,7 @@
 using Eltetec.Common.Presentation.Animations;
 using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using static Eltetec.Common.Presentation.Animations.EasingHelper;
 
@@ -13,6 +14,13 @@ namespace Eltetec.Common.Presentation.Components
     /// </summary>
     public class TranslateAnimation
     {
+        /// <summary>
+        /// One size watcher per element for its start container and one for its stop container,
+        /// each recomputing that element's position.
+        /// </summary>
+        private static readonly ConditionalWeakTable<BindableObject, PropertyChangedEventHandler> StartWatchers = new ConditionalWeakTable<BindableObject, PropertyChangedEventHandler>();
+        private static readonly ConditionalWeakTable<BindableObject, PropertyChangedEventHandler> StopWatchers = new ConditionalWeakTable<BindableObject, PropertyChangedEventHandler>();
+
         /// <summary>
         /// Two-way binding lets the element report its launch state back to the bound source.
         /// </summary>
@@ -186,10 +194,11 @@ namespace Eltetec.Common.Presentation.Components
                 // every recompute triggered by a size change.
                 if (newBindable)
                 {
-                    // The handler is removed before it is added, so repeated proportion changes
-                    // leave exactly one subscription on the container.
-                    proportionalTo.PropertyChanged -= new PropertyChangedEventHandler(OnStartProportionalToPropertyChanged);
-                    proportionalTo.PropertyChanged += new PropertyChangedEventHandler(OnStartProportionalToPropertyChanged);
+                    // The element's handler is removed before it is added, so repeated proportion
+                    // changes leave exactly one subscription for it on the container.
+                    PropertyChangedEventHandler watcher = StartWatchers.GetValue(visualElement, element => (sender, e) => OnStartProportionalToPropertyChanged(element, e));
+                    proportionalTo.PropertyChanged -= watcher;
+                    proportionalTo.PropertyChanged += watcher;
                 }
 
                 // Before layout, Xamarin.Forms reports a width and height of -1. Any position
@@ -204,13 +213,13 @@ namespace Eltetec.Common.Presentation.Components
 
         }
 
-        private static void OnStartProportionalToPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private static void OnStartProportionalToPropertyChanged(BindableObject element, PropertyChangedEventArgs e)
         {
-            // Only size changes matter here. Every other property change on the container is
-            // ignored.
+            // Only size changes of the container matter here. Every other property change on it
+            // is ignored.
             if (e.PropertyName.Equals("Width") || e.PropertyName.Equals("Height"))
             {
-                SetStartPositionProportional(sender as VisualElement, false);
+                SetStartPositionProportional(element, false);
             }
             
         }
@@ -301,8 +310,9 @@ namespace Eltetec.Common.Presentation.Components
                 }
                 if (newBindable)
                 {
-                    proportionalTo.PropertyChanged -= new PropertyChangedEventHandler(OnStopProportionalToPropertyChanged);
-                    proportionalTo.PropertyChanged += new PropertyChangedEventHandler(OnStopProportionalToPropertyChanged);
+                    PropertyChangedEventHandler watcher = StopWatchers.GetValue(visualElement, element => (sender, e) => OnStopProportionalToPropertyChanged(element, e));
+                    proportionalTo.PropertyChanged -= watcher;
+                    proportionalTo.PropertyChanged += watcher;
                 }
 
                 double screenWidth = proportionalTo.Width;
@@ -314,11 +324,11 @@ namespace Eltetec.Common.Presentation.Components
             });
         }
 
-        private static void OnStopProportionalToPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private static void OnStopProportionalToPropertyChanged(BindableObject element, PropertyChangedEventArgs e)
         {
             if (e.PropertyName.Equals("Width") || e.PropertyName.Equals("Height"))
             {
-                SetStopPositionProportional(sender as VisualElement, false);
+                SetStopPositionProportional(element, false);
             }
 
         }

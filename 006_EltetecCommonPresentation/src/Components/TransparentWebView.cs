@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Eltetec.Common.Helpers;
 using Xamarin.Forms;
 
@@ -124,13 +126,15 @@ namespace Eltetec.Common.Presentation.Components
             {
                 cssFile = ResourceHandler.GetResourceStringContent(cssFileResourceName);
                 // Each "$key" in the CSS is replaced by the app resource of that key if it is a
-                // Color (as hex) or a double; other resource types are left untouched. Example:
-                // "$Primary" with Color(1, 0, 0) becomes "#FF0000".
-                foreach (var key in Application.Current.Resources.Keys)
+                // Color (as hex) or a double (with a decimal point, whatever the device's
+                // language); other resource types are left untouched. Example: "$Primary" with
+                // Color(1, 0, 0) becomes "#FF0000". Longer keys go first, so "$PrimaryDark" is not
+                // taken for "$Primary" followed by "Dark".
+                foreach (var key in Application.Current.Resources.Keys.OrderByDescending(k => k.Length))
                     if (Application.Current.Resources[key] is Color)
                         cssFile = cssFile.Replace("$" + key, ColorToHex((Color)Application.Current.Resources[key]));
                     else if (Application.Current.Resources[key] is double)
-                        cssFile = cssFile.Replace("$" + key, ((double)Application.Current.Resources[key]).ToString());
+                        cssFile = cssFile.Replace("$" + key, ((double)Application.Current.Resources[key]).ToString(CultureInfo.InvariantCulture));
             }
 
             // Script used to fetch the height of the content

@@ -19,11 +19,11 @@ namespace Eltetec.Common.Presentation.Components
         public IVideoController Controller
         {
             get => _controller;
-            // Change notifications fire before _controller is assigned, so a listener that reads
-            // Controller or ThumbImage at once still sees the old controller.
-            set { OnPropertyChanged("Controller"); 
-                OnPropertyChanged("ThumbImage");
-                _controller = value;}
+            // Change notifications fire once _controller is assigned, so a listener that reads
+            // Controller or ThumbImage at once sees the new controller.
+            set { _controller = value;
+                OnPropertyChanged("Controller"); 
+                OnPropertyChanged("ThumbImage");}
         }
 
         public Command HideControllerCommand { get; set; }
@@ -99,11 +99,14 @@ namespace Eltetec.Common.Presentation.Components
                     // Until the background task stores a result, every read with a controller
                     // starts another generation.
                     Task.Run(() => { 
-                         _thumbImage = Controller.GenerateThumbImage();
+                        var thumbImage = Controller.GenerateThumbImage();
 
-                        // This notification is raised from a thread-pool thread, not the UI
-                        // thread.
-                        OnPropertyChanged(nameof(ThumbImage));
+                        // The image is generated on a thread-pool thread, then stored and
+                        // notified on the UI thread.
+                        Device.BeginInvokeOnMainThread(() => {
+                            _thumbImage = thumbImage;
+                            OnPropertyChanged(nameof(ThumbImage));
+                        });
                     });
                 }
                 return _thumbImage;

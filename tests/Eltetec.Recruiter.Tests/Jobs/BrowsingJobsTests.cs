@@ -195,6 +195,22 @@ namespace Eltetec.Recruiter.Tests.Jobs
         }
 
         [Fact]
+        public void OnATabletDetailsThatFailToLoadLeaveThePaneToItsDefault()
+        {
+            using var app = new JobApp();
+            app.Start(tablet: true);
+            var list = LogIn(app);
+            lock (app.Server.State)
+                app.Server.State.Applications.RemoveAll(a => a.Id == 105);
+
+            TapText(app, "Nathan Girard");
+            See(app, () => app.Screen.Alert != null);
+            app.OnMain(() => app.Screen.Answer(true));
+
+            See(app, () => list.Details == null && app.Screen.Render().Contains("\"No candidate\""));
+        }
+
+        [Fact]
         public void AnAppLinkOpensItsApplicationAndAnotherClientsIsForbidden()
         {
             using var app = new JobApp();
