@@ -279,11 +279,7 @@ namespace Eltetec.Recruiter.Tests.Core
 
             using (var server = Listen(port))
             {
-                var answering = server.GetContextAsync().ContinueWith(context =>
-                {
-                    context.Result.Response.StatusCode = 404;
-                    context.Result.Response.Close();
-                });
+                var answering = Answer(server, 404, Array.Empty<byte>());
                 Assert.True(await provider.CheckReachability());
                 await answering;
             }
