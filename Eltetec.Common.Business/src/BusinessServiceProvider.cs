@@ -86,7 +86,7 @@ namespace Eltetec.Common.Business
 				// data access service was supplied at Init.
 				if (_dataAccessService != null)
 				{
-                    Services[type] = _dataAccessService.GetDefaultBusinessService<Service>() as IBusinessService;
+                    Services[type] = _dataAccessService.GetDefaultBusinessService<Service>();
                 }
 				else
 				{
@@ -99,7 +99,7 @@ namespace Eltetec.Common.Business
 	            // The chosen type must have a public constructor that takes the command dispatcher
 	            // as its only argument, or CreateInstance throws.
 	            var instance = Activator.CreateInstance(proxyType, new object[] {_commandDispatcher});
-	            Services[type] = instance as Service as IBusinessService;
+	            Services[type] = instance as Service;
                 var proxy = instance as ProxyService;
                 // Also stored as a proxy, so GetProxy on the same type reuses this instance.
                 if (proxy != null) Proxies[type] = proxy;

@@ -28,7 +28,7 @@ namespace Eltetec.Common.Business.Localization
             {
                 Params = new Dictionary<string, object>() { { "cultureInfo", cultureInfo }, { "arg",arg} }
             };
-            ((IDataCommand)command).ForceExecutionStrategy = typeof(OfflineCommandStrategy);
+            command.ForceExecutionStrategy = typeof(OfflineCommandStrategy);
             // The "as" cast returns null if the result is not a LocalizationEntity.
             return await CommandRouter.ExecuteFetchCommand(command) as  LocalizationEntity;
         }
