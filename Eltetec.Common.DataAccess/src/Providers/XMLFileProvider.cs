@@ -18,10 +18,9 @@ namespace Eltetec.Common.DataAccess.Providers
          public async Task<string> ReadFile(string filePath)
         {			
 			string result = "";
-			string path = filePath;
 
 			// Throws if the file does not exist, because it opens with FileMode.Open.
-			using (StreamReader reader = new StreamReader(FileManagement.Open(path, FileMode.Open)))
+			using (StreamReader reader = new StreamReader(FileManagement.Open(filePath, FileMode.Open)))
             {
 				result = await reader.ReadToEndAsync();
             }
