@@ -52,7 +52,7 @@ namespace Eltetec.Common.DataAccess.Providers.SQLite.CacheService
 
         public async Task<List<T>> GetAll()
         {
-            return (await Provider.GetAll<D>()).Select(app => app.ToEntity()).ToList();
+            return (await Provider.GetAll<D>()).Select(dto => dto.ToEntity()).ToList();
         }
 
         public virtual async Task<bool> IsCached(T entity)
