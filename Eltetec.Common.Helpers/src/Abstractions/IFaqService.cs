@@ -7,6 +7,6 @@ namespace Eltetec.Common.Helpers.Abstractions
         /// <summary>
         /// Takes URLs keyed by string and returns a single URL.
         /// </summary>
-        string GetLocalFaqUrl(Dictionary<string, string> farUrls);
+        string GetLocalFaqUrl(Dictionary<string, string> faqUrls);
     }
 }

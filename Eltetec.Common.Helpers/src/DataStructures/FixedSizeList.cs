@@ -39,9 +39,9 @@ namespace Eltetec.Common.Helpers.DataStructures
             _fixedSizeList = new List<T>();
         }
 
-        public void Add(T obj)
+        public void Add(T item)
         {
-            _fixedSizeList.Add(obj);
+            _fixedSizeList.Add(item);
             // After one Add, Count is at most Size + 1, so index Size is the item just added. For
             // example, with Size 3, [a,b,c] plus Add(d) stays [a,b,c].
             if (_fixedSizeList.Count > Size) RemoveAt(Size);
