@@ -11,7 +11,7 @@ namespace Eltetec.Common.Helpers
         public static T GetPlatformValue<T>(OnPlatform<T> onplatformObjects) where T : class
         {
             var os = Device.OS;
-            return os == TargetPlatform.Android ? (T)onplatformObjects?.Android : (os == TargetPlatform.iOS ? onplatformObjects?.iOS : onplatformObjects?.WinPhone);
+            return os == TargetPlatform.Android ? onplatformObjects?.Android : (os == TargetPlatform.iOS ? onplatformObjects?.iOS : onplatformObjects?.WinPhone);
         }
 
         public static T GetPlatformValue<T>(object onplatformObjects) where T : class
