@@ -48,7 +48,7 @@ namespace Eltetec.Common.Platform.Droid.Services
                 // The first matching flag replaces StateUnspecified, and later ones are ORed in.
                 if (isFirstFlag)
                 {
-                    modeFlag = modeFlag |= ToAndroidSoftInput(flag);
+                    modeFlag |= ToAndroidSoftInput(flag);
                     continue;
                 }
 
