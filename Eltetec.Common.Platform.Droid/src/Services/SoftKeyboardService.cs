@@ -37,7 +37,7 @@ namespace Eltetec.Common.Platform.Droid.Services
         /// </summary>
         public void SetSoftInputMode(SoftInputFlags mode)
         {
-            bool isFirstFlag = false;
+            bool hasFirstFlag = false;
             var modeFlag = SoftInput.StateUnspecified;
 
             foreach (SoftInputFlags flag in Enum.GetValues(typeof(SoftInputFlags)))
@@ -46,13 +46,13 @@ namespace Eltetec.Common.Platform.Droid.Services
                     continue;
 
                 // The first matching flag replaces StateUnspecified, and later ones are ORed in.
-                if (isFirstFlag)
+                if (hasFirstFlag)
                 {
                     modeFlag |= ToAndroidSoftInput(flag);
                     continue;
                 }
 
-                isFirstFlag = true;
+                hasFirstFlag = true;
                 modeFlag = ToAndroidSoftInput(flag);
             }
 
