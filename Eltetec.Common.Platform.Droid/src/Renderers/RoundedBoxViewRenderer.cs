@@ -63,8 +63,8 @@ namespace Eltetec.Common.Platform.Droid.Renderers
         {
             GradientDrawable gradientDrawable = Background as GradientDrawable;
             // Converts dp to pixels, e.g. 8 × 2.75 = 22 px.
-            var cornerDp = (float)(Element.CornerRadius * Resources.DisplayMetrics.Density);
-            if (gradientDrawable != null) gradientDrawable.SetCornerRadius(cornerDp);
+            var cornerRadiusPx = (float)(Element.CornerRadius * Resources.DisplayMetrics.Density);
+            if (gradientDrawable != null) gradientDrawable.SetCornerRadius(cornerRadiusPx);
         }
 
         private void UpdateBorder()
@@ -72,8 +72,8 @@ namespace Eltetec.Common.Platform.Droid.Renderers
             GradientDrawable gradientDrawable = Background as GradientDrawable;
             // Truncated to whole pixels, e.g. 1.5 × 1.5 = 2.25 gives 2. Any result under 1 px
             // becomes 0.
-            int thicknessDp = (int)(Element.BorderThickness * Resources.DisplayMetrics.Density);
-            if (gradientDrawable != null) gradientDrawable.SetStroke(thicknessDp, Element.BorderColor.ToAndroid());
+            int thicknessPx = (int)(Element.BorderThickness * Resources.DisplayMetrics.Density);
+            if (gradientDrawable != null) gradientDrawable.SetStroke(thicknessPx, Element.BorderColor.ToAndroid());
         }
 
         private void UpdateColor()
