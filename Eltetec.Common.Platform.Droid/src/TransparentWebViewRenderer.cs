@@ -166,7 +166,7 @@ namespace Eltetec.Common.Platform.Droid
             {
                 if (transparentWebViewRenderer != null && transparentWebViewRenderer.TryGetTarget(out TransparentWebViewRenderer hybridRenderer))
                 {
-                    ((Common.Presentation.Components.TransparentWebView)((VisualElementRenderer<WebView>)hybridRenderer).Element).InvokeAction(data);
+                    ((Common.Presentation.Components.TransparentWebView)hybridRenderer.Element).InvokeAction(data);
                 }
             }
         }
