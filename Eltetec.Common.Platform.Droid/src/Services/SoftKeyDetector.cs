@@ -45,9 +45,7 @@ namespace Eltetec.Common.Platform.Droid.Services
                 int displayHeight = displayMetrics.HeightPixels;
                 int displayWidth = displayMetrics.WidthPixels;
 
-                bool softKey = realWidth - displayWidth > 0 || realHeight - displayHeight > 0;
-
-                return softKey;
+                return realWidth - displayWidth > 0 || realHeight - displayHeight > 0;
             }
             else
             {
