@@ -115,11 +115,11 @@ namespace Eltetec.Recruiter.Platform.Droid
             // Only the callback whose code matches the result runs; results with unknown codes go
             // to the base handler only. The keys are copied, as a callback may start another
             // activity with a callback.
-            foreach (var requestCodeCallback in new List<int>(activityCallbacks.Keys))
+            foreach (var callbackRequestCode in new List<int>(activityCallbacks.Keys))
             {
-                if (requestCodeCallback == requestCode)
+                if (callbackRequestCode == requestCode)
                 {
-                    activityCallbacks[requestCodeCallback](resultCode, data);
+                    activityCallbacks[callbackRequestCode](resultCode, data);
                 }
             }
             base.OnActivityResult(requestCode, resultCode, data);
