@@ -45,11 +45,11 @@ namespace Eltetec.Recruiter.Platform.Droid.Presentation.CircleTimer
             base.OnElementPropertyChanged(sender, e);
             if (Control != null && sender != null)
             {
-                Type baseType = Control.GetType();
+                Type controlType = Control.GetType();
                 // Only properties that CircleTimerView itself declares with a setter are copied;
                 // the Android View ones it inherits (Rotation, X, ScaleX...) take other types than
                 // the Forms ones of the same name, which Forms applies itself.
-                PropertyInfo property = baseType.GetProperty(e.PropertyName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                PropertyInfo property = controlType.GetProperty(e.PropertyName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 
                 if (property != null && property.CanWrite == true)
                 {
