@@ -13,8 +13,8 @@ namespace Eltetec.Recruiter.Platform.Droid.Helpers
 		public void StartPhoneDialer(string phoneNumber)
 		{
 			// The number is appended as given, with no escaping or validation.
-			var u = Android.Net.Uri.Parse("tel:" + phoneNumber);
-			var dialIntent = new Intent(Intent.ActionDial, u);
+			var uri = Android.Net.Uri.Parse("tel:" + phoneNumber);
+			var dialIntent = new Intent(Intent.ActionDial, uri);
             (Xamarin.Forms.Forms.Context as MainActivity).StartActivity(dialIntent);
 		}
 	}
