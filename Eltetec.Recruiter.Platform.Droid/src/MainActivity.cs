@@ -80,8 +80,6 @@ namespace Eltetec.Recruiter.Platform.Droid
 
             // Needs the content view that LoadApplication sets.
             keyboardObserver.SubscribeEvents(this);
-
-            var version = Build.VERSION.SdkInt;
         }
 
         public void EnableLandscapeMode()
