@@ -97,24 +97,24 @@ namespace Eltetec.Common.Presentation.Components
         /// Pushes the handler each time the view becomes visible and pops when it hides, so show
         /// and hide must alternate.
         /// </summary>
-        public static void RegisterViewForBackStack(View obj, EventHandler hideHandler)
+        public static void RegisterViewForBackStack(View view, EventHandler hideHandler)
         {
-            obj.PropertyChanged += (sender, e) =>
+            view.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == "IsVisible")
                 {
-                    if (obj.IsVisible)
+                    if (view.IsVisible)
                     {
                         // Throws if the view has no FullScreenNavigationPage ancestor when it
                         // turns visible.
-                        obj.GetParent<FullScreenNavigationPage>().IncrementBackStack(hideHandler);
+                        view.GetParent<FullScreenNavigationPage>().IncrementBackStack(hideHandler);
                     }
                     else
                     {
                         // On hide the ancestor may already be gone, so a null parent is tolerated
                         // and InvalidOperationException is swallowed.
                         try{
-                            obj.GetParent<FullScreenNavigationPage>()?.DecrementBackStack();
+                            view.GetParent<FullScreenNavigationPage>()?.DecrementBackStack();
                         } catch (InvalidOperationException){}
                     }
                 }

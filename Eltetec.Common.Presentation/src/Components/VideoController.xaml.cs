@@ -114,13 +114,13 @@ namespace Eltetec.Common.Presentation.Components
         }
         
         // Event handler for play button interaction
-        void PlayButtonClicked(object arg, object arg2)
+        void PlayButtonClicked(object sender, object e)
         {
             VideoView.Play();
         }
 
         // Event handler for pause button interaction
-        void PauseButtonClicked(object arg, object arg2)
+        void PauseButtonClicked(object sender, object e)
         {
             VideoView.Pause();
         }

@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Surface = Eltetec.Common.Presentation.Components.VideoView.VideoSurfaceAvailable;
 
 namespace Eltetec.Common.Presentation.Components
 {
@@ -49,7 +48,7 @@ namespace Eltetec.Common.Presentation.Components
         /// <summary>
         /// An Action delegate containing a callback for when the video surface is available
         /// </summary>
-        public event Surface SurfaceReady;
+        public event VideoView.VideoSurfaceAvailable SurfaceReady;
 
         /// <summary>
         /// A Action delegate containing a callback for when the video surface have started playing
@@ -267,18 +266,18 @@ namespace Eltetec.Common.Presentation.Components
 
         static void ControllerEnabledChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var obj = bindable as VideoPlayer;
+            var videoPlayer = bindable as VideoPlayer;
             // Before the video is ready the visibility is left as it is; SurfaceAvailable applies
             // the current value when the surface arrives.
-            if (!obj.IsReady) return;
+            if (!videoPlayer.IsReady) return;
 
             if ((bool)newValue)
             {
-                obj.ShowController();
+                videoPlayer.ShowController();
             }
             else
             {
-                obj.HideController();
+                videoPlayer.HideController();
             }
         }
 
