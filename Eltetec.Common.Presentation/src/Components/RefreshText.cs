@@ -17,7 +17,7 @@ namespace Eltetec.Common.Presentation.Components
             return (EventFired)view.GetValue(EventProperty);
         }
 
-        public static void SetIsHidden(BindableObject view, EventFired value)
+        public static void SetEvent(BindableObject view, EventFired value)
         {
             view.SetValue(EventProperty, value);
         }

@@ -197,7 +197,7 @@ namespace Eltetec.Recruiter.Tests.CommonUi
             var view = new ContentView();
             RefreshText.EventFired fired = v => { };
 
-            RefreshText.SetIsHidden(view, fired);
+            RefreshText.SetEvent(view, fired);
 
             Assert.Same(fired, RefreshText.GetEvent(view));
         }
