@@ -95,9 +95,9 @@ namespace Eltetec.Common.Presentation.Animations
             if (Math.Abs(newState.TransitionToDuration) <= double.Epsilon) //Duration is 0
             {
                 double newTranslationX = newState.TranslationX;
-                double newTranslationY = newState.TranslationY;;
-                double newOpacity = newState.Opacity;;
-                double newScale = newState.Scale;;
+                double newTranslationY = newState.TranslationY;
+                double newOpacity = newState.Opacity;
+                double newScale = newState.Scale;
                 
 
                 if (!double.IsNaN(newTranslationX))
@@ -291,7 +291,7 @@ namespace Eltetec.Common.Presentation.Animations
 
         public static object GetTrigger(BindableObject bindable)
         {
-            return (object)bindable.GetValue(TriggerProperty);
+            return bindable.GetValue(TriggerProperty);
         }
 
         public static void SetTrigger(BindableObject bindable, object value)
