@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Eltetec.Common.Business;
 using Eltetec.Recruiter.Business.Service.Proxy;
 using Eltetec.Recruiter.Entities;
-using Services = Eltetec.Recruiter.Business.Models;
+using Eltetec.Recruiter.Business.Models;
 
 namespace Eltetec.Recruiter.Business.Service
 {
@@ -23,13 +23,13 @@ namespace Eltetec.Recruiter.Business.Service
             }
         }
         
-        public Services.UserModel CurrentUser { get; set; }
+        public UserModel CurrentUser { get; set; }
 
-        public async Task<Services.RecruiterModel> Login(string email, string password)
+        public async Task<RecruiterModel> Login(string email, string password)
         {
             // The old session is replaced before the remote call, so a failed or refused sign-in
             // leaves CurrentUser with no recruiter.
-            CurrentUser = new Services.UserModel();
+            CurrentUser = new UserModel();
             RecruiterEntity recruiterLoggedIn = await  BusinessServiceProvider.Instance.GetProxy<RecruiterProxyService>().Login(email, password, null);
             // Accounts without mobile access are rejected after the remote sign-in succeeds, and
             // no recruiter is stored.
@@ -43,9 +43,9 @@ namespace Eltetec.Recruiter.Business.Service
             
         }
 
-        public Services.RecruiterModel AutoLogin(string token, int id, string name, int clientId, string clientName, bool canUseOffline, string clientGroup, string clientCsm, string acl, string email, string local)
+        public RecruiterModel AutoLogin(string token, int id, string name, int clientId, string clientName, bool canUseOffline, string clientGroup, string clientCsm, string acl, string email, string local)
         {
-            CurrentUser = new Services.UserModel();
+            CurrentUser = new UserModel();
             // Stored session details are used as given, without contacting the service.
             CurrentUser.CurrentRecruiter =  CurrentUser.CreateRecruiter(token, id, name, clientId, clientName, canUseOffline, clientGroup, clientCsm, acl, email, local);
 
