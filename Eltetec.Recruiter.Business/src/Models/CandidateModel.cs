@@ -37,7 +37,7 @@ namespace Eltetec.Recruiter.Business.Models
             get { return Entity.Evaluations; }
         }
 
-        public delegate void EvaluationsChanged(EvaluationEntity comment);
+        public delegate void EvaluationsChanged(EvaluationEntity evaluation);
 
         public ApplicationModel Application
         {
