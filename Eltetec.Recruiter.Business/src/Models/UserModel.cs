@@ -71,7 +71,7 @@ namespace Eltetec.Recruiter.Business.Models
             await BusinessServiceProvider.Instance.GetProxy<RecruiterProxyService>().LogConnection(CurrentRecruiter.Token);
 
             // Not awaited: the switch returns at once and a failed preload is only logged.
-            CurrentRecruiter.FetchCampaigns(5).ContinueWith(e =>
+            CurrentRecruiter.FetchCampaigns(RecruiterModel.NbCampaignsFetched).ContinueWith(e =>
             {
                 if (e.IsFaulted)
                 {
