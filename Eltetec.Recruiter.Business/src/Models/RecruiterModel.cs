@@ -288,7 +288,6 @@ namespace Eltetec.Recruiter.Business.Models
                     {
                         if (app.Opened)
                         {
-                            var openedDate = app.OpenedDate;
                             // An opened application without a date is dated today under the Opened
                             // filter and yesterday otherwise.
                             if (app.OpenedDate == DateTime.MinValue)
@@ -306,7 +305,6 @@ namespace Eltetec.Recruiter.Business.Models
                     {
                         if (app.Opened)
                         {
-                            var openedDate = app.OpenedDate;
                             if (app.OpenedDate == DateTime.MinValue)
                                 app.OpenedDate = (DateTime.Today - TimeSpan.FromDays(1));
                         }
