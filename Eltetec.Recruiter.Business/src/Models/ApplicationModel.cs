@@ -236,7 +236,7 @@ namespace Eltetec.Recruiter.Business.Models
         {
             // Marked opened if it was already opened or the candidate has no answers of type Video;
             // otherwise left unopened.
-            Opened = false || Candidate.Answers.Where(answer => answer.Type == AnswerEntity.AnswerType.Video).Count() == 0 || Opened;
+            Opened = Candidate.Answers.Where(answer => answer.Type == AnswerEntity.AnswerType.Video).Count() == 0 || Opened;
             OpenedDate = DateTime.Now;
             RecruiterModel recruiter = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;
             await _questionService.NotifyOpened(recruiter.Token, Candidate.Id).ContinueWith((arg) =>
