@@ -288,7 +288,7 @@ namespace Eltetec.Recruiter.Business.Models
                     {
                         if (app.Opened)
                         {
-                            // An opened application without a date is dated today under the Opened
+                            // An opened application without a date is dated today under the New
                             // filter and yesterday otherwise.
                             if (app.OpenedDate == DateTime.MinValue)
                                 app.OpenedDate = DateTime.Today;
