@@ -6,7 +6,7 @@ using Eltetec.Common.DataAccess.Providers.Stub;
 using Eltetec.Recruiter.DataAccess.AbstractService;
 using Eltetec.Recruiter.Entities;
 
-namespace Eltetec.Recruiter.Business.Service
+namespace Eltetec.Recruiter.DataAccess.Stub
 {
     /// <summary>
     /// Registered as the IRecruiterService implementation for StubDataProvider, so selecting that
