@@ -39,7 +39,7 @@ namespace Eltetec.Recruiter.DataAccess.Commands
                     Id = (int)Params["commentId"]
                 }.Build();
 
-                if ((await cacheService.IsCached(testEntity)))
+                if (await cacheService.IsCached(testEntity))
                 {
                     var entity = await cacheService.Get((int)Params["commentId"]);
 

@@ -38,15 +38,15 @@ namespace Eltetec.Recruiter.DataAccess.Commands
                 // A builder carrying only the id is enough for the cache lookup.
                 var entityComment = new CommentEntity.Builder
                 {
-                    Id = (int) ((Dictionary<string, object>) Params)["commentId"]
+                    Id = (int) Params["commentId"]
                 }.Build();
 
                 // The id is swapped only when the comment is actually cached; otherwise the id
                 // given to the constructor is sent unchanged.
                 if (await cacheService.IsCached(entityComment))
                 {
-                    var cachedComment = await cacheService.Get((int) ((Dictionary<string, object>) Params)["commentId"]);
-                    ((Dictionary<string, object>) Params)["commentId"] = cachedComment.Id;
+                    var cachedComment = await cacheService.Get((int) Params["commentId"]);
+                    Params["commentId"] = cachedComment.Id;
                 }
             }
 

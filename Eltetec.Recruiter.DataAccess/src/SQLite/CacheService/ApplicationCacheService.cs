@@ -41,13 +41,13 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.CacheService
         public async override Task UpdateData(Entities.ApplicationEntity entity, int pk = -1)
         {
 			Application applicationInDb = Application.FromEntity(entity);
-			int nbObjects = await Provider.InsertOrUpdate(applicationInDb);
+			await Provider.InsertOrUpdate(applicationInDb);
         }
 
 		public async override Task CacheData(Entities.ApplicationEntity entity, CancellationTokenSource cancellationToken = null, IProgress<DownloadBytesProgress> progessReporter = null)
 		{
 			Application applicationInDb = Application.FromEntity(entity);
-			int nbObjects = await Provider.InsertOrUpdate(applicationInDb);
+			await Provider.InsertOrUpdate(applicationInDb);
         }
 
 		/// <summary>
@@ -142,7 +142,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.CacheService
 			}
 
 			Application applicationInDb = Application.FromEntity(entity);
-			int nbObjects = await Provider.InsertOrUpdate(applicationInDb);
+			await Provider.InsertOrUpdate(applicationInDb);
 		}
 
 		protected async Task<string> CacheVideo(string videoURL, string filename, CancellationTokenSource cancellationToken, IProgress<DownloadBytesProgress> progessReporter)

@@ -34,7 +34,7 @@ namespace Eltetec.Recruiter.DataAccess.SQLite.DataServiceImplementation
             
         }
 
-        public async Task<RecruiterEntity> Login(string email, string password, int? clientId = (int?) null)
+        public async Task<RecruiterEntity> Login(string email, string password, int? clientId = null)
         {
             return new RecruiterEntity.Builder()
             {
