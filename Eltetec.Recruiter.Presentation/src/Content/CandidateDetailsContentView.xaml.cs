@@ -26,7 +26,7 @@ namespace Eltetec.Recruiter.Presentation.Content
 		public CandidateDetailsContentView()
 		{
             InitializeComponent();
-            // The answer and navigation-bullet templates are built in code (the .2 part).
+            // The answer and navigation-bullet templates are built in code (CandidateDetailsContentView.Templates.cs).
             AnswersList.ItemTemplate = CreateAnswerTemplate();
             AnswerBulletsList.ItemTemplate = CreateNavigationBulletTemplate();
             this.NavigationBar = _navigationBar;
