@@ -199,13 +199,13 @@ namespace Eltetec.Recruiter.Presentation.Content
 			}
 			if ((this.BindingContext as CandidateDetailsViewModel).CurrentPlayerPlaying != null)
 			{
-				AnswerContentView parent2 = (this.BindingContext as CandidateDetailsViewModel).CurrentPlayerPlaying.GetParent<AnswerContentView>();
-                bool fromTop2;
+				AnswerContentView answerView = (this.BindingContext as CandidateDetailsViewModel).CurrentPlayerPlaying.GetParent<AnswerContentView>();
+                bool fromTop;
                 // On leaving full screen, the sticky player comes back without animation if the
                 // answer that owns the playing video is scrolled out of view.
-                if (!AnswerIsVisible(parent2, out fromTop2))
+                if (!AnswerIsVisible(answerView, out fromTop))
 				{
-					(this.BindingContext as CandidateDetailsViewModel).ShowStickyVideo(false, fromTop2);
+					(this.BindingContext as CandidateDetailsViewModel).ShowStickyVideo(false, fromTop);
 				}
 			}
 		}
@@ -221,24 +221,24 @@ namespace Eltetec.Recruiter.Presentation.Content
 			double scrollY = AnswerScrollView.ScrollY;
 			// The visible band runs from the scroll offset to the bottom of the viewport, less 55
 			// units at the bottom. An answer whose top falls in that strip counts as hidden.
-			double num = scrollY + AnswerScrollView.Height - 55.0;
+			double visibleBottom = scrollY + AnswerScrollView.Height - 55.0;
             Rectangle relativeBounds = answerView.GetRelativeBounds(AnswerScrollView);
-            double y = relativeBounds.Y;
-			double num2 = relativeBounds.Y + relativeBounds.Height;
-			if (num2 > scrollY && y < num)
+            double answerTop = relativeBounds.Y;
+			double answerBottom = relativeBounds.Y + relativeBounds.Height;
+			if (answerBottom > scrollY && answerTop < visibleBottom)
 			{
 				// When the answer overlaps the band, fromTop is true if less of it shows below the
 				// top edge than above the bottom edge. For example, with the band 100..600 and the
 				// answer at 50..150, 150 - 100 = 50 < 600 - 50 = 550, so it is leaving at the top.
 				// When the answer is outside the band, fromTop is true if it lies above the bottom
 				// edge, meaning it has scrolled off the top.
-				fromTop = (num2 - scrollY < num - y);
+				fromTop = (answerBottom - scrollY < visibleBottom - answerTop);
 			}
 			else
 			{
-				fromTop = (y < num);
+				fromTop = (answerTop < visibleBottom);
 			}
-			return num2 > scrollY && y < num;
+			return answerBottom > scrollY && answerTop < visibleBottom;
 		}
 
 		private void UpdateAnswersVisibility()
@@ -357,15 +357,15 @@ namespace Eltetec.Recruiter.Presentation.Content
 
 		private void UpdateTitleOffset(double scrollY)
 		{
-			double num = 28.0;
+			double platformOffset = 28.0;
 			if (Device.RuntimePlatform == "Android")
 			{
-				num = 17.0;
+				platformOffset = 17.0;
 			}
 			// Keeps the bar title pushed down by the header's position less the scroll, so it
 			// rises into place as the header scrolls away and stops at 0. The platform offset is
 			// 28 on iOS and 17 on Android.
-			this.NavigationBar.TitleContent.TranslationY = System.Math.Max(0.0, this.TitleHeader.Y - scrollY + this.NavigationBar.Height - num);
+			this.NavigationBar.TitleContent.TranslationY = System.Math.Max(0.0, this.TitleHeader.Y - scrollY + this.NavigationBar.Height - platformOffset);
 		}
 
         private void UpdateScrollIndicator(double scrollY)
@@ -419,10 +419,10 @@ namespace Eltetec.Recruiter.Presentation.Content
                         Device.BeginInvokeOnMainThread(delegate
 						{
                             view.TranslationY = 0.0;
-                            CandidateDetailsViewModel parent = this.BindingContext as CandidateDetailsViewModel;
-							if (parent != null)
+                            CandidateDetailsViewModel viewModel = this.BindingContext as CandidateDetailsViewModel;
+							if (viewModel != null)
 							{
-                                parent.HideVideoFullScreen(null);
+                                viewModel.HideVideoFullScreen(null);
 								if (currentVideo != null)
 								{
                                     currentVideo.Pause();
