@@ -124,8 +124,7 @@ namespace Eltetec.Recruiter.Presentation
 
 			// Remote provider
 
-			RemoteDataProvider remoteProvider = null;
-			remoteProvider = new WebServiceProvider(APIURL, 15);
+			RemoteDataProvider remoteProvider = new WebServiceProvider(APIURL, 15);
 
 			// Local providers
 

@@ -39,8 +39,7 @@ namespace Eltetec.Recruiter.Presentation.Content {
             }
             _viewModel = BindingContext as CandidateListViewModel;
             if (BindingContext != null) {
-                var vm = (BindingContext as CandidateListViewModel);
-                vm.RefreshCandidatesCommand.CanExecuteChanged += RefreshCandidatesCommand_CanExecuteChanged;
+                (BindingContext as CandidateListViewModel).RefreshCandidatesCommand.CanExecuteChanged += RefreshCandidatesCommand_CanExecuteChanged;
             }
         }
 

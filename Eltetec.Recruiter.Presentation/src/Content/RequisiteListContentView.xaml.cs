@@ -28,8 +28,7 @@ namespace Eltetec.Recruiter.Presentation.Content
         /// </summary>
         private void RequisiteSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            var listView = ((ListView)sender);
-            listView.SelectedItem = null;
+            ((ListView)sender).SelectedItem = null;
         }
 
     }

@@ -63,7 +63,7 @@ namespace Eltetec.Recruiter.Presentation.Pages
       Device.BeginInvokeOnMainThread(() =>
       {
         viewModel.StartRefreshCandidates(false);
-      }); ;
+      });
       Master = new CandidateListContentView();
       Master.Parent = this;
       Master.BindingContext = viewModel;
@@ -136,7 +136,7 @@ namespace Eltetec.Recruiter.Presentation.Pages
     {
       base.PoppedDetails();
       Details = null;
-      ((Master.BindingContext as CandidateListViewModel)).Details = null;
+      (Master.BindingContext as CandidateListViewModel).Details = null;
     }
 
     /// <summary>

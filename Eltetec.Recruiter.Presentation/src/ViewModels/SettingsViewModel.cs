@@ -142,14 +142,12 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
         {
             // The callbacks are registered on properties owned by SettingsViewModel, so bindable
             // is expected to be that type.
-            var vm = bindable as SettingsViewModel;
-            vm.SelectedStorageTimeChanged();
+            (bindable as SettingsViewModel).SelectedStorageTimeChanged();
         }
 
         private static void DownloadOnDataEnabledChangedHandler(BindableObject bindable, object oldValue, object newValue)
         {
-            var vm = bindable as SettingsViewModel;
-            vm.DownloadOnDataEnabledChanged();
+            (bindable as SettingsViewModel).DownloadOnDataEnabledChanged();
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels.Answer
             // within the answer.
             ChoicesList = AnswerContent.Choices.Select(arg => new ChoiceViewModel(arg, AnswerContent)).ToList();
 
-            (ContentView as BindableObject).BindingContext = this;
+            ContentView.BindingContext = this;
         }
     }
 }
