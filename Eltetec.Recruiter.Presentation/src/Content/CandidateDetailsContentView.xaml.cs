@@ -358,7 +358,7 @@ namespace Eltetec.Recruiter.Presentation.Content
 		private void UpdateTitleOffset(double scrollY)
 		{
 			double platformOffset = 28.0;
-			if (Device.RuntimePlatform == "Android")
+			if (Device.RuntimePlatform == Device.Android)
 			{
 				platformOffset = 17.0;
 			}
