@@ -130,7 +130,7 @@ namespace Eltetec.Recruiter.Presentation.Content
             // fade do not restart it.
             if (this.ScrollIndicator.Opacity >= 1)
             {
-                this.ScrollIndicator.FadeTo(0, 250).ContinueWith((ARG) => { 
+                this.ScrollIndicator.FadeTo(0, 250).ContinueWith((fadeTask) => { 
                     // The continuation may run off the UI thread, so the visibility change is sent
                     // back to the main thread.
                     Device.BeginInvokeOnMainThread(() => { 

@@ -104,9 +104,9 @@ namespace Eltetec.Recruiter.Presentation.Pages
           // will not show the same issue twice.
           App.Current.Properties["LastBulletinId"] = bulletin.Id;
           App.Current.SavePropertiesAsync();
-          var b = new BulletinContentView();
-          b.BindingContext = new BulletinViewModel(bulletin, Navigation);
-          MessagingCenter.Instance.Send<Application, ContentView>(App.Current, "ShowPopup", b);
+          var bulletinView = new BulletinContentView();
+          bulletinView.BindingContext = new BulletinViewModel(bulletin, Navigation);
+          MessagingCenter.Instance.Send<Application, ContentView>(App.Current, "ShowPopup", bulletinView);
           AnalyticsService.LogEvent("ShowBulletin", new System.Collections.Generic.Dictionary<string, string>
           {
             { "BulletinId",  bulletin.Id.ToString() },

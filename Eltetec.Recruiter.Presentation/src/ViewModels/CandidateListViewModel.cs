@@ -19,7 +19,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 {
 	public class CandidateListViewModel : PageViewModel
 	{
-		public delegate void CandidateItemSelected(ApplicationModel CandidateEntityView);
+		public delegate void CandidateItemSelected(ApplicationModel application);
 		public event CandidateItemSelected CandidateItemSelectHandler;
 
 		/// <summary>
@@ -241,7 +241,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			CurrentUserService.Instance.CurrentUser.RecruiterChanged += RecruiterChanged;
 
 			SearchViewModel = new SearchViewModel(MasterPage, Recruiter, CandidateCacheQueue, navigation);
-			GroupDownloadCommand = new Command((obj) =>
+			GroupDownloadCommand = new Command((count) =>
 			{
 				// Bulk download runs only on Wi-Fi or when the user allows caching over mobile
 				// data; otherwise an alert is shown and the menu stays open.
@@ -249,7 +249,7 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 				{
 					// The command parameter must be a string holding an integer, as int.Parse
 					// throws otherwise.
-					GroupDownload(int.Parse((string)obj));
+					GroupDownload(int.Parse((string)count));
 					IsOptionsMenuVisible = false;
 				}
 				else
@@ -425,8 +425,8 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			{
 				// Copies the list first so the loop is not broken if Recruiter.Candidates changes
 				// while awaits are pending.
-				var ApplicationsCached = new List<ApplicationModel>(Recruiter.Candidates);
-				foreach (var application in ApplicationsCached)
+				var applicationsToCache = new List<ApplicationModel>(Recruiter.Candidates);
+				foreach (var application in applicationsToCache)
 				{
 					if (!await application.CheckIfCached() && !application.FromCache)
 						await application.Cache();

@@ -28,9 +28,9 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		{
 			_model = model;
 
-			var recruiterToSwitch = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;
+			var currentRecruiter = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;
 			// IsSelected is computed once here and does not follow later switches.
-			IsSelected = recruiterToSwitch.Client.Id == _model.Id;
+			IsSelected = currentRecruiter.Client.Id == _model.Id;
 
 			SelectCommand = new Command(Select);
 		}

@@ -133,12 +133,12 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			OnPropertyChanged("OpinionDownCount");
 		}
 
-		private void UpdateOpinion(object arg)
+		private void UpdateOpinion(object opinion)
 		{
 			if (Application.Evaluable)
 			{
 				// The command parameter is a string; a non-numeric value throws here.
-				var newOpinion = int.Parse (arg as string);
+				var newOpinion = int.Parse (opinion as string);
 
 				// Choosing the same opinion again withdraws it; a different value adds a new one.
 				if (Application.CurrentOpinion != null && Application.CurrentOpinion.Opinion == newOpinion) {

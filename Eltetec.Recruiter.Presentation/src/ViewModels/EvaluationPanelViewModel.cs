@@ -111,11 +111,11 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			}
 			else
 			{
-				var rec = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;
+				var recruiter = CurrentUserService.Instance.CurrentUser.CurrentRecruiter;
 
 				// The new evaluation is stamped with the local clock and the current recruiter,
 				// not with the recruiter of the tapped evaluation.
-				Application.Candidate.AddEvaluation(new EvaluationEntity(evaluation.Criterion, value, DateTime.Now, rec.Entity)).LogExceptions();
+				Application.Candidate.AddEvaluation(new EvaluationEntity(evaluation.Criterion, value, DateTime.Now, recruiter.Entity)).LogExceptions();
 			}
 		}
 

@@ -95,13 +95,13 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 			OnPropertyChanged("Value");
 		}
 
-		void UpdateEvaluation(object obj)
+		void UpdateEvaluation(object starIndex)
 		{
 			if (this.IsUpdatable)
 			{
 				// The command parameter is a zero-based star index, so index 2 becomes a 3-star
 				// rating. The cast throws if the parameter is not a boxed int.
-				var val = ((int)obj) + 1;
+				var val = ((int)starIndex) + 1;
                 _parent.UpdateEvaluation(this.Evaluation, val);
 			}
 		}

@@ -109,13 +109,13 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
             // The device counts as offline only if it reports no connection and the remote check
             // also fails within 5000 ms. Offline sets IsBusy, and online clears it, even when a
             // login is in progress.
-            var b = !CrossConnectivity.Current.IsConnected;
-            if (b)
+            var offline = !CrossConnectivity.Current.IsConnected;
+            if (offline)
             {
-                b = !await CrossConnectivity.Current.IsRemoteReachable("connectivity-check.example", 80, 5000);
+                offline = !await CrossConnectivity.Current.IsRemoteReachable("connectivity-check.example", 80, 5000);
             }
 
-            IsBusy = b;
+            IsBusy = offline;
         }
 
         public void PasswordForgot()

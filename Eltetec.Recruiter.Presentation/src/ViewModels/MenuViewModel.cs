@@ -100,10 +100,10 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
             }
         }
 
-        private void ChangeFilter(object obj)
+        private void ChangeFilter(object filter)
         {
             // Any argument other than "new", null included, selects the All filter.
-            CandidateListViewModel.ChangeFilter(obj as string == FilterNew? ApplicationEntity.Filter.New : ApplicationEntity.Filter.All);
+            CandidateListViewModel.ChangeFilter(filter as string == FilterNew? ApplicationEntity.Filter.New : ApplicationEntity.Filter.All);
             ActionSelectionHandler?.Invoke(null);
         }
 

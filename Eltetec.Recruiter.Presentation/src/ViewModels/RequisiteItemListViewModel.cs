@@ -56,14 +56,14 @@ namespace Eltetec.Recruiter.Presentation.ViewModels
 		/// Runs as a continuation on a background thread; the file is saved under the URL's last
 		/// path segment, overwriting any earlier copy.
 		/// </summary>
-		protected async Task FileDownloaded(Task<Stream> arg)
+		protected async Task FileDownloaded(Task<Stream> downloadTask)
 		{
 			var filePath = FileManagement.GetApplicationPath(Path.GetFileName(Model.Url));
 			try
 			{
 				using (var fileStream = new FileStream(filePath, FileMode.Create))
 				{
-					await arg.Result.CopyToAsync(fileStream);
+					await downloadTask.Result.CopyToAsync(fileStream);
 				}
 			}
 			catch (Exception e)
