@@ -3,7 +3,7 @@ using System;
 namespace Eltetec.Common.Helpers.Enums
 {
     /// <summary>
-    /// Members are distinct bits. None is zero, so an unset value matches no member.
+    /// Members are distinct bits. No member is zero, so an unset value matches none of them.
     /// </summary>
     [Flags]
     public enum AuthorizationFlags

@@ -3,7 +3,7 @@ using System;
 namespace Eltetec.Common.Helpers.Enums
 {
     /// <summary>
-    /// Each member is a separate bit, so modes combine with |. None is zero, so default matches no
+    /// Each member is a separate bit, so modes combine with |. No member is zero, so default matches no
     /// member.
     /// </summary>
     [Flags]
